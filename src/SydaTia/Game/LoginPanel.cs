@@ -1,0 +1,10 @@
+using Qarth;
+using Qarth;
+
+namespace SydaTia.Game
+{
+    public class LoginPanel : BaseLoginPanel
+    {
+
+    }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Qarth;
+using Spine.Unity;
+using DG.Tweening;
+
+namespace SydaTia.Game
+{  
+    public class SurfPerson : MonoBehaviour
+    {
+        StateFSM m_stateFSM = new StateFSM();
+        private string m_spineSkinName;
+        private SkeletonGraphic m_skeletonGraphic;
+
+        private void Awake()
+        {
+            m_skeletonGraphic = GetComponent<SkeletonGraphic>();
+            m_stateFSM.Region("idle", new PersonState(m_stateFSM));
+            m_stateFSM.Region("walk", new PersonState(m_stateFSM));
+            m_spineSkinName = "default";
+            this.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+        }
+
+        private void Start()
+        {
+            SetState(SurfPersonType.idle);
+        }
+        private void Update()
+        {
+            m_stateFSM.UpdateState();
+        }
+
+        public void SetState(SurfPersonType type)
+        {
+            m_skeletonGraphic.Skeleton.SetSkin(m_spineSkinName);
+            m_stateFSM.SetDefat(m_skeletonGraphic, m_spineSkinName, type.ToString());
+        }
+    }
+}
