@@ -8,7 +8,6 @@
 using Qarth;
 using UnityEngine;
 using System;
-using DarkTonic.MasterAudio;
 using SydaTia.Game;
 using Object = UnityEngine.Object;
 using DG.Tweening;

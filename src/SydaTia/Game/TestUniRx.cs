@@ -5,7 +5,6 @@
 using UnityEngine;
 using System;
 using Qarth;
-using DarkTonic.MasterAudio;
 using DG.Tweening;
 
 namespace SydaTia.Game

@@ -1,0 +1,39 @@
+// Stand-in for Unity's Input: keys are pressed by the host (its `key` command) and held down for one frame.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        A = 97, Q = 113,
+        F1 = 282, F2 = 283, F3 = 284, F4 = 285
+    }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> s_Next = new HashSet<KeyCode>();
+
+        /// <summary>Holds the key down during the next frame.</summary>
+        public static void PressKey(KeyCode key) { s_Next.Add(key); }
+
+        internal static void BeginFrame()
+        {
+            s_Down.Clear();
+            s_Down.UnionWith(s_Next);
+            s_Next.Clear();
+        }
+        internal static void EndFrame() { s_Down.Clear(); }
+
+        public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
+        public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool anyKeyDown { get { return s_Down.Count > 0; } }
+        public static Vector3 mousePosition { get; set; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+        public static int touchCount { get { return 0; } }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Unity's SceneManagement: one scene, whose roots the engine keeps.
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get { return "Main"; } }
+        public GameObject[] GetRootGameObjects() { return EngineLoop.Roots.ToArray(); }
+    }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() { return new Scene(); }
+    }
+}
