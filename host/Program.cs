@@ -23,9 +23,7 @@ new Thread(() =>
     commands.CompleteAdding();
 }) { IsBackground = true }.Start();
 
-var loader = Type.GetType("SydaTia.Game.AppLoader, Game");
-var first = new GameObject("AppLoader");
-if (loader != null) first.AddComponent(loader);
+new GameObject("AppLoader").AddComponent<SydaTia.Game.AppLoader>();
 
 var clock = Stopwatch.StartNew();
 double waitUntil = 0, nextFrame = 0;
@@ -81,7 +79,7 @@ static void Click(string path)
 static void Show()
 {
     var roots = SceneManager.GetActiveScene().GetRootGameObjects();
-    var ui = roots.Where(r => r.name.Contains("UIRoot")).ToArray();
+    var ui = roots.Where(r => r.name == "UIRoot").ToArray();
     Console.WriteLine("--- show ---");
     foreach (var root in ui.Length > 0 ? ui : roots)
         foreach (var t in root.GetComponentsInChildren<Transform>())

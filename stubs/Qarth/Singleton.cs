@@ -1,5 +1,5 @@
 // Stand-in for the Qarth framework's singletons: TSingleton (plain object) and TMonoSingleton (a component on its own
-// object, made at the path its TMonoSingletonAttribute names, else under "[Singleton]").
+// object, made at the path its TMonoSingletonAttribute names, else the scene's object, made up where it is not written).
 using System;
 using UnityEngine;
 
@@ -57,7 +57,15 @@ namespace Qarth
         static T Create()
         {
             var attr = (TMonoSingletonAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(TMonoSingletonAttribute));
-            string path = attr != null ? attr.AbsolutePath : "[Singleton]/" + typeof(T).Name;
+            // Without a path it is the scene's object: found, or made up by the engine where the scene is not written.
+            var instance = attr == null ? FindObjectOfType<T>() : AtPath(attr.AbsolutePath);
+            s_Instance = instance;
+            instance.OnSingletonInit();
+            return instance;
+        }
+
+        static T AtPath(string path)
+        {
             GameObject go = null;
             foreach (var part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
             {
@@ -81,10 +89,7 @@ namespace Qarth
                 }
                 go = next.gameObject;
             }
-            var instance = go.GetComponent<T>() ?? go.AddComponent<T>();
-            s_Instance = instance;
-            instance.OnSingletonInit();
-            return instance;
+            return go.GetComponent<T>() ?? go.AddComponent<T>();
         }
 
         public virtual void OnSingletonInit() { }

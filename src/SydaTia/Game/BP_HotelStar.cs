@@ -252,7 +252,7 @@ namespace SydaTia.Game
 			m_CantUnlockType = 0;
 
 			// A cost equal to the held amount of the money currency still passes.
-			if (m_RateCost > GameData.data.GetCoins(TSingleton<GlobalVariableControl>.S.MoneyId))
+			if (m_RateCost > DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.MoneyId))
 			{
 				return false;
 			}

@@ -135,14 +135,14 @@ namespace SydaTia.Game
                 m_WarnText.gameObject.SetActive(true);
                 m_BusinessName.rectTransform().localPosition = m_NameStartV2;
                 m_LevelText.rectTransform().localPosition = m_LVStartV2;
-                m_LockText.rectTrans().localPosition = m_LockTextV2;
+                m_LockText.rectTransform().localPosition = m_LockTextV2;
             }
             else
             {
                 m_WarnText.gameObject.SetActive(false);
                 m_BusinessName.rectTransform().localPosition = new Vector2(m_NameStartV2.x, m_NameStartV2.y - 15);
                 m_LevelText.rectTransform().localPosition = new Vector2(m_LVStartV2.x, m_LVStartV2.y - 15);
-                m_LockText.rectTrans().localPosition = new Vector2(m_LockTextV2.x, m_LockTextV2.y - 15);
+                m_LockText.rectTransform().localPosition = new Vector2(m_LockTextV2.x, m_LockTextV2.y - 15);
             }
         }
 

@@ -57,7 +57,7 @@ namespace SydaTia.Game
             m_FirHotelBehis = new List<GameObject>();
             m_isMoneyCusting = new Dictionary<int, bool>();
             m_unLockRoomIdspri = new Dictionary<HotelTypeInfo, List<int[]>>();
-            m_hotel = global::SydaTia.Game.Hotel.Level0;
+            m_hotel = global::Hotel.Level0;
             m_args = new List<System.Action<ArrayList>>();
             m_allRoom = new Dictionary<HotelTypeInfo, List<FirBackView>>();
             m_randomPersonInfos = new List<PersonInfo>();

@@ -434,7 +434,7 @@ namespace SydaTia.Game {
 				HotelTypeInfo.Befo,1,
 				HotelTypeInfo.Behi,0,
 				((PersonInfo)args[0]).m_posInfo,
-				((PersonInfo)args [0]).m_lengTime
+				(float)((PersonInfo)args [0]).m_lengTime
 			);
 		}
 		/// <summary>
@@ -460,7 +460,7 @@ namespace SydaTia.Game {
 				HotelTypeInfo.Befo,2,
 				HotelTypeInfo.Behi,0,
 				((PersonInfo)args[0]).m_posInfo,
-				((PersonInfo)args [0]).m_lengTime
+				(float)((PersonInfo)args [0]).m_lengTime
 			);
 		}
 		/// <summary>
@@ -486,7 +486,7 @@ namespace SydaTia.Game {
 				HotelTypeInfo.Befo,3,
 				HotelTypeInfo.Behi,0,
 				((PersonInfo)args[0]).m_posInfo,
-				((PersonInfo)args [0]).m_lengTime
+				(float)((PersonInfo)args [0]).m_lengTime
 			);
 		}
 		/// <summary>
@@ -512,7 +512,7 @@ namespace SydaTia.Game {
 				HotelTypeInfo.Befo,4,
 				HotelTypeInfo.Behi,0,
 				((PersonInfo)args[0]).m_posInfo,
-				((PersonInfo)args [0]).m_lengTime
+				(float)((PersonInfo)args [0]).m_lengTime
 			);
 		}
 		/// <summary>
@@ -538,7 +538,7 @@ namespace SydaTia.Game {
 				HotelTypeInfo.Befo,5,
 				HotelTypeInfo.Behi,0,
 				((PersonInfo)args[0]).m_posInfo,
-				((PersonInfo)args [0]).m_lengTime
+				(float)((PersonInfo)args [0]).m_lengTime
 			);
 		}
 		/// <summary>
@@ -564,7 +564,7 @@ namespace SydaTia.Game {
 				HotelTypeInfo.Befo,6,
 				HotelTypeInfo.Behi,0,
 				((PersonInfo)args[0]).m_posInfo,
-				((PersonInfo)args [0]).m_lengTime
+				(float)((PersonInfo)args [0]).m_lengTime
 			);
 		}
 		/// <summary>
@@ -589,7 +589,7 @@ namespace SydaTia.Game {
 				HotelTypeInfo.Midd,	(int)args[1],
 				HotelTypeInfo.Behi,	(int)args[2],
 				((PersonInfo)args[0]).m_posInfo,
-				((PersonInfo)args [0]).m_lengTime
+				(float)((PersonInfo)args [0]).m_lengTime
 			);
 		}
 		/// <summary>

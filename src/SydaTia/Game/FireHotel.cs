@@ -39,7 +39,7 @@ namespace SydaTia.Game
 
         public void LoadData()
         {
-            var allHotelData = GameData.data.m_AllHotelData.AllHotelDataList;
+            var allHotelData = DataClassHandler<GameData>.data.m_AllHotelData.AllHotelDataList;
             for (int i = 0; i < allHotelData.Count; i++)
             {
                 m_hotels.Add(allHotelData[i].m_ID);
@@ -50,7 +50,7 @@ namespace SydaTia.Game
 
         public void SetData()
         {
-            var allHotelData = GameData.data.m_AllHotelData.AllHotelDataList;
+            var allHotelData = DataClassHandler<GameData>.data.m_AllHotelData.AllHotelDataList;
             for (int i = 0; i < allHotelData.Count; i++)
             {
                 if (!m_hotels.Contains(i))

@@ -41,7 +41,7 @@ namespace SydaTia.Game
             
             InitGOPool();
 
-            TSingleton<GlobalVariableControl>.S.Init();//初始化全局变量
+            TSingleton<GlobalVariableControl>.S.Init(0);//初始化全局变量
 
             TSingleton<CameraController>.S.InitCameraCtrl();//初始化相机脚本
 

@@ -500,7 +500,7 @@ namespace SydaTia.Game
         }
         void CheckDoubleTime()
         {
-            m_DoubleTime -= GameDataHandler.data.m_Offlinetime;
+            m_DoubleTime -= DataClassHandler<GameData>.data.m_Offlinetime;
             if (m_DoubleTime > 0)
             {
                 AddDoubleTime(0);

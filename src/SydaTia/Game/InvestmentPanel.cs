@@ -121,7 +121,7 @@ namespace SydaTia.Game
 		{
 			// Sending OnMoneyRefresh after adding lets listening panels, such as the star panel's
 			// button check, see the new balance.
-			GameData.data.AddCoins(m_MoneyCount, m_MoneyType);
+			DataClassHandler<GameData>.data.AddCoins(m_MoneyCount, m_MoneyType);
 			if (m_MoneyType == TSingleton<GlobalVariableControl>.S.DiamondID)
 			{
 				TMonoSingleton<DataAnalysisMgr>.S.SatoriEvt_AcquireToken("Diamond", m_MoneyCount.ToString(), "Investment");

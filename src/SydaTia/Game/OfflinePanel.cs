@@ -7,7 +7,6 @@
  * with animation, after which OnPanelHideComplete closes it.
  */
 using DG.Tweening;
-using Framework;
 using Qarth;
 using System;
 using UnityEngine;

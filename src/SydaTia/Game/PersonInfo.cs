@@ -1,5 +1,4 @@
 using Qarth;
-using Qarth.TDAssistTool;
 using System;
 using System.Collections;
 using System.Collections.Generic;

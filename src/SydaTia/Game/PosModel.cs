@@ -1,3 +1,4 @@
+using Qarth;
 namespace SydaTia.Game
 {
     public class PosModel : DataDirtyHandler

@@ -49,7 +49,7 @@ namespace SydaTia.Game
             var td = args[0] as TDPurchase;
             if (td != null)
             {
-                GameData.data.AddCoins(td.itemNum, TSingleton<GlobalVariableControl>.S.DiamondID);
+                DataClassHandler<GameData>.data.AddCoins(td.itemNum, TSingleton<GlobalVariableControl>.S.DiamondID);
                 TMonoSingleton<DataAnalysisMgr>.S.SatoriEvt_AcquireToken("Diamond", td.itemNum.ToString(), "Purchase");
                 TMonoSingleton<EffectControl>.S.PlayMoneyCollectEffect(TSingleton<UIShowControl>.S.GetPanelTransform(UIID.ShopPanel), 50, TSingleton<GlobalVariableControl>.S.DiamondID, 1f);
             }

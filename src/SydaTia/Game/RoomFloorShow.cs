@@ -6,7 +6,6 @@
  * the object is enabled.
  */
 using DG.Tweening;
-using Framework;
 using Qarth;
 using UnityEngine;
 

@@ -1,0 +1,8 @@
+// Stand-in for the game's missing SpritesHandler: the sprite handler GameplayMgr creates and hands out as
+// GameSprHandler. Nothing calls a member of it.
+namespace SydaTia.Game
+{
+    public class SpritesHandler : IBaseHandler
+    {
+    }
+}

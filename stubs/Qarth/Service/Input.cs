@@ -1,0 +1,63 @@
+// Stand-in for the Qarth framework's key input helpers: Run (a no-argument callback), IInputter and KeyboardInputter
+// (callbacks per key, polled from UnityEngine.Input in LateUpdate) and KeyCodeTracker (the back key: Escape runs the
+// default listener).
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Qarth
+{
+    public delegate void Run();
+
+    public interface IInputter
+    {
+        void LateUpdate();
+        void RegisterKeyCodeMonitor(KeyCode code, Run begin, Run end, Run press = null);
+    }
+
+    /// <summary>
+    /// Per key three callbacks: begin (the frame the key goes down), end (the first poll after the key was down and is
+    /// no longer), press (every poll while it is down). The game puts its debug actions in `end`, so they run on the
+    /// frame after a `key` press of the host.
+    /// </summary>
+    public class KeyboardInputter : IInputter
+    {
+        class Monitor
+        {
+            public KeyCode code;
+            public Run begin, end, press;
+            public bool wasDown;
+        }
+
+        readonly List<Monitor> m_Monitors = new List<Monitor>();
+
+        public void RegisterKeyCodeMonitor(KeyCode code, Run begin, Run end, Run press = null)
+        {
+            m_Monitors.Add(new Monitor { code = code, begin = begin, end = end, press = press });
+        }
+
+        public void LateUpdate()
+        {
+            foreach (var m in m_Monitors.ToArray())
+            {
+                bool down = Input.GetKey(m.code) || Input.GetKeyDown(m.code);
+                if (down && !m.wasDown) m.begin?.Invoke();
+                if (down) m.press?.Invoke();
+                if ((!down && m.wasDown) || Input.GetKeyUp(m.code)) m.end?.Invoke();
+                m.wasDown = down;
+            }
+        }
+    }
+
+    /// <summary>Watches the back key (Escape): when it goes down the default listener runs.</summary>
+    public class KeyCodeTracker
+    {
+        Run m_DefaultProcessListener;
+
+        public void SetDefaultProcessListener(Run listener) { m_DefaultProcessListener = listener; }
+
+        public void LateUpdate()
+        {
+            if (Input.GetKeyDown(KeyCode.Escape)) m_DefaultProcessListener?.Invoke();
+        }
+    }
+}

@@ -1,0 +1,48 @@
+// Stand-in for a row of the Qarth framework's TDAdPlacementTable (the ad placement table: a place where the game shows an ad and the ad interface it uses).
+using System.Collections.Generic;
+
+namespace Qarth
+{
+    public class TDAdPlacement
+    {
+        private string m_ID;
+        public string id { get { return m_ID; } }
+        private string m_AdInterface;
+        public string adInterface { get { return m_AdInterface; } }
+        private bool m_IsEnable = false;
+        public bool isEnable { get { return m_IsEnable; } }
+
+        public void Reset()
+        {
+        }
+
+        public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+        {
+            int headIndex = 0;
+            while ((headIndex = dataR.MoreFieldOnRow()) != -1)
+            {
+                switch (filedIndex[headIndex])
+                {
+                case 0:
+                    m_ID = dataR.ReadString();
+                    break;
+                case 1:
+                    m_AdInterface = dataR.ReadString();
+                    break;
+                case 2:
+                    m_IsEnable = dataR.ReadBool();
+                    break;
+                }
+            }
+        }
+
+        public static Dictionary<string, int> GetFieldHeadIndex()
+        {
+            Dictionary<string, int> dict = new Dictionary<string, int>(3);
+            dict.Add("ID", 0);
+            dict.Add("AdInterface", 1);
+            dict.Add("IsEnable", 2);
+            return dict;
+        }
+    }
+}
