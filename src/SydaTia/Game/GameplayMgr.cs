@@ -73,7 +73,7 @@ namespace SydaTia.Game
                     Timer.S.Cancel(TimerStart);
                 }
 
-            }, 0.2f);
+            }, 0.2f, -1);
         }
 
 
