@@ -88,7 +88,9 @@ static void Show()
             var text = t.GetComponents<Text>().FirstOrDefault();
             if (text != null) line.Append(" \"").Append(text.text).Append('"');
             var button = t.GetComponents<Button>().FirstOrDefault();
-            if (button != null) line.Append(button.interactable ? " [Button]" : " [Button, not interactable]");
+            if (button != null) line.Append(button.interactable && button.enabled ? " [Button]" : " [Button, not interactable]");
+            var image = t.GetComponents<Image>().FirstOrDefault();
+            if (button != null && image != null && image.sprite != null) line.Append(" (sprite ").Append(image.sprite.name).Append(')');
             var toggle = t.GetComponents<Toggle>().FirstOrDefault();
             if (toggle != null) line.Append(toggle.isOn ? " [Toggle on]" : " [Toggle off]");
             Console.WriteLine(line);

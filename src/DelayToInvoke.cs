@@ -9,6 +9,7 @@ public class DelayToInvoke : MonoBehaviour
     {
         get
         {
+            if (m_instance == null) m_instance = FindObjectOfType<DelayToInvoke>();
             return m_instance;
         }
     }

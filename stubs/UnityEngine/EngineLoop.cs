@@ -296,8 +296,9 @@ namespace UnityEngine
 
         // ---- made-up objects ----
         /// <summary>
-        /// Fills each serialized field of a game class that holds a Unity object and is still null: a made-up child named
-        /// after the field (with the component the field asks for), or a blank asset; lists and arrays start empty.
+        /// Fills each serialized field of a game class that holds a Unity object and is still null: the object of that name
+        /// below it, else a made-up child named after the field (with the component the field asks for), or a blank
+        /// asset; lists and arrays start empty, or hold the children of the object named after the field below it.
         /// </summary>
         internal static void FillMadeUp(Component c)
         {
@@ -320,16 +321,49 @@ namespace UnityEngine
                     {
                         if (!ft.IsAbstract) { var asset = (Object)Activator.CreateInstance(ft, true); asset.name = f.Name; value = asset; }
                     }
-                    else if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
-                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
+                    else if (ft.IsArray) value = DescribedList(c, f.Name, ft.GetElementType(), true);
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = DescribedList(c, f.Name, ft.GetGenericArguments()[0], false);
                     if (value != null) f.SetValue(c, value);
                 }
             }
             finally { s_FillDepth--; }
         }
+        /// <summary>A list or array field: empty, or, when an object named after the field stands below, its children
+        /// in order (for a component element type, each child's component of that type).</summary>
+        static object DescribedList(Component c, string name, Type et, bool array)
+        {
+            var items = new List<object>();
+            var holder = typeof(Object).IsAssignableFrom(et) ? FindDescendant(c.transform, name) : null;
+            if (holder != null)
+                foreach (var child in holder.m_Children)
+                {
+                    if (et == typeof(GameObject)) items.Add(child.gameObject);
+                    else if (et == typeof(Transform) || et == typeof(RectTransform)) items.Add(child);
+                    else if (typeof(Component).IsAssignableFrom(et) && !et.IsAbstract) items.Add(child.gameObject.GetComponent(et));
+                }
+            if (array)
+            {
+                var arr = Array.CreateInstance(et, items.Count);
+                for (int i = 0; i < items.Count; i++) arr.SetValue(items[i], i);
+                return arr;
+            }
+            var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
+            foreach (var item in items) list.Add(item);
+            return list;
+        }
         static Transform MadeUpChild(Component c, string name)
         {
-            return c.transform.FindNoGrow(name) ?? GameObject.MakeUp(name, c.transform).transform;
+            return FindDescendant(c.transform, name) ?? GameObject.MakeUp(name, c.transform).transform;
+        }
+        static Transform FindDescendant(Transform t, string name)
+        {
+            foreach (var child in t.m_Children) if (child.name == name) return child;
+            foreach (var child in t.m_Children)
+            {
+                var hit = FindDescendant(child, name);
+                if (hit != null) return hit;
+            }
+            return null;
         }
         static bool IsSingleton(Type t)
         {

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -66,12 +67,17 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>One object a line, indented two spaces a level: its name, then its component classes; a name
-        /// starting with '!' is an inactive object; lines starting with '#' are comments.</summary>
+        /// <summary>One object a line, indented two spaces a level: its name, then its component classes (a class may be
+        /// followed by field=value words that set plain fields of that component); a name starting with '!' is an inactive
+        /// object; lines starting with '#' are comments.</summary>
         static GameObject BuildPrefab(string file)
         {
             GameObject root = null;
             var stack = new List<GameObject>();
+            var components = new List<KeyValuePair<GameObject, string>>();
+            var comps = new List<KeyValuePair<GameObject, string>>();
+            var sets = new List<KeyValuePair<int, string>>();
+            var made = new List<Component>();
             foreach (var raw in File.ReadAllLines(file))
             {
                 if (raw.Trim().Length == 0 || raw.TrimStart().StartsWith("#")) continue;
@@ -87,11 +93,24 @@ namespace UnityEngine
                 stack.Add(go);
                 if (root == null) root = go;
                 foreach (var comp in parts.Skip(1))
-                {
-                    var type = FindComponentType(comp);
-                    if (type == null) Debug.LogError("Prefab " + file + ": no component class " + comp);
-                    else go.GetComponent(type);
-                }
+                    if (comp.Contains("=") && comps.Count > 0 && comps[comps.Count - 1].Key == go) sets.Add(new KeyValuePair<int, string>(comps.Count - 1, comp));
+                    else comps.Add(new KeyValuePair<GameObject, string>(go, comp));
+            }
+            // components once the whole tree stands, so a serialized field finds the described child of its name
+            foreach (var pair in comps)
+            {
+                var type = FindComponentType(pair.Value);
+                if (type == null) Debug.LogError("Prefab " + file + ": no component class " + pair.Value);
+                made.Add(type == null ? null : pair.Key.GetComponent(type));
+            }
+            foreach (var set in sets)
+            {
+                var c = made.Count > set.Key ? made[set.Key] : null;
+                int eq = set.Value.IndexOf('=');
+                var f = c == null ? null : c.GetType().GetField(set.Value.Substring(0, eq), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null) { Debug.LogError("Prefab " + file + ": no field " + set.Value); continue; }
+                string v = set.Value.Substring(eq + 1);
+                f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             }
             return root;
         }

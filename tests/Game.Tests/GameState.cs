@@ -1,9 +1,6 @@
-// Test helper: the game's tables and save data in this process, loaded by the game's own TableModule and
-// PlayerInfoMgr in a fresh save folder, with hotel 0 current; frames run through the engine stand-in.
+// Test helper: frames run in real time through the engine stand-in, for tests that run the game in this process.
 using System;
 using System.Threading;
-using Qarth;
-using SydaTia.Game;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -12,19 +9,8 @@ namespace Game.Tests
 {
     public static class GameState
     {
-        static bool s_Ready;
-
-        public static void Ready()
-        {
-            if (s_Ready) return;
-            s_Ready = true;
-            Application.persistentDataPath = HostRun.NewSaveDir();
-            AppConfig.S.InitAppConfig();
-            var tables = GameMgr.S.AddCom<TableModule>();
-            RunUntil(() => tables.isTableLoadFinish, 10f);
-            new PlayerInfoMgr();
-            TSingleton<GlobalVariableControl>.S.Init(0);
-        }
+        /// <summary>The game's tables and save data in this process: the whole game booted once (InGame).</summary>
+        public static void Ready() { InGame.Boot(); }
 
         /// <summary>Runs frames in real time until the condition holds or the time is out.</summary>
         public static bool RunUntil(Func<bool> condition, float seconds)

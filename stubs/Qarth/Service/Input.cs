@@ -1,6 +1,6 @@
 // Stand-in for the Qarth framework's key input helpers: Run (a no-argument callback), IInputter and KeyboardInputter
-// (callbacks per key, polled from UnityEngine.Input in LateUpdate) and KeyCodeTracker (the back key: Escape runs the
-// default listener).
+// (callbacks per key: down, held, up, polled from UnityEngine.Input in LateUpdate) and KeyCodeTracker (the back key:
+// Escape runs the default listener).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -15,8 +15,8 @@ namespace Qarth
     }
 
     /// <summary>
-    /// Per key three callbacks: begin (the frame the key goes down), end (the first poll after the key was down and is
-    /// no longer), press (every poll while it is down). The game puts its debug actions in `end`, so they run on the
+    /// Per key three callbacks, read from the engine's key states: begin (Input.GetKeyDown), press (Input.GetKey, every
+    /// poll while the key is down), end (Input.GetKeyUp). The game puts its debug actions in `end`, so they run on the
     /// frame after a `key` press of the host.
     /// </summary>
     public class KeyboardInputter : IInputter
@@ -25,7 +25,6 @@ namespace Qarth
         {
             public KeyCode code;
             public Run begin, end, press;
-            public bool wasDown;
         }
 
         readonly List<Monitor> m_Monitors = new List<Monitor>();
@@ -39,11 +38,9 @@ namespace Qarth
         {
             foreach (var m in m_Monitors.ToArray())
             {
-                bool down = Input.GetKey(m.code) || Input.GetKeyDown(m.code);
-                if (down && !m.wasDown) m.begin?.Invoke();
-                if (down) m.press?.Invoke();
-                if ((!down && m.wasDown) || Input.GetKeyUp(m.code)) m.end?.Invoke();
-                m.wasDown = down;
+                if (Input.GetKeyDown(m.code)) m.begin?.Invoke();
+                if (Input.GetKey(m.code)) m.press?.Invoke();
+                if (Input.GetKeyUp(m.code)) m.end?.Invoke();
             }
         }
     }
