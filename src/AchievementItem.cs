@@ -40,7 +40,7 @@ public class AchievementItem : MonoBehaviour
             }
         });
         m_achievementGray.GetComponentInChildren<Text>().text = TDLanguageTable.Get("CLAIM");
-        m_achievementWhite.GetComponentInChildren<Text>().text = TDLanguageTable.Get("CLAIM");
+        m_achievementWhite.GetComponentInChildren<Text>(true).text = TDLanguageTable.Get("CLAIM");
         m_ContentText.text = TDLanguageTable.Get("REWARD");
     }
 

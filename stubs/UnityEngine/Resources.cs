@@ -74,7 +74,6 @@ namespace UnityEngine
         {
             GameObject root = null;
             var stack = new List<GameObject>();
-            var components = new List<KeyValuePair<GameObject, string>>();
             var comps = new List<KeyValuePair<GameObject, string>>();
             var sets = new List<KeyValuePair<int, string>>();
             var made = new List<Component>();

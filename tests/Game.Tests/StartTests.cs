@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using Qarth;
 using SydaTia.Game;
 using Xunit;
 
@@ -38,9 +39,13 @@ namespace Game.Tests
                     "HotelId\tHotelName\tUnlockRequirement\tMessage\n0\tFirst\t0,0\tm0\n0\tSecond\t0,0\tm1\n1\tThird\t0,1\tm2\n"));
             }
             finally { Console.SetOut(console); }
-            Assert.Equal(2, TDHotelTable.dataList.Count);
-            Assert.Equal("First", TDHotelTable.GetData(0).hotelName);
-            Assert.Contains("TDHotelTable Id already exists 0", output.ToString());
+            try
+            {
+                Assert.Equal(2, TDHotelTable.dataList.Count);
+                Assert.Equal("First", TDHotelTable.GetData(0).hotelName);
+                Assert.Contains("TDHotelTable Id already exists 0", output.ToString());
+            }
+            finally { TableMgr.S.ReadSync(TDHotelTable.metaData); }
         }
     }
 }

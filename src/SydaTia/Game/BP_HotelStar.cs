@@ -111,9 +111,9 @@ namespace SydaTia.Game
 			m_NextRateLevel.text = TDLanguageTable.Get("Next Rate level");
 			m_HotelIcon.sprite = TMonoSingleton<GameplayMgr>.S.m_SpriteRes.FindSprite("HotelStarPanelSpritesData", string.Format("HotelStarIcon{0}", TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID));
 			m_HotelPic.sprite = TMonoSingleton<GameplayMgr>.S.m_SpriteRes.FindSprite("HotelStarPanelSpritesData", string.Format("HotelStarImage{0}", TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID));
-			// The top star is one less than the rate table's row count. For example, with 6 rows a
-			// hotel at star 5 takes this branch and no rate row is looked up.
-			if (TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_HotelStar >= TDRateTable.count - 1)
+			// The top star is one less than the hotel's row count in the rate table. For example, with
+			// 6 rows a hotel at star 5 takes this branch and no rate row is looked up.
+			if (TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_HotelStar >= TDRateTable.m_TotalRateDic[TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID + 1].Count - 1)
 			{
 				m_IsStarMax = true;
 				m_StarItems[0].UpdateData("Room Amount", TDRoomBaseTable.count.ToString());
@@ -235,7 +235,7 @@ namespace SydaTia.Game
 			string[] TempStr = m_RateTable.rateRequirement.Split(';');
 			AllRoomClass = int.Parse(TempStr[0]);
 			RoomCount = int.Parse(TempStr[1]);
-			if (TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_HotelStar >= TDRateTable.count - 1)
+			if (TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_HotelStar >= TDRateTable.m_TotalRateDic[TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID + 1].Count - 1)
 			{
 				return false;
 			}

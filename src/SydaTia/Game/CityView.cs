@@ -212,8 +212,8 @@ namespace SydaTia.Game
             m_openEnterPanel = false;
             m_unLockPanelObj.gameObject.SetActive(false);
             m_enterPanelObj.gameObject.SetActive(false);
-            if(DataClassHandler<GameData>.data.GetHotelDataByID(m_id - 1) !=null
-                && m_id != 0)
+            if(m_id != 0
+                && DataClassHandler<GameData>.data.GetHotelDataByID(m_id - 1) !=null)
             {
                 if (DataClassHandler<GameData>.data.GetHotelDataByID(m_id - 1).m_HotelState == HotelState.UnLock)
                 {

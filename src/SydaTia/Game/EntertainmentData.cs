@@ -313,7 +313,7 @@ namespace SydaTia.Game
                 }
                 TSingleton<EventSystem>.S.Send(EventID.OnBusinessTimeRefresh, m_ID);
                 SetDataDirty();
-            }, 1.0f);
+            }, 1.0f, -1);
 
         }
         public void StartOpenEntertainment(int time = -1)
@@ -348,7 +348,7 @@ namespace SydaTia.Game
                 }
                 TSingleton<EventSystem>.S.Send(EventID.OnBusinessTimeRefresh, m_ID);
                 SetDataDirty();
-            }, 1.0f);
+            }, 1.0f, -1);
         }
 
         public void StartDecorate(int time = 0)
@@ -367,7 +367,7 @@ namespace SydaTia.Game
                 }
                 TSingleton<EventSystem>.S.Send(EventID.OnBusinessTimeRefresh, m_ID);
                 SetDataDirty();
-            }, 1.0f);
+            }, 1.0f, -1);
         }
 
         public bool CheckIsDecorating()

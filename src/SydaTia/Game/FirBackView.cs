@@ -222,11 +222,20 @@ namespace SydaTia.Game
 
         #region Tap
 
-        /// <summary>A tap on a room opens the room upgrade panel at its floor; a tap on a venue opens the business panel.</summary>
+        /// <summary>
+        /// A tap on a room opens the room upgrade panel at its floor; a tap on a venue opens the business panel (the
+        /// panels refuse while the camera pans). A cell still shown locked although its data is unlocked hands the tap
+        /// to m_lockClickHandler, which opens it; a cell locked in its data opens the panel, where it is unlocked.
+        /// </summary>
         public void OnPointerClick(PointerEventData eventData)
         {
             if (m_array == null)
             {
+                return;
+            }
+            if (!m_isOpen && IsUnlockedInData())
+            {
+                UpdateCheck();
                 return;
             }
             if (m_typeInfo == HotelTypeInfo.Behi)

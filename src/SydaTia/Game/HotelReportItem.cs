@@ -63,8 +63,8 @@ namespace SydaTia.Game
             m_ReportName1.text = TDLanguageTable.Get(TDReportItemTable.GetData(m_index).report1);
             m_ReportName2.text = TDLanguageTable.Get(TDReportItemTable.GetData(m_index).report2);
             m_Hoteldata = TSingleton<GlobalVariableControl>.S.m_CurrentHotel;
-            EntertainmentData entertainmentData = m_Hoteldata.GetEntertainmentDataById(m_index - 3);
-            EntertainmentData entertainmentData2 = m_Hoteldata.GetEntertainmentDataById(m_index - 2);
+            EntertainmentData entertainmentData = m_index >= 3 ? m_Hoteldata.GetEntertainmentDataById(m_index - 3) : null;
+            EntertainmentData entertainmentData2 = m_index >= 2 ? m_Hoteldata.GetEntertainmentDataById(m_index - 2) : null;
             switch (m_index)
             {
                 case 0:

@@ -29,6 +29,7 @@ namespace SydaTia.Game
         private int m_OfflineTime;//离线总时长sec
         private int m_EarnOfflineTime;//可以领取离线收益的时间
         private BigInteger m_OfflineMoney = 0;//离线收益钱
+        private bool m_IsClaimed;
 
         protected override void OnUIInit()
         {
@@ -40,6 +41,7 @@ namespace SydaTia.Game
         {
             base.OnPanelOpen(args);
             m_TitleText.text = TDLanguageTable.Get("OFFLINE REVENUE");
+            m_IsClaimed = false;
             // With no arguments the fields keep the values from the previous open; args[0] must be
             // a boxed int or the cast throws.
             if (args.Length != 0)
@@ -114,6 +116,8 @@ namespace SydaTia.Game
         private void OnNormalClaimBtnClick()
         {
             // Coins are added right away while the hide animation plays.
+            if (m_IsClaimed) return;
+            m_IsClaimed = true;
             HideSelfWithAnim();
             DataClassHandler<GameData>.data.AddCoins(m_OfflineMoney, TSingleton<GlobalVariableControl>.S.MoneyId);
             TMonoSingleton<EffectControl>.S.PlayMoneyCollectEffect(m_NormalClaimBtn.transform, 8, TSingleton<GlobalVariableControl>.S.MoneyId, 0.85f);
@@ -124,8 +128,11 @@ namespace SydaTia.Game
         {
             // The payout runs only when ShowIncentiveAD invokes this callback, and it pays twice
             // the capped amount, e.g. 43200 for the 21600 above.
+            if (m_IsClaimed) return;
             TSingleton<ADShowControl>.S.ShowIncentiveAD(() =>
             {
+                if (m_IsClaimed) return;
+                m_IsClaimed = true;
                 HideSelfWithAnim();
                 DataClassHandler<GameData>.data.AddCoins(m_OfflineMoney * 2, TSingleton<GlobalVariableControl>.S.MoneyId);
                 TMonoSingleton<EffectControl>.S.PlayMoneyCollectEffect(m_NormalClaimBtn.transform, 16, TSingleton<GlobalVariableControl>.S.MoneyId, 0.85f);
@@ -134,10 +141,12 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Pays the normal amount and logs a normal claim without hiding or closing the panel.
+        /// Pays the normal amount, unless already claimed, and logs a normal claim without hiding or closing the panel.
         /// </summary>
         public void CloseOutSide()
         {
+            if (m_IsClaimed) return;
+            m_IsClaimed = true;
             DataClassHandler<GameData>.data.AddCoins(m_OfflineMoney, TSingleton<GlobalVariableControl>.S.MoneyId);
             TMonoSingleton<EffectControl>.S.PlayMoneyCollectEffect(m_NormalClaimBtn.transform, 8, TSingleton<GlobalVariableControl>.S.MoneyId, 0.85f);
             TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("OfflineRevenueResult", TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID + ";" + "NormalClaim");

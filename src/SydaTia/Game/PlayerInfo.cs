@@ -230,7 +230,6 @@ namespace SydaTia.Game
 
         public override void OnDataLoadFinish()
         {
-           m_ISHire = true;
 
            TDRoomUpgradeTable.InitData();
            TDRoomTable.InitData();

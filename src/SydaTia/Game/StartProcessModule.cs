@@ -61,6 +61,7 @@ namespace SydaTia.Game
 
             // 广告
             TSingleton<AdsMgr>.S.InitAllAdData();
+            TSingleton<PurchaseModule>.S.Init();
 
             // 应用安全
             TSingleton<SecurityMgr>.S.DoSecurityChecker();
