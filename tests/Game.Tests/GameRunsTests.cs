@@ -4,33 +4,18 @@ using System.Linq;
 using System.Numerics;
 using Xunit;
 
+using static Game.Tests.HostRun;
+
 namespace Game.Tests
 {
     public class GameRunsTests
     {
-        static void InOrder(string log, params string[] steps)
-        {
-            int at = 0;
-            foreach (var step in steps)
-            {
-                int next = log.IndexOf(step, at, StringComparison.Ordinal);
-                Assert.True(next >= 0, "missing or out of order: " + step + "\n" + log);
-                at = next;
-            }
-        }
-
-        static string ShowAt(string log, int index)
-        {
-            var shows = log.Split("--- show ---").Skip(1).Select(s => s.Substring(0, s.IndexOf("--- end ---"))).ToArray();
-            return shows[index];
-        }
-
         [Fact]
         public void J01_StartShowsTheHotelOnTheHud()
         {
             var log = HostRun.Start("wait 5\nshow\nquit").Output;
             InOrder(log, "GetLoadCallBack: True", "GuideMgr: tracking", "UIMgr: close UIID.LogoPanel", "AudioMgr: background music HotelBgm1");
-            var show = ShowAt(log, 0);
+            var show = Show(log, 1);
             Assert.Contains("UIRoot/GamingPanel/m_HotelNameText \"Sunny Inn\"", show);
             Assert.Contains("UIRoot/GamingPanel/m_MoneyText \"0\"", show);
             Assert.Contains("UIRoot/GamingPanel/m_DiamondText \"0\"", show);
@@ -57,8 +42,8 @@ namespace Game.Tests
             var first = HostRun.Start("wait 4\nshow\nquit", dir).Output;
             Assert.Contains("DataClassHandler: loaded", first);
             Assert.DoesNotContain("new GameData", first);
-            Assert.Contains("m_MoneyText \"12.34K\"", ShowAt(first, 0));
-            Assert.Contains("m_DiamondText \"77\"", ShowAt(first, 0));
+            Assert.Contains("m_MoneyText \"12.34K\"", Show(first, 1));
+            Assert.Contains("m_DiamondText \"77\"", Show(first, 1));
 
             var saved = Saves.Read(dir);
             HostRun.Start("wait 3\nquit", dir);
@@ -86,8 +71,8 @@ namespace Game.Tests
                 hotel["AllEntertainmenDataList"][1]["m_BusinessState"] = 1;
             });
             var log = HostRun.Start("wait 2\nshow\nwait 160\nshow\nquit", dir, 260).Output;
-            Assert.Contains("m_MoneyText \"0\"", ShowAt(log, 0));
-            Assert.DoesNotContain("m_MoneyText \"0\"", ShowAt(log, 1));
+            Assert.Contains("m_MoneyText \"0\"", Show(log, 1));
+            Assert.DoesNotContain("m_MoneyText \"0\"", Show(log, 2));
             Assert.Contains("clean_", log);
             var hotel0 = Saves.Hotel(Saves.Read(dir), 0);
             Assert.True(int.Parse((string)hotel0["m_TotalGuest"]) >= 3);
@@ -112,11 +97,11 @@ namespace Game.Tests
             var log = HostRun.Start(commands + "click firHotelBehi/Room0/Cell\nwait 1\nshow\nquit", dir).Output;
             for (int i = 0; i < buttons.Length; i++)
             {
-                Assert.Contains("UIRoot/" + buttons[i][1] + "\n", ShowAt(log, 2 * i).Replace("\r", ""));
-                Assert.DoesNotContain("UIRoot/" + buttons[i][1] + "\n", ShowAt(log, 2 * i + 1).Replace("\r", ""));
+                Assert.Contains("UIRoot/" + buttons[i][1] + "\n", Show(log, 2 * i + 1).Replace("\r", ""));
+                Assert.DoesNotContain("UIRoot/" + buttons[i][1] + "\n", Show(log, 2 * i + 2).Replace("\r", ""));
             }
             Assert.Contains("UIMgr: open UIID.RoomUpgradePanel", log);
-            Assert.Contains("UIRoot/RoomUpgradePanel", ShowAt(log, 2 * buttons.Length));
+            Assert.Contains("UIRoot/RoomUpgradePanel", Show(log, 2 * buttons.Length + 1));
         }
     }
 }

@@ -10,42 +10,15 @@ using Qarth;
 using SydaTia.Game;
 using Xunit;
 
+using static Game.Tests.HostRun;
+
 namespace Game.Tests
 {
     public class GuideKeysPauseLanguageTests
     {
         const string Next = "click MyGuideTipsPanel/m_NextBtn\n";
 
-        static string NewSaveWithGuidesDone()
-        {
-            string dir = HostRun.NewSaveDir();
-            var prefs = new StringBuilder();
-            for (int i = 1; i <= 9; i++) prefs.Append("GuideFinish_" + i + "\t1\n");
-            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.txt"), prefs.ToString());
-            return dir;
-        }
-
         static JsonData ReadGameData(string dir) { return JsonMapper.ToObject(File.ReadAllText(Path.Combine(dir, "GameData.json"))); }
-
-        /// <summary>Asserts the texts appear in the log in this order.</summary>
-        static void InOrder(string log, params string[] texts)
-        {
-            int at = 0;
-            foreach (var text in texts)
-            {
-                int next = log.IndexOf(text, at, StringComparison.Ordinal);
-                Assert.True(next >= 0, "missing or out of order: " + text + "\n" + log);
-                at = next + text.Length;
-            }
-        }
-
-        /// <summary>The block of the n-th `show` (from 1).</summary>
-        static string Show(string log, int n)
-        {
-            var shows = Regex.Matches(log, "--- show ---(.*?)--- end ---", RegexOptions.Singleline);
-            Assert.True(shows.Count >= n, "fewer than " + n + " shows\n" + log);
-            return shows[n - 1].Groups[1].Value;
-        }
 
         [Fact]
         public void J19_GuideRunsItsStepsOnItsTriggersAndNeverAgain()

@@ -2,6 +2,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
 
 namespace Game.Tests
 {
@@ -16,6 +19,34 @@ namespace Game.Tests
             var dir = Path.Combine(Path.GetTempPath(), "hotel-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
+        }
+
+        /// <summary>A fresh save folder in which the tutorial is done: every guide marked finished.</summary>
+        public static string NewSaveWithGuidesDone()
+        {
+            var dir = NewSaveDir();
+            File.WriteAllLines(Path.Combine(dir, "PlayerPrefs.txt"), Enumerable.Range(1, 9).Select(i => "GuideFinish_" + i + "\t1"));
+            return dir;
+        }
+
+        /// <summary>Asserts the texts appear in the log in this order.</summary>
+        public static void InOrder(string log, params string[] texts)
+        {
+            int at = 0;
+            foreach (var text in texts)
+            {
+                int next = log.IndexOf(text, at, StringComparison.Ordinal);
+                Assert.True(next >= 0, "missing or out of order: " + text + "\n" + log);
+                at = next + text.Length;
+            }
+        }
+
+        /// <summary>The block of the n-th `show` (from 1).</summary>
+        public static string Show(string log, int n)
+        {
+            var shows = Regex.Matches(log, "--- show ---(.*?)--- end ---", RegexOptions.Singleline);
+            Assert.True(shows.Count >= n, "fewer than " + n + " shows\n" + log);
+            return shows[n - 1].Groups[1].Value;
         }
 
         /// <summary>Starts the host, sends the commands one a line, waits for it to end (the end of input quits).</summary>

@@ -1,7 +1,5 @@
 // Test helper: the whole game booted in the test process as the host boots it (a fresh save folder with the tutorial
 // marked done, an AppLoader object, frames run by the engine stand-in) until the HUD is open and the hotel is built.
-using System.IO;
-using System.Text;
 using Qarth;
 using SydaTia.Game;
 using UnityEngine;
@@ -18,11 +16,7 @@ namespace Game.Tests
             if (!s_Booted)
             {
                 s_Booted = true;
-                string dir = HostRun.NewSaveDir();
-                var prefs = new StringBuilder();
-                for (int i = 1; i <= 9; i++) prefs.Append("GuideFinish_" + i + "\t1\n");
-                File.WriteAllText(Path.Combine(dir, "PlayerPrefs.txt"), prefs.ToString());
-                Application.persistentDataPath = dir;
+                Application.persistentDataPath = HostRun.NewSaveWithGuidesDone();
                 new GameObject("AppLoader").AddComponent<AppLoader>();
             }
             bool up = GameState.RunUntil(() => TMonoSingleton<UIMgr>.S.FindPanel(UIID.GamingPanel) != null

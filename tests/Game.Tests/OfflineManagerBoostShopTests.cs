@@ -12,17 +12,12 @@ using SydaTia.Game;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.HostRun;
+
 namespace Game.Tests
 {
     public class OfflineManagerBoostShopTests
     {
-        static string Show(string log, int n)
-        {
-            var shows = Regex.Matches(log, "--- show ---(.*?)--- end ---", RegexOptions.Singleline);
-            Assert.True(shows.Count >= n, "fewer than " + n + " shows\n" + log);
-            return shows[n - 1].Groups[1].Value;
-        }
-
         static void UnlockRooms(System.Text.Json.Nodes.JsonNode data, int hotel, int count)
         {
             for (int i = 0; i < count; i++) Saves.Hotel(data, hotel)["AllRoomDataList"][i]["m_IsUnlock"] = true;

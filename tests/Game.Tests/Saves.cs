@@ -11,8 +11,7 @@ namespace Game.Tests
     {
         public static string Prepared(Action<JsonNode> edit = null)
         {
-            var dir = HostRun.NewSaveDir();
-            File.WriteAllLines(Path.Combine(dir, "PlayerPrefs.txt"), Enumerable.Range(1, 9).Select(i => "GuideFinish_" + i + "\t1"));
+            var dir = HostRun.NewSaveWithGuidesDone();
             HostRun.Start("wait 2\nquit", dir);
             var data = Read(dir);
             string now = DateTime.Now.ToString();

@@ -13,19 +13,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.HostRun;
+
 namespace Game.Tests
 {
     public class SettingsAchievementsMapTests
     {
-        static string NewSaveWithGuidesDone()
-        {
-            string dir = HostRun.NewSaveDir();
-            var prefs = new StringBuilder();
-            for (int i = 1; i <= 9; i++) prefs.Append("GuideFinish_" + i + "\t1\n");
-            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.txt"), prefs.ToString());
-            return dir;
-        }
-
         /// <summary>Changes the save's GameData.json as a player's earlier play would have left it.</summary>
         static void EditSave(string dir, Action<JsonData> edit)
         {
@@ -48,24 +41,6 @@ namespace Game.Tests
             var list = data["m_CoinData"]["AllTypeCoinDataList"];
             for (int i = 0; i < list.Count; i++)
                 if ((int)list[i]["m_Id"] == coinId) list[i]["m_Count"] = count;
-        }
-
-        static string Show(string log, int n)
-        {
-            var shows = Regex.Matches(log, "--- show ---(.*?)--- end ---", RegexOptions.Singleline);
-            Assert.True(shows.Count >= n, "fewer than " + n + " shows\n" + log);
-            return shows[n - 1].Groups[1].Value;
-        }
-
-        static void InOrder(string log, params string[] texts)
-        {
-            int at = 0;
-            foreach (var text in texts)
-            {
-                int next = log.IndexOf(text, at, StringComparison.Ordinal);
-                Assert.True(next >= 0, "missing or out of order: " + text + "\n" + log);
-                at = next + text.Length;
-            }
         }
 
         static string TextOf(Component root, string child) { return root.transform.Find(child).GetComponent<Text>().text; }

@@ -13,18 +13,8 @@ namespace Game.Tests
         public void StartRunsNodesAndParsesTablesInOrder()
         {
             var log = HostRun.Start("wait 3\nquit").Output;
-            string[] steps =
-            {
-                "ExecuteNode:InitEnvironmentNode", "ExecuteNode:LoadTableNode", "Parse Success TDRoom",
-                "Parse Success TDAchievement", "ExecuteNode:InitModuleNode", "ExecuteNode:LoginNode", "StartProcess finish.",
-            };
-            int at = 0;
-            foreach (var step in steps)
-            {
-                int next = log.IndexOf(step, at, StringComparison.Ordinal);
-                Assert.True(next >= 0, "missing or out of order: " + step + "\n" + log);
-                at = next;
-            }
+            HostRun.InOrder(log, "ExecuteNode:InitEnvironmentNode", "ExecuteNode:LoadTableNode", "Parse Success TDRoom",
+                "Parse Success TDAchievement", "ExecuteNode:InitModuleNode", "ExecuteNode:LoginNode", "StartProcess finish.");
         }
 
         [Fact]
