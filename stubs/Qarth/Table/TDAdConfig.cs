@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Qarth
 {
-    public class TDAdConfig
+    public class TDAdConfig : ITDRow
     {
         private string m_ID;
         public string id { get { return m_ID; } }
@@ -14,9 +14,6 @@ namespace Qarth
         private string m_UnitID;
         public string unitID { get { return m_UnitID; } }
 
-        public void Reset()
-        {
-        }
 
         public void ReadRow(DataStreamReader dataR, int[] filedIndex)
         {

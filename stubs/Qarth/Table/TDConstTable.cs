@@ -10,78 +10,10 @@ namespace Qarth
 {
     public static class TDConstTable
     {
-        static TDTableMetaData m_MetaData = new TDTableMetaData(Parse, "Const");
-        public static TDTableMetaData metaData
-        {
-            get
-            {
-                return m_MetaData;
-            }
-        }
+        static readonly TDRows<TDKeyValue> m_Rows = new TDRows<TDKeyValue>("Const", TDKeyValue.GetFieldHeadIndex(), row => row.key);
+        public static TDTableMetaData metaData { get { return m_Rows.metaData; } }
 
-        public static void Parse(byte[] fileData)
-        {
-            m_DataCache.Clear();
-            m_DataList.Clear();
-
-            DataStreamReader dataTableStream = new DataStreamReader(fileData);
-
-            int totalRow = dataTableStream.GetRowCount();
-            int[] filedIndex = dataTableStream.GetFieldIndex(TDConst.GetFieldHeadIndex());
-
-            for (int i = 0; i < totalRow; i++)
-            {
-                TDConst memberInstance = new TDConst();
-                memberInstance.ReadRow(dataTableStream, filedIndex);
-                OnAddRow(memberInstance);
-                memberInstance.Reset();
-            }
-
-            Log.i("Parse Success TDConst");
-        }
-
-        static void OnAddRow(TDConst memberInstance)
-        {
-            string key = memberInstance.key;
-            if (string.IsNullOrEmpty(key) || m_DataCache.ContainsKey(key))
-            {
-                Log.e(string.Format("Invaild,  TDConstTable Id already exists or is empty {0}", key));
-                return;
-            }
-            m_DataCache.Add(key, memberInstance);
-            m_DataList.Add(memberInstance);
-        }
-
-        public static void Reload(byte[] fileData)
-        {
-            Parse(fileData);
-        }
-
-        static Dictionary<string, TDConst> m_DataCache = new Dictionary<string, TDConst>();
-        static List<TDConst> m_DataList = new List<TDConst>();
-        public static int count
-        {
-            get
-            {
-                return m_DataCache.Count;
-            }
-        }
-        public static List<TDConst> dataList
-        {
-            get
-            {
-                return m_DataList;
-            }
-        }
-        public static TDConst GetData(string key)
-        {
-            if (key != null && m_DataCache.ContainsKey(key))
-            {
-                return m_DataCache[key];
-            }
-            Log.w(string.Format("Can't find key {0} in TDConst", key));
-            return null;
-        }
+        public static void Parse(byte[] fileData) { m_Rows.Parse(fileData); }
 
         /// <summary>Fills the static fields and settable static properties of type from the rows named like them.</summary>
         public static void InitArrays(Type type)
@@ -92,8 +24,8 @@ namespace Qarth
             foreach (var field in type.GetFields(flags))
             {
                 if (field.IsLiteral) continue;
-                TDConst row;
-                if (!m_DataCache.TryGetValue(field.Name, out row)) continue;
+                TDKeyValue row;
+                if (!m_Rows.TryGetData(field.Name, out row)) continue;
                 object value;
                 if (!TryConvert(row.value, field.FieldType, out value))
                 {
@@ -114,8 +46,8 @@ namespace Qarth
             {
                 var setter = prop.GetSetMethod(true);
                 if (setter == null || prop.GetIndexParameters().Length > 0) continue;
-                TDConst row;
-                if (!m_DataCache.TryGetValue(prop.Name, out row)) continue;
+                TDKeyValue row;
+                if (!m_Rows.TryGetData(prop.Name, out row)) continue;
                 object value;
                 if (!TryConvert(row.value, prop.PropertyType, out value))
                 {
@@ -125,7 +57,7 @@ namespace Qarth
                 setter.Invoke(null, new[] { value });
                 set++;
             }
-            Log.i("TDConstTable.InitArrays({0}): {1} values set from {2} rows", type.Name, set, m_DataList.Count);
+            Log.i("TDConstTable.InitArrays({0}): {1} values set from {2} rows", type.Name, set, m_Rows.count);
         }
 
         static bool TryConvert(string text, Type type, out object value)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Qarth
 {
-    public class TDPurchase
+    public class TDPurchase : ITDRow
     {
         private string m_ID;
         public string id { get { return m_ID; } }
@@ -19,9 +19,6 @@ namespace Qarth
         /// <summary>The price text the store gives for this item; empty until a store sets it.</summary>
         public string localPriceString { get; set; }
 
-        public void Reset()
-        {
-        }
 
         public void ReadRow(DataStreamReader dataR, int[] filedIndex)
         {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Qarth
 {
-    public class TDSocialAdapter
+    public class TDSocialAdapter : ITDRow
     {
         private string m_ID;
         public string id { get { return m_ID; } }
@@ -12,9 +12,6 @@ namespace Qarth
         private bool m_IsEnable = false;
         public bool isEnable { get { return m_IsEnable; } }
 
-        public void Reset()
-        {
-        }
 
         public void ReadRow(DataStreamReader dataR, int[] filedIndex)
         {

@@ -1,18 +1,15 @@
-// Stand-in for a row of the Qarth framework's TDAppConfigTable (the app config table: named app switches that AppConfig reads).
+// Stand-in for a row of the Qarth framework's key/value tables (const, language, app config, remote config): a key and its value.
 using System.Collections.Generic;
 
 namespace Qarth
 {
-    public class TDAppConfig
+    public class TDKeyValue : ITDRow
     {
         private string m_Key;
         public string key { get { return m_Key; } }
         private string m_Value;
         public string value { get { return m_Value; } }
 
-        public void Reset()
-        {
-        }
 
         public void ReadRow(DataStreamReader dataR, int[] filedIndex)
         {
