@@ -27,9 +27,11 @@ new GameObject("AppLoader").AddComponent<SydaTia.Game.AppLoader>();
 
 var clock = Stopwatch.StartNew();
 double waitUntil = 0, nextFrame = 0;
+bool paused = false;
+int keyFrames = 0;   // a key line's two frames: the key down, then up
 while (!Application.quitRequested)
 {
-    while (clock.Elapsed.TotalSeconds >= waitUntil && commands.TryTake(out var command))
+    while (keyFrames == 0 && clock.Elapsed.TotalSeconds >= waitUntil && commands.TryTake(out var command))
     {
         var parts = command.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         string arg = parts.Length > 1 ? parts[1].Trim() : "";
@@ -38,11 +40,11 @@ while (!Application.quitRequested)
             case "": break;
             case "click": Click(arg); break;
             case "key":
-                if (Enum.TryParse<KeyCode>(arg, out var key)) Input.PressKey(key);
+                if (Enum.TryParse<KeyCode>(arg, out var key)) { Input.PressKey(key); keyFrames = 2; }
                 else Console.WriteLine("host: no key " + arg);
                 break;
-            case "pause": EngineLoop.SendApplicationPause(true); break;
-            case "resume": EngineLoop.SendApplicationPause(false); break;
+            case "pause": paused = true; EngineLoop.SendApplicationPause(true); break;
+            case "resume": paused = false; EngineLoop.SendApplicationPause(false); break;
             case "wait": waitUntil = clock.Elapsed.TotalSeconds + double.Parse(arg, CultureInfo.InvariantCulture); break;
             case "show": Show(); break;
             case "quit": Application.Quit(); break;
@@ -50,8 +52,9 @@ while (!Application.quitRequested)
         }
         if (Application.quitRequested) break;
     }
-    if (!Application.quitRequested && commands.IsCompleted && clock.Elapsed.TotalSeconds >= waitUntil) Application.Quit();
-    EngineLoop.Frame();
+    if (!Application.quitRequested && keyFrames == 0 && commands.IsCompleted && clock.Elapsed.TotalSeconds >= waitUntil) Application.Quit();
+    if (!paused && keyFrames > 0) keyFrames--;
+    if (!paused) EngineLoop.Frame();
     nextFrame += 1.0 / 60;
     double sleep = nextFrame - clock.Elapsed.TotalSeconds;
     if (sleep > 0) Thread.Sleep(TimeSpan.FromSeconds(sleep));

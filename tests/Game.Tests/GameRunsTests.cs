@@ -14,6 +14,8 @@ namespace Game.Tests
         public void J01_StartShowsTheHotelOnTheHud()
         {
             var log = HostRun.Start("wait 5\nshow\nquit").Output;
+            InOrder(log, "ExecuteNode:InitEnvironmentNode", "ExecuteNode:LoadTableNode", "Parse Success TDRoom",
+                "Parse Success TDAchievement", "ExecuteNode:InitModuleNode", "ExecuteNode:LoginNode", "StartProcess finish.");
             InOrder(log, "GetLoadCallBack: True", "GuideMgr: tracking", "UIMgr: close UIID.LogoPanel", "AudioMgr: background music HotelBgm1");
             var show = Show(log, 1);
             Assert.Contains("UIRoot/GamingPanel/m_HotelNameText \"Sunny Inn\"", show);

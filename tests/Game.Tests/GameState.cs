@@ -3,7 +3,9 @@ using System;
 using System.Threading;
 using UnityEngine;
 
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+// Host runs of different test classes go side by side; the classes that run the game in this process share one
+// collection (InGame.Collection), so only one of them runs at a time.
+[assembly: Xunit.CollectionBehavior(MaxParallelThreads = 3)]
 
 namespace Game.Tests
 {

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using System.Text.RegularExpressions;
-using LitJson;
 using Qarth;
 using SydaTia.Game;
 using Xunit;
@@ -14,11 +12,10 @@ using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
+    [Collection(InGame.Collection)]
     public class GuideKeysPauseLanguageTests
     {
         const string Next = "click MyGuideTipsPanel/m_NextBtn\n";
-
-        static JsonData ReadGameData(string dir) { return JsonMapper.ToObject(File.ReadAllText(Path.Combine(dir, "GameData.json"))); }
 
         [Fact]
         public void J19_GuideRunsItsStepsOnItsTriggersAndNeverAgain()
@@ -65,9 +62,9 @@ namespace Game.Tests
                 Assert.Contains("GuideFinish_" + id + "\t1", File.ReadAllText(Path.Combine(run.SaveDir, "PlayerPrefs.txt")));
 
             // Hotel 0 at five stars readies the last guide (the map); after it no guide runs again.
-            var data = ReadGameData(run.SaveDir);
-            data["m_AllHotelData"]["AllHotelDataList"][0]["m_HotelStar"] = 5;
-            File.WriteAllText(Path.Combine(run.SaveDir, "GameData.json"), data.ToJson());
+            var data = Saves.Read(run.SaveDir);
+            Saves.Hotel(data, 0)["m_HotelStar"] = 5;
+            File.WriteAllText(Path.Combine(run.SaveDir, "GameData.json"), data.ToJsonString());
             string last = HostRun.Start("wait 3\nshow\n" + Next + Next + "wait 0.5\nquit", run.SaveDir).Output;
             Assert.Contains("GuideMgr: tracking 1 guide(s)", last);
             Assert.Contains("m_TipsText \"A new city is waiting.\"", Show(last, 1));
@@ -82,47 +79,27 @@ namespace Game.Tests
         [Fact]
         public void J20_DebugKeys()
         {
-            var run = HostRun.Start("wait 3\nkey F1\nwait 0.1\nkey F2\nwait 0.1\nkey F3\nwait 0.1\nkey F4\nwait 0.1\n"
+            var run = HostRun.Start("wait 3\nkey F1\nkey F2\nkey F3\nkey F3\nkey F4\n"
                 + "key Space\nwait 0.3\nshow\nkey Escape\nwait 2", NewSaveWithGuidesDone());
             Assert.Contains("UIRoot/OfflinePanel", Show(run.Output, 1));
             InOrder(run.Output, "--- end ---", "[SDK] ExitGame", "Application.Quit");
-            var data = ReadGameData(run.SaveDir);
-            Assert.Equal(2, (int)data["m_AllHotelData"]["AllHotelDataList"][0]["AllRoomDataList"][0]["m_Level"]);
-            var coins = new Dictionary<int, string>();
-            foreach (JsonData coin in data["m_CoinData"]["AllTypeCoinDataList"]) coins[(int)coin["m_Id"]] = (string)coin["m_Count"];
-            Assert.Equal("500000000000000000100", coins[0]); // F2's large sum and F3's 100 on the hotel's money
-            Assert.Equal("500000", coins[10]);               // F2's diamonds
+            var data = Saves.Read(run.SaveDir);
+            Assert.Equal(2, (int)Saves.Hotel(data, 0)["AllRoomDataList"][0]["m_Level"]);
+            Assert.Equal("500000000000000000200", Saves.Coins(data, 0)); // F2's large sum and two F3s' 100 each
+            Assert.Equal("500000", Saves.Coins(data, 10));               // F2's diamonds
             Assert.Contains("IsHire\t1", File.ReadAllText(Path.Combine(run.SaveDir, "PlayerPrefs.txt")));
         }
 
         [Fact]
         public void J21_PauseSavesTheTimeAndResumeAfter300sOpensOfflinePanel()
         {
-            // A player's short pause: the stamp is saved, no OfflinePanel.
-            var run = HostRun.Start("wait 3\npause\nwait 1\nresume\nwait 0.5\nshow\nquit", NewSaveWithGuidesDone());
-            InOrder(run.Output, "Game pause.", "Game Unpause.", "--- show ---");
-            Assert.DoesNotContain("OfflinePanel", Show(run.Output, 1));
-
-            // Away 400 s and 100 s: the stamp the pause saved is set back before the resume.
-            GameState.Ready();
-            var data = DataClassHandler<GameData>.data;
-            try
-            {
-                foreach (int away in new[] { 400, 100 })
-                {
-                    TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.OfflinePanel);
-                    GameState.Run(0.1f);
-                    TSingleton<EventSystem>.S.Send(EngineEventID.OnApplicationPauseChange, true);
-                    var saved = Convert.ToDateTime(data.m_LastOfflineTime);
-                    Assert.True(Math.Abs((DateTime.Now - saved).TotalSeconds) < 5, data.m_LastOfflineTime);
-                    data.m_LastOfflineTime = saved.AddSeconds(-away).ToString();
-                    TSingleton<EventSystem>.S.Send(EngineEventID.OnApplicationPauseChange, false);
-                    GameState.Run(0.2f);
-                    Assert.InRange(data.m_Offlinetime, away, away + 5);
-                    Assert.Equal(away >= 300, TMonoSingleton<UIMgr>.S.FindPanel(UIID.OfflinePanel) != null);
-                }
-            }
-            finally { TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.OfflinePanel); }
+            // two rooms earn 4 a second; a short pause opens nothing, five minutes away open the panel with their pay
+            var log = HostRun.Start("wait 3\npause\nwait 2\nresume\nwait 0.5\nshow\npause\nwait 305\nresume\nwait 0.5\nshow\nquit",
+                Saves.Prepared(d => { for (int i = 0; i < 2; i++) Saves.Hotel(d, 0)["AllRoomDataList"][i]["m_IsUnlock"] = true; }), 400).Output;
+            InOrder(log, "Game pause.", "Game Unpause.", "--- show ---", "Game pause.", "Game Unpause.", "--- show ---");
+            Assert.DoesNotContain("OfflinePanel", Show(log, 1));
+            Assert.Contains("OfflinePanel/m_DetailsText \"You were away for 0h 05m", Show(log, 2));
+            Assert.Matches("OfflinePanel/m_MoneyText \"1\\.2[0-9]K\"", Show(log, 2));
         }
 
         [Fact]

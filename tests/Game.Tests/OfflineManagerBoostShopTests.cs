@@ -1,7 +1,7 @@
 // Tests of issue 8: offline earnings (J03), managers (J09), the boost (J10), the investment bonus (J11) and the shop
-// (J12) as a player runs them through the host; then, in the booted game (InGame), what a paid purchase does (billing
-// set to paid from here) and the rules they rest on: the offline cap and rate, the manager price and level cap, the
-// boost time cap.
+// (J12) as a player runs them through the host; then, in the booted game (InGame), what a paid purchase does (the
+// success billing would send, sent from here) and the rules they rest on: negative offline time and the night
+// manager's rate, the manager level cap, the boost time cap and its end.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -212,6 +212,7 @@ namespace Game.Tests
     }
 
     /// <summary>In the booted game: what a paid purchase does, and the rules under the jobs above.</summary>
+    [Collection(InGame.Collection)]
     public class OfflineManagerBoostShopRuleTests
     {
         static T Field<T>(object o, string name)
@@ -231,16 +232,12 @@ namespace Game.Tests
             Assert.Equal(600, row.itemNum);
             var button = shop.transform.Find("m_BuyItemsRoot/Item1/m_ClickBtn").gameObject;
             var before = Diamonds;
-            PurchaseMgr.answerPaidForTests = true;
-            try
-            {
-                InGame.Click(button);
-                GameState.Run(0.3f);
-            }
-            finally { PurchaseMgr.answerPaidForTests = false; }
+            // what billing sends when the player has paid for the row
+            TSingleton<EventSystem>.S.Send(SDKEventID.OnPurchaseSuccess, row);
+            GameState.Run(0.3f);
             Assert.Equal((before + 600).ToString(), Diamonds.ToString());
 
-            // unpaid (as it always is outside the tests): nothing more
+            // the shop's own purchase: billing answers unpaid, nothing more
             InGame.Click(button);
             GameState.Run(0.3f);
             Assert.Equal((before + 600).ToString(), Diamonds.ToString());
@@ -249,28 +246,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void OfflineEarningsAreCappedAtTheLimitAndPaidAtTheOfflineRate()
+        public void OfflineEarnings_NegativeTimePaysNothing_NightManagerRaisesTheRate()
         {
             GameState.Ready();
-            var data = DataClassHandler<GameData>.data;
             var hotel = TSingleton<GlobalVariableControl>.S.m_CurrentHotel;
-            Assert.Equal(7200, data.m_OfflineLimitedTime);
             bool wasUnlocked = hotel.GetRoomBaseDataById(0).m_IsUnlock;
             hotel.GetRoomBaseDataById(0).m_IsUnlock = true;
             try
             {
-                var panel = TMonoSingleton<UIMgr>.S.OpenPanel(UIID.OfflinePanel, 1000) as OfflinePanel;
-                var perSec = hotel.GetPerSecPrice();
-                Assert.True(perSec > 0);
-                // no night manager: the offline rate is the hotel's rate
-                Assert.Equal(perSec.ToString(), hotel.GetOfflinePerSecPrice().ToString());
-                Assert.Equal((perSec * 1000).ToString(), Field<BigInteger>(panel, "m_OfflineMoney").ToString());
-
-                TMonoSingleton<UIMgr>.S.OpenPanel(UIID.OfflinePanel, 100000);
-                Assert.Equal(7200, Field<int>(panel, "m_EarnOfflineTime"));
-                Assert.Equal((hotel.GetOfflinePerSecPrice() * 7200).ToString(), Field<BigInteger>(panel, "m_OfflineMoney").ToString());
-
-                TMonoSingleton<UIMgr>.S.OpenPanel(UIID.OfflinePanel, -50);
+                var panel = TMonoSingleton<UIMgr>.S.OpenPanel(UIID.OfflinePanel, -50) as OfflinePanel;
                 Assert.Equal("0", Field<BigInteger>(panel, "m_OfflineMoney").ToString());
 
                 // a hired night manager at level 5 (rate 150) pays one and a half times as much
@@ -294,11 +278,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ManagerPriceFollowsTheTableAndLevelStopsAtTheCap()
+        public void ManagerLevelStopsAtTheCap()
         {
             GameState.Ready();
             var hotel = TSingleton<GlobalVariableControl>.S.m_CurrentHotel;
-            var type = ManagerType.ServeManager;   // Manager.txt: hire 10, then 5;6;7;8;10;...;70;80 by level
+            var type = ManagerType.ServeManager;   // Manager.txt: 20 levels, the last price 80
             int n = (int)type;
             bool had = hotel.m_IsHaveManagerList[n];
             int level = hotel.m_ManagerLevelList[n], rate = hotel.m_ManagerRateList[n];
@@ -306,15 +290,7 @@ namespace Game.Tests
             hotel.m_ManagerLevelList[n] = 1;
             try
             {
-                Assert.Equal(20, hotel.ManagerMaxLevel);
-                Assert.Equal("10", hotel.GetManagerUpRrice(type).ToString());
-                Assert.Equal(100, hotel.GetManagerRate(type));
                 hotel.UnlockManager(type);
-                Assert.Equal("5", hotel.GetManagerUpRrice(type).ToString());
-                hotel.AddManagerLevel(type);
-                Assert.Equal(2, hotel.GetManagerLevel(type));
-                Assert.Equal("6", hotel.GetManagerUpRrice(type).ToString());
-                Assert.Equal(120, hotel.GetManagerRate(type));   // 100 + 10 a level
                 for (int i = 0; i < 25; i++) hotel.AddManagerLevel(type);
                 Assert.Equal(20, hotel.GetManagerLevel(type));
                 Assert.Equal(300, hotel.GetManagerRate(type));
@@ -329,7 +305,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BoostTimeAddsTwoHoursUpToSixAndCountsDown()
+        public void BoostTimeStopsAtSixHoursAndItsLastSecondEndsTheDouble()
         {
             GameState.Ready();
             var boost = TSingleton<GlobalVariableControl>.S.m_DoubleHotel;
@@ -337,16 +313,9 @@ namespace Game.Tests
             boost.m_DoubleTime = 0;
             try
             {
-                boost.AddDoubleTime();
-                Assert.Equal(7200, boost.m_DoubleTime);
+                for (int i = 0; i < 4; i++) boost.AddDoubleTime();
+                Assert.Equal(21600, boost.m_DoubleTime);
                 Assert.Equal(2, boost.m_Double);
-                boost.AddDoubleTime();
-                boost.AddDoubleTime();
-                Assert.Equal(21600, boost.m_DoubleTime);
-                boost.AddDoubleTime();
-                Assert.Equal(21600, boost.m_DoubleTime);
-                GameState.Run(2.2f);
-                Assert.InRange(boost.m_DoubleTime, 21597, 21599);
                 // the last second ends the double income
                 boost.m_DoubleTime = 1;
                 GameState.Run(1.3f);

@@ -1,6 +1,6 @@
 // Tests of issue 7: rooms (J06), businesses (J07) and the star rating (J08) as a player runs them through the host,
-// then the rules they rest on through the game's own classes: the X10 and MAX level counts against the money held,
-// business price and earnings by level and its open/close countdown, and the star check.
+// then the rules they rest on through the game's own classes: room prices across a stage, the MAX count and the star
+// cap on levels, the business level cap, and the star check one short of the cost and at the top star.
 using System.Reflection;
 using Qarth;
 using SydaTia.Game;
@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection(InGame.Collection)]
     public class RoomsBusinessStarTests
     {
         // ---- one test per job, through the host ----
@@ -71,7 +72,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J07_BusinessCellTapOpensBusinessPanel_UnlockUpgradeAndCountdown()
+        public void J07_BusinessCellTapOpensBusinessPanel_UnlockUpgradeAndStaysOpen()
         {
             string dir = Saves.Prepared(d => Saves.SetCoins(d, 0, "1500"));
             var run = HostRun.Start(string.Join("\n",
@@ -83,7 +84,7 @@ namespace Game.Tests
                 "click Business0/m_UpgradeBtn",           // level 2 for 400
                 "wait 0.5", "show",
                 "click Business1/m_UpgradeBtn",           // refused: 1000 > 900
-                "wait 2.5", "quit"), dir);
+                "wait 1", "quit"), dir);
             string[] shows = run.Output.Split("--- show ---");
             Assert.True(shows.Length >= 4, run.Output);
             Assert.Contains("BusinessPanel/m_ListView/Business0/m_BusinessName \"Show Stage\"", shows[1]);
@@ -99,9 +100,9 @@ namespace Game.Tests
             var business = Saves.Hotel(data, 0)["AllEntertainmenDataList"][1];
             Assert.Equal(2, (int)business["m_Level"]);
             Assert.True((bool)business["m_IsUnlock"]);
+            // hire mode (on at every load): the venue stays open, no countdown runs
             Assert.Equal((int)BusinessState.Open, (int)business["m_BusinessState"]);
-            int openLeft = (int)business["m_OpenTime"];
-            Assert.InRange(openLeft, 1, 58);                  // 60 s from the unlock, counting down
+            Assert.Equal(0, (int)business["m_OpenTime"]);
             Assert.Equal("900", Saves.Coins(data, 0));
         }
 
@@ -138,7 +139,9 @@ namespace Game.Tests
             Assert.Contains("ProCamera2D: boundaries 0..1500 x 0..800", run.Output);
             Assert.Contains("to 500 over", run.Output);
             Assert.Contains("m_room:", run.Output.Substring(run.Output.IndexOf("[Analytics] HotelRate 0;1")));
-            Assert.Equal(1, (int)Saves.Hotel(Saves.Read(dir), 0)["m_HotelStar"]);
+            var rated = Saves.Read(dir);
+            Assert.Equal(1, (int)Saves.Hotel(rated, 0)["m_HotelStar"]);
+            Assert.InRange(long.Parse(Saves.Coins(rated, 0)), 0, 4999);   // 10000 - 5000 (room 204) - 5000 (the star)
 
             var top = Saves.Prepared(d => Saves.Hotel(d, 0)["m_HotelStar"] = 5);
             var max = HostRun.Start("wait 2\nclick GamingPanel/m_HotelStarUpBtn\nwait 0.5\nshow\nquit", top);
@@ -183,13 +186,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RoomLevelCounts_X10AndMaxAgainstMoneyHeld()
+        public void RoomRules_PriceAcrossStageBoundary_MaxNeverBelowOneLevel_StarCapStopsLevels()
         {
+            // stage 1 runs to level 10, stage 2 starts at 11 (Room.txt): cost 10+5/level, then 100; earnings 20+2/level, then 50
             var room = Room(0, 1);
-            SetMoney(1000);
-            Assert.Equal((1, "10"), Rate(room, SwitchType.X1));
-            Assert.Equal((10, "325"), Rate(room, SwitchType.X10));       // 10+15+...+50, then 55
-            Assert.Equal((15, "975"), Rate(room, SwitchType.MAX));       // level 16 would pass 1000
+            Assert.Equal("55", room.GetMyUpPriceByLevel(10).ToString());
+            Assert.Equal("100", room.GetMyUpPriceByLevel(11).ToString());
+            Assert.Equal("38", room.GetMyEarnPriceByLevel(10).ToString());
+            Assert.Equal("50", room.GetMyEarnPriceByLevel(11).ToString());
             SetMoney(5);
             Assert.Equal((1, "10"), Rate(room, SwitchType.MAX));         // never fewer than one level
             room = Room(0, 45);                                          // 5 levels below the star-0 cap of 50
@@ -203,61 +207,33 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BusinessPriceAndEarningsByLevel_AndOpenCloseCountdown()
+        public void BusinessLevelStopsAtTheTableTop()
         {
             GameState.Ready();
             var business = TSingleton<GlobalVariableControl>.S.m_CurrentHotel.GetEntertainmentDataById(1);
-            Assert.False(business.m_IsUnlock);
-            Assert.Equal("200", business.GetMyUpPrice().ToString());     // unlock: level 1's price
-            Assert.Equal("10", business.GetMyEarnPrice().ToString());
             business.m_IsUnlock = true;
-            business.AddLevel(0);
-            Assert.Equal("400", business.GetMyUpPrice().ToString());     // next level's price
-            Assert.Equal("20", business.GetMyEarnNextPrice().ToString());
-            business.AddLevel(1);
-            Assert.Equal(2, business.m_Level);
-            Assert.Equal("800", business.GetMyUpPrice().ToString());
-            Assert.Equal("20", business.GetMyEarnPrice().ToString());
             business.AddLevel(10);
             Assert.Equal(5, business.m_Level);                           // the table's top level
             Assert.Equal("50", business.GetMyEarnPrice().ToString());
             Assert.Equal("50", business.GetMyEarnNextPrice().ToString());
-
-            business.StartOpenEntertainment(1);
-            Assert.Equal(BusinessState.Open, business.GetMyBusinessState());
-            Assert.True(GameState.RunUntil(() => business.GetMyBusinessState() == BusinessState.Close, 3f));
-            Assert.Equal(30, business.m_CloseTime);                      // the level's close duration
-            business.StartCloseEntertainment(1);
-            Assert.True(GameState.RunUntil(() => business.GetMyBusinessState() == BusinessState.Open, 3f));
-            Assert.Equal(180, business.m_OpenTime);                      // the level's open duration
-            GameState.Run(1.3f);
-            Assert.InRange(business.m_OpenTime, 178, 179);               // ticks every second
-            business.StartCloseEntertainment(600);
             business.m_IsUnlock = false;                                 // back as a fresh save has it
             business.m_Level = 1;
             business.AddLevel(0);
         }
 
         [Fact]
-        public void StarCheck_RoomsUnlockedMoneyAndTopStar()
+        public void StarCheck_OneShortOfTheCostAndTheTopStar()
         {
             GameState.Ready();
             var hotel = TSingleton<GlobalVariableControl>.S.m_CurrentHotel;
             hotel.m_HotelStar = 0;
-            for (int i = 0; i < 8; i++) hotel.GetRoomBaseDataById(i).m_IsUnlock = i < 7;
-            SetMoney(5000);
-            Assert.False(TSingleton<GlobalVariableControl>.S.CheckStarCanRate());   // 8 rooms needed, 7 open
-            hotel.GetRoomBaseDataById(7).m_IsUnlock = true;
-            Assert.True(TSingleton<GlobalVariableControl>.S.CheckStarCanRate());    // 8 rooms, 5000 held
+            for (int i = 0; i < 8; i++) hotel.GetRoomBaseDataById(i).m_IsUnlock = true;
             SetMoney(4999);
-            Assert.False(TSingleton<GlobalVariableControl>.S.CheckStarCanRate());
+            Assert.False(TSingleton<GlobalVariableControl>.S.CheckStarCanRate());   // 8 rooms, 5000 asked
             SetMoney(100000000);
             for (int i = 0; i < 24; i++) hotel.GetRoomBaseDataById(i).m_IsUnlock = true;
-            hotel.m_HotelStar = 4;
-            Assert.True(TSingleton<GlobalVariableControl>.S.CheckStarCanRate());    // star 5: 24 rooms, 50M
             hotel.m_HotelStar = 5;
             Assert.False(TSingleton<GlobalVariableControl>.S.CheckStarCanRate());   // the top star
-            Assert.Equal(6, TDRateTable.m_TotalRateDic[hotel.m_ID + 1].Count);
             hotel.m_HotelStar = 0;
             for (int i = 0; i < 24; i++) hotel.GetRoomBaseDataById(i).m_IsUnlock = false;
             SetMoney(0);

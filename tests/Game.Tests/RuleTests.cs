@@ -1,9 +1,13 @@
+using System;
+using System.IO;
+using System.Text;
 using Qarth;
 using SydaTia.Game;
 using Xunit;
 
 namespace Game.Tests
 {
+    [Collection(InGame.Collection)]
     public class RuleTests
     {
         [Fact]
@@ -32,23 +36,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RoomPriceAndEarningsAcrossStageBoundary()
+        public void TableParseRefusesRepeatedIdAndKeepsFirstRow()
         {
-            GameState.Ready();
-            var room = new RoomBaseData();
-            room.InitMyData(0, 0);
-            room.CheckNewData();
-            // stage 1 runs to level 10, stage 2 starts at 11 (Room.txt): cost 10+5/level, then 100; earnings 20+2/level, then 50
-            Assert.Equal("55", room.GetMyUpPriceByLevel(10).ToString());
-            Assert.Equal("100", room.GetMyUpPriceByLevel(11).ToString());
-            Assert.Equal("38", room.GetMyEarnPriceByLevel(10).ToString());
-            Assert.Equal("50", room.GetMyEarnPriceByLevel(11).ToString());
-            room.m_IsUnlock = true;
-            room.AddLevel(10);
-            Assert.Equal(11, room.m_Level);
-            Assert.Equal(2, room.m_ClassID);
-            Assert.Equal("100", room.GetMyUpPrice().ToString());
-            Assert.Equal("50", room.GetMyEarnPrice().ToString());
+            var output = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                TDHotelTable.Parse(Encoding.UTF8.GetBytes(
+                    "HotelId\tHotelName\tUnlockRequirement\tMessage\n0\tFirst\t0,0\tm0\n0\tSecond\t0,0\tm1\n1\tThird\t0,1\tm2\n"));
+            }
+            finally { Console.SetOut(console); }
+            try
+            {
+                Assert.Equal(2, TDHotelTable.dataList.Count);
+                Assert.Equal("First", TDHotelTable.GetData(0).hotelName);
+                Assert.Contains("TDHotelTable Id already exists 0", output.ToString());
+            }
+            finally { TableMgr.S.ReadSync(TDHotelTable.metaData); }
         }
     }
 }

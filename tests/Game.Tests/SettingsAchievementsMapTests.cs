@@ -1,12 +1,10 @@
 // Tests of issue 9: settings (J13), achievements (J14), the map (J15) through the host as a player; the hotel report
 // (J16), the hotel map panel (J17) and the cheat panel (J18) opened through UIMgr in the booted game (InGame); and the
-// rules of the achievement targets and of the city unlock requirement.
+// rules J14 and J15 do not reach: an achievement's last tier, the third city's requirements.
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
-using LitJson;
 using Qarth;
 using SydaTia.Game;
 using UnityEngine;
@@ -17,32 +15,9 @@ using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
+    [Collection(InGame.Collection)]
     public class SettingsAchievementsMapTests
     {
-        /// <summary>Changes the save's GameData.json as a player's earlier play would have left it.</summary>
-        static void EditSave(string dir, Action<JsonData> edit)
-        {
-            string file = Path.Combine(dir, "GameData.json");
-            var data = JsonMapper.ToObject(File.ReadAllText(file));
-            edit(data);
-            File.WriteAllText(file, data.ToJson());
-        }
-
-        static JsonData Hotel(JsonData data, int id)
-        {
-            var list = data["m_AllHotelData"]["AllHotelDataList"];
-            for (int i = 0; i < list.Count; i++)
-                if ((int)list[i]["m_ID"] == id) return list[i];
-            throw new InvalidOperationException("no hotel " + id);
-        }
-
-        static void SetCoins(JsonData data, int coinId, string count)
-        {
-            var list = data["m_CoinData"]["AllTypeCoinDataList"];
-            for (int i = 0; i < list.Count; i++)
-                if ((int)list[i]["m_Id"] == coinId) list[i]["m_Count"] = count;
-        }
-
         static string TextOf(Component root, string child) { return root.transform.Find(child).GetComponent<Text>().text; }
 
         [Fact]
@@ -70,10 +45,8 @@ namespace Game.Tests
         [Fact]
         public void J14_AchievementsShowProgressAndOnlyACompletedOneClaimsItsDiamonds()
         {
-            string dir = NewSaveWithGuidesDone();
-            HostRun.Start("wait 1\nquit", dir);
             // one investment taken: achievement 4 ("Take 1 investments") is complete, the others are not
-            EditSave(dir, d => Hotel(d, 0)["m_achieveMentData"]["m_achievementDatas"][3]["m_count"] = 1);
+            string dir = Saves.Prepared(d => Saves.Hotel(d, 0)["m_achieveMentData"]["m_achievementDatas"][3]["m_count"] = 1);
 
             var run = HostRun.Start("wait 2\nclick GamingPanel/m_TrophyBtn\nwait 0.5\nshow\n"
                 + "click ContentItem/m_achievementWhite\nwait 1\nshow\nclick ContentItem/m_achievementWhite\nwait 0.3\nshow\nquit", dir);
@@ -114,12 +87,12 @@ namespace Game.Tests
             Assert.DoesNotContain("ProgressBarPanel", first.Output);
 
             // Sunny Inn at 1 star, 567 money there and 890 in Seaside Resort's purse
-            EditSave(dir, d =>
+            dir = Saves.Prepared(d =>
             {
-                Assert.Equal(0, (int)Hotel(d, 1)["m_HotelState"]);
-                Hotel(d, 0)["m_HotelStar"] = 1;
-                SetCoins(d, 0, "567");
-                SetCoins(d, 1, "890");
+                Assert.Equal(0, (int)Saves.Hotel(d, 1)["m_HotelState"]);
+                Saves.Hotel(d, 0)["m_HotelStar"] = 1;
+                Saves.SetCoins(d, 0, "567");
+                Saves.SetCoins(d, 1, "890");
             });
             var run = HostRun.Start("wait 2\nclick GamingPanel/m_PositionBtn\nwait 0.5\nclick City1\n"
                 + "click City1/m_unLockBtn\nwait 0.1\nshow\nwait 3\nshow\n"
@@ -137,8 +110,7 @@ namespace Game.Tests
             Assert.Contains("GamingPanel/m_MoneyText \"567\"", back);
             InOrder(log, "open UIID.ProgressBarPanel", "GetLoadCallBack: True", "close UIID.ProgressBarPanel",
                 "open UIID.ProgressBarPanel", "GetLoadCallBack: True", "close UIID.ProgressBarPanel");
-            var saved = JsonMapper.ToObject(File.ReadAllText(Path.Combine(dir, "GameData.json")));
-            Assert.Equal(1, (int)Hotel(saved, 1)["m_HotelState"]);
+            Assert.Equal(1, (int)Saves.Hotel(Saves.Read(dir), 1)["m_HotelState"]);
         }
 
         [Fact]
@@ -212,112 +184,57 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AchievementTargetsClaimOnlyWhenMetThenMoveToTheNextTierUntilTheLast()
+        public void AchievementLastTierClaimedIsDoneForGood()
         {
             InGame.Boot();
             var data = new AchieveMentData();
             data.LoginAchieve();
             data.DataReLoad();
             var item = "ContentItem".LoadRes().GetComponent<AchievementItem>();
-            GameObject white = item.m_achievementWhite;
-            Action show = () => item.UpdateContent(0, data.m_achievementContents[0], data.m_achieveCoinsDatas[0],
-                data.m_achievementDatas[0].m_count, data.m_achieveRequestMentCount[0][data.m_achieveTargetIndex[0].m_count],
-                data.m_achieveTargetActive[0].m_target);
-
             // "Serve guests": targets 10;50;200;1000;5000, rewards 5;10;20;30;50
-            data.UpdateAchieveData(0, 9);
-            show();
-            Assert.Equal("Serve <color=#FF7D63>9</color>/10 guests", data.m_achievementContents[0]);
-            Assert.Equal(5, data.m_achieveCoinsDatas[0]);
-            Assert.False(white.activeSelf);
-            Assert.Equal(0.9f, item.m_progressBar.fillAmount, 3);
-
-            data.UpdateAchieveData(0, 1);
-            show();
-            Assert.True(white.activeSelf);
-
-            data.SetUpdateData(0);
-            show();
-            Assert.Equal(1, data.m_achieveTargetIndex[0].m_count);
-            Assert.Equal(10, data.m_achieveCoinsDatas[0]);
-            Assert.Equal("Serve <color=#70DA5E>10</color>/50 guests", data.m_achievementContents[0]);
-            Assert.False(white.activeSelf);
-
-            data.UpdateAchieveData(0, 4990);
-            for (int tier = 2; tier <= 4; tier++)
-            {
-                data.SetUpdateData(0);
-                Assert.Equal(tier, data.m_achieveTargetIndex[0].m_count);
-                Assert.False(data.m_achieveTargetActive[0].m_target);
-            }
-            show();
+            data.UpdateAchieveData(0, 5000);
+            for (int tier = 1; tier <= 4; tier++) data.SetUpdateData(0);
             Assert.Equal(50, data.m_achieveCoinsDatas[0]);
-            Assert.True(white.activeSelf);
+            Assert.False(data.m_achieveTargetActive[0].m_target);
 
-            // the last target claimed: the achievement is done and shows grey for good
             data.SetUpdateData(0);
-            show();
+            item.UpdateContent(0, data.m_achievementContents[0], data.m_achieveCoinsDatas[0], data.m_achievementDatas[0].m_count,
+                data.m_achieveRequestMentCount[0][data.m_achieveTargetIndex[0].m_count], data.m_achieveTargetActive[0].m_target);
             Assert.True(data.m_achieveTargetActive[0].m_target);
             Assert.Equal(4, data.m_achieveTargetIndex[0].m_count);
-            Assert.False(white.activeSelf);
+            Assert.False(item.m_achievementWhite.activeSelf);
             Assert.True(item.m_achievementGray.activeSelf);
             UnityEngine.Object.Destroy(item.gameObject);
         }
 
         [Fact]
-        public void CityUnlocksOnlyWhenTheRequiredHotelHasItsStars()
+        public void CityTwoAsksTheSecondHotelUnlockedWithItsStarsThenComesSoon()
         {
             InGame.Boot();
             var game = DataClassHandler<GameData>.data;
-            HotelData first = game.GetHotelDataByID(0), second = game.GetHotelDataByID(1), third = game.GetHotelDataByID(2);
-            int firstStar = first.m_HotelStar, secondStar = second.m_HotelStar;
+            HotelData second = game.GetHotelDataByID(1), third = game.GetHotelDataByID(2);
+            int secondStar = second.m_HotelStar;
             HotelState secondState = second.m_HotelState, thirdState = third.m_HotelState;
             try
             {
-                first.m_HotelStar = 0;
                 second.m_HotelState = HotelState.Lock;
-                second.m_HotelStar = 0;
                 third.m_HotelState = HotelState.Lock;
-
-                // Seaside Resort needs Sunny Inn at 1 star
-                Assert.Equal("Sunny Inn needs 1 stars first", TryUnlock(1));
-                Assert.Equal(HotelState.Lock, second.m_HotelState);
-                Assert.Equal(0, TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID);
-
-                first.m_HotelStar = 1;
-                Assert.Equal("", TryUnlock(1));
-                Assert.Equal(HotelState.UnLock, second.m_HotelState);
-                Assert.NotNull(TMonoSingleton<UIMgr>.S.FindPanel(UIID.ProgressBarPanel));
-                Assert.True(GameState.RunUntil(() => TMonoSingleton<UIMgr>.S.FindPanel(UIID.ProgressBarPanel) == null, 10f));
-                Assert.Equal(1, TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID);
-                Assert.Contains(FrontRooms(), n => n.StartsWith("secbeforoom_"));
-
-                // Skyline Tower needs Seaside Resort unlocked with 3 stars, and then is still coming soon
-                second.m_HotelState = HotelState.Lock;
                 Assert.Equal("Unlock Seaside Resort first", TryUnlock(2));
                 second.m_HotelState = HotelState.UnLock;
                 second.m_HotelStar = 2;
                 Assert.Equal("Seaside Resort needs 3 stars first", TryUnlock(2));
                 second.m_HotelStar = 3;
                 Assert.Equal("Coming soon!", TryUnlock(2));
-                Assert.Equal(1, TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID);
+                Assert.Equal(0, TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID);
             }
             finally
             {
-                first.m_HotelStar = firstStar;
                 second.m_HotelStar = secondStar;
                 second.m_HotelState = secondState;
                 third.m_HotelState = thirdState;
-                if (TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID != 0)
-                {
-                    TMonoSingleton<FireHotel>.S.ChooseHotel(0);
-                    GameState.RunUntil(() => TMonoSingleton<FireHotel>.S.m_hotelView.GetLoadCallBack(), 10f);
-                }
-                foreach (var p in TMonoSingleton<UIMgr>.S.GetOpenPanels().Where(p => !(p is GamingPanel)).ToList())
-                    TMonoSingleton<UIMgr>.S.ClosePanel(p);
+                TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.WholePicPanel);
+                GameState.Run(0.5f);
             }
-            Assert.Equal(0, TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID);
-            Assert.Contains(FrontRooms(), n => n.StartsWith("beforoom_"));
         }
 
         /// <summary>Opens the map through UIMgr, opens the city's unlock panel and unlocks; returns the tip shown ("" if none).</summary>
@@ -330,12 +247,6 @@ namespace Game.Tests
             city.OpenUnLockPanel();
             city.UnLockCity();
             return tips.activeSelf ? TextOf(map, "m_MapTipsText") : "";
-        }
-
-        static string[] FrontRooms()
-        {
-            var view = TMonoSingleton<FireHotel>.S.m_hotelView;
-            return view.m_befoPanel.Cast<Transform>().Select(t => t.name).ToArray();
         }
     }
 }

@@ -262,6 +262,7 @@ namespace SydaTia.Game
 		{
 			if (CheckCanRate())
 			{
+				DataClassHandler<GameData>.data.AddCoins(-m_RateCost, TSingleton<GlobalVariableControl>.S.MoneyId);
 				TSingleton<GlobalVariableControl>.S.m_CurrentHotel.AddHotelStar();
 				// Reads the star after AddHotelStar, so the camera moves for the new level.
 				TSingleton<CameraController>.S.SetCameraPosByStar(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_HotelStar);

@@ -1,5 +1,7 @@
-// Stand-in for the game's missing ConstType: the class whose static fields TDConstTable.InitArrays fills from the const
-// table. No game code reads a constant from it, so it declares none.
+/*
+ * The class whose static fields TDConstTable.InitArrays fills from the const table. No game code
+ * reads a constant from it, so it declares none.
+ */
 namespace SydaTia.Game
 {
     public static class ConstType

@@ -1,6 +1,8 @@
-// Stand-in for the game's missing FirBackView: the cell of one front venue (Befo) or one guest room (Behi) in the hotel
-// world. It holds the cell's guest slots (a FirBackModel), its locked/open state and its coin sign, opens the cell's
-// upgrade panel when tapped, and an open venue calls guests out of their rooms to visit it.
+/*
+ * The cell of one front venue (Befo) or one guest room (Behi) in the hotel world. It holds the
+ * cell's guest slots (a FirBackModel), its locked/open state and its coin sign, opens the cell's
+ * upgrade panel when tapped, and an open venue calls guests out of their rooms to visit it.
+ */
 using System;
 using System.Collections.Generic;
 using Qarth;

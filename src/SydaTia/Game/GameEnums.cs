@@ -1,5 +1,7 @@
-// Stand-in for the game's missing enums: panel ids, event ids, guest steps, manager kinds, hotel parts, states and
-// the Spine animation names the characters play (each name is used through ToString()).
+/*
+ * Panel ids, event ids, guest steps, manager kinds, hotel parts, states and the Spine animation
+ * names the characters play (each name is used through ToString()).
+ */
 namespace SydaTia.Game
 {
     /// <summary>

@@ -1,5 +1,7 @@
-// Stand-in for the game's missing GameExtensions: sprite lookup in a sprite sheet, hex colours, the once-a-day check,
-// handler creation by class name and the rectTransform() shortcut.
+/*
+ * Sprite lookup in a sprite sheet, hex colours, the once-a-day check, handler creation by class
+ * name and the rectTransform() shortcut.
+ */
 using System;
 using System.Globalization;
 using System.Reflection;

@@ -1,5 +1,7 @@
-// Stand-in for the game's missing GuideButtonCommand: a guide step that gives the HUD's guide button a GamingPanel
-// method to run (e.g. OpenRoomPanel, OpenBusinessPanel), points at the button and finishes when the player taps it.
+/*
+ * A guide step that gives the HUD's guide button a GamingPanel method to run (e.g. OpenRoomPanel,
+ * OpenBusinessPanel), points at the button and finishes when the player taps it.
+ */
 using Qarth;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,8 @@
-// Stand-in for the game's missing Hotel enum: the hotel's star level, cast to and from the int star count.
-// In the global namespace so that both SydaTia.Game (FirHotelModel, FirHotelView, ...) and the global-namespace
-// views (HotelBeforeView, HotelBackImgView) reach the same type.
+/*
+ * The hotel's star level, cast to and from the int star count. In the global namespace so that
+ * both SydaTia.Game (FirHotelModel, FirHotelView, ...) and the global-namespace views
+ * (HotelBeforeView, HotelBackImgView) reach the same type.
+ */
 public enum Hotel
 {
     Level0,

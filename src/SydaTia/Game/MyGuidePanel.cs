@@ -1,6 +1,8 @@
-// Stand-in for the game's missing MyGuidePanel: the guide's pointer. It shows a hand over the target a guide command
-// hands it; the player's tap goes through to the target's button, and the panel closes (sending the guide event ID when
-// one was given).
+/*
+ * The guide's pointer. It shows a hand over the target a guide command hands it; the player's tap
+ * goes through to the target's button, and the panel closes (sending the guide event ID when one
+ * was given).
+ */
 using Qarth;
 using UnityEngine;
 using UnityEngine.UI;

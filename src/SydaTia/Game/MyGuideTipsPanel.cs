@@ -1,5 +1,7 @@
-// Stand-in for the game's missing MyGuideTipsPanel: the guide's tip box. It shows the lines a guide command hands it one
-// tap at a time and, after the last one, answers the command's callback (which finishes the guide step).
+/*
+ * The guide's tip box. It shows the lines a guide command hands it one tap at a time and, after
+ * the last one, answers the command's callback (which finishes the guide step).
+ */
 using System;
 using Qarth;
 using UnityEngine;

@@ -1,5 +1,7 @@
-// Stand-in for the game's missing NormalTipsCommand: a guide step that shows a localized tip in the guide tips panel
-// over whatever is on screen (panels stay open, the camera stays as it is) and finishes when the player has read it.
+/*
+ * A guide step that shows a localized tip in the guide tips panel over whatever is on screen
+ * (panels stay open, the camera stays as it is) and finishes when the player has read it.
+ */
 using System;
 using Qarth;
 using UnityEngine;

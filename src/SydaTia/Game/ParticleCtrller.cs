@@ -1,5 +1,7 @@
-// Stand-in for the game's missing ParticleCtrller: on a pooled particle effect, plays it each time the pool hands it
-// out and gives it back to the pool when it has finished.
+/*
+ * On a pooled particle effect, plays it each time the pool hands it out and gives it back to the
+ * pool when it has finished.
+ */
 using Qarth;
 using UnityEngine;
 

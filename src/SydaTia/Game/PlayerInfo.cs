@@ -230,6 +230,7 @@ namespace SydaTia.Game
 
         public override void OnDataLoadFinish()
         {
+           m_ISHire = true;
 
            TDRoomUpgradeTable.InitData();
            TDRoomTable.InitData();

@@ -1,5 +1,7 @@
-// Stand-in for the game's missing SpritesHandler: the sprite handler GameplayMgr creates and hands out as
-// GameSprHandler. Nothing calls a member of it.
+/*
+ * The sprite handler GameplayMgr creates and hands out as GameSprHandler. Nothing calls a member
+ * of it.
+ */
 namespace SydaTia.Game
 {
     public class SpritesHandler : IBaseHandler

@@ -1,4 +1,6 @@
-// Stand-in for the game's missing StateFSM: the animation state machine of the Spine characters (PersonState states).
+/*
+ * The animation state machine of the Spine characters (PersonState states).
+ */
 using System.Collections.Generic;
 using Spine.Unity;
 using UnityEngine;

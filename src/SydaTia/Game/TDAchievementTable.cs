@@ -1,5 +1,7 @@
-// Stand-in for the game's missing TDAchievementTable: the achievement rows (table "Achievement"), keyed by their ID, written like the
-// other TD*Table files.
+/*
+ * The achievement rows (table "Achievement"), keyed by their ID, written like the other TD*Table
+ * files.
+ */
 using System.Collections.Generic;
 using Qarth;
 

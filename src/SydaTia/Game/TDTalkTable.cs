@@ -1,5 +1,6 @@
-// Stand-in for the game's missing TDTalkTable: the talk rows (table "Talk"), keyed by their ID, written like the
-// other TD*Table files.
+/*
+ * The talk rows (table "Talk"), keyed by their ID, written like the other TD*Table files.
+ */
 using System.Collections.Generic;
 using Qarth;
 

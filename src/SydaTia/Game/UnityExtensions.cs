@@ -1,5 +1,7 @@
-// Stand-in for the game's missing UnityExtensions: LoadRes, which makes an instance of a prefab known by its name.
-// In the global namespace so that files without `using SydaTia.Game` or `using Qarth` (CoolSnowView) reach it.
+/*
+ * LoadRes, which makes an instance of a prefab known by its name. In the global namespace so that
+ * files without `using SydaTia.Game` or `using Qarth` (CoolSnowView) reach it.
+ */
 using UnityEngine;
 
 public static class UnityExtensions

@@ -1,8 +1,5 @@
 // Stand-in for the Qarth framework's PurchaseMgr (in-app billing): there is no store here, so a purchase never
 // succeeds: DoPurchase logs and sends SDKEventID.OnPurchaseFailed with the item.
-// TEST ONLY: `PurchaseMgr.answerPaidForTests = true` makes DoPurchase answer paid instead (it sends
-// SDKEventID.OnPurchaseSuccess with the TDPurchase row), so a test can check what a successful purchase does.
-// Nothing in the game or the host may set it.
 namespace Qarth
 {
     public enum SDKEventID
@@ -13,9 +10,6 @@ namespace Qarth
 
     public class PurchaseMgr : TMonoSingleton<PurchaseMgr>
     {
-        /// <summary>Test code only: true makes every purchase answer paid.</summary>
-        public static bool answerPaidForTests;
-
         bool m_IsInit;
 
         public void Init()
@@ -38,12 +32,6 @@ namespace Qarth
                 return;
             }
             if (!m_IsInit) Log.w("[Purchase] DoPurchase before Init");
-            if (answerPaidForTests)
-            {
-                Log.i("[Purchase] item {0}: paid (test switch)", data.itemID);
-                EventSystem.S.Send(SDKEventID.OnPurchaseSuccess, data);
-                return;
-            }
             Log.i("[Purchase] item {0}: not paid (no billing here)", data.itemID);
             EventSystem.S.Send(SDKEventID.OnPurchaseFailed, data);
         }
