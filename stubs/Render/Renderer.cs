@@ -1,4 +1,4 @@
-// Stand-in for Unity's Renderer, MeshRenderer and SpriteRenderer: the materials, sprite and colour set on them, as plain data; they draw nothing.
+// Stand-in for Unity's Renderer, MeshRenderer and SpriteRenderer: the materials and colour set on them, as plain data; they draw nothing.
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -24,10 +24,8 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        [SerializeField] Sprite m_Sprite;
         [SerializeField] Color m_Color = Color.white;
 
-        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
         public Color color { get { return m_Color; } set { m_Color = value; } }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Spine's runtime skeleton data (Spine.SkeletonData, Spine.Animation, Spine.Skin): the art is missing, so every animation asked for by name exists and lasts a fixed time.
+// Stand-in for Spine's runtime skeleton data (Spine.SkeletonData, Spine.Animation): the art is missing, so every animation asked for by name exists and lasts a fixed time.
 using System.Collections.Generic;
 
 namespace Spine
@@ -9,10 +9,6 @@ namespace Spine
         public const float AnimationDuration = 1f;
 
         readonly Dictionary<string, Animation> m_Animations = new Dictionary<string, Animation>();
-
-        public SkeletonData(string name) { Name = name; }
-
-        public string Name { get; }
 
         /// <summary>The named animation; with no art, each name is a blank animation of fixed length.</summary>
         public Animation FindAnimation(string animationName)
@@ -34,12 +30,6 @@ namespace Spine
             this.duration = duration;
         }
 
-        public string Name { get; }
-    }
-
-    public class Skin
-    {
-        public Skin(string name) { Name = name; }
         public string Name { get; }
     }
 }

@@ -7,7 +7,7 @@ namespace Spine.Unity
 
         public SkeletonData GetSkeletonData(bool quiet)
         {
-            return m_Data ?? (m_Data = new SkeletonData(name));
+            return m_Data ?? (m_Data = new SkeletonData());
         }
     }
 }

@@ -62,12 +62,6 @@ namespace UnityEngine.UI
                 }
                 return m_Group;
             }
-            set
-            {
-                m_Group = value;
-                if (value != null)
-                    value.Register(this);
-            }
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)

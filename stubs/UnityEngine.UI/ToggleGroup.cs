@@ -8,19 +8,10 @@ namespace UnityEngine.UI
     {
         [SerializeField] private bool m_AllowSwitchOff;
 
-        // Toggles given this group from code; toggles below this object that resolve to it belong too.
-        private readonly List<Toggle> m_Registered = new List<Toggle>();
-
         public bool allowSwitchOff
         {
             get { return m_AllowSwitchOff; }
             set { m_AllowSwitchOff = value; }
-        }
-
-        internal void Register(Toggle toggle)
-        {
-            if (!m_Registered.Contains(toggle))
-                m_Registered.Add(toggle);
         }
 
         internal bool AnyOtherOn(Toggle toggle)
@@ -42,9 +33,6 @@ namespace UnityEngine.UI
         private List<Toggle> Members()
         {
             List<Toggle> members = new List<Toggle>();
-            foreach (Toggle t in m_Registered)
-                if (t != null && t.group == this)
-                    members.Add(t);
             foreach (Toggle t in GetComponentsInChildren<Toggle>(true))
                 if (t.group == this && !members.Contains(t))
                     members.Add(t);

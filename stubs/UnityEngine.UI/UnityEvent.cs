@@ -30,8 +30,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) { if (call != null) m_Listeners.Add(call); }
 
-        public void RemoveListener(UnityAction<T0> call) { m_Listeners.Remove(call); }
-
         public void RemoveAllListeners() { m_Listeners.Clear(); }
 
         public void Invoke(T0 arg0)

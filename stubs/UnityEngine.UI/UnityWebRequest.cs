@@ -27,9 +27,6 @@ namespace UnityEngine.Networking
         // True once sent: the host cannot be reached.
         public bool isNetworkError { get { return m_Done; } }
 
-        // No response arrived, so there is no HTTP error status.
-        public bool isHttpError { get { return false; } }
-
         // 0 while no response has arrived, as in Unity.
         public long responseCode { get { return 0; } }
 

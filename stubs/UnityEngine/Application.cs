@@ -1,11 +1,8 @@
 // Stand-in for Unity's Application and Screen: the host sets the save folder; quitting asks the host to stop.
-using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor = 7, WindowsPlayer = 2, Android = 11, IPhonePlayer = 8, LinuxPlayer = 13 }
-
     public static class Application
     {
         static string s_PersistentDataPath = Path.GetFullPath("save");
@@ -16,14 +13,7 @@ namespace UnityEngine
             get { Directory.CreateDirectory(s_PersistentDataPath); return s_PersistentDataPath; }
             set { s_PersistentDataPath = Path.GetFullPath(value); }
         }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool runInBackground { get; set; }
-        public static string version { get { return "1.0.0"; } }
 
         /// <summary>Set once something asks the application to quit; the host then stops.</summary>
         public static bool quitRequested { get; private set; }
@@ -42,6 +32,5 @@ namespace UnityEngine
         public static int width { get; set; } = 720;
         public static int height { get; set; } = 1280;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static float dpi { get { return 320f; } }
     }
 }

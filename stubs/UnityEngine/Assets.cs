@@ -3,16 +3,11 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class Texture : Object
-    {
-        public virtual int width { get; set; } = 64;
-        public virtual int height { get; set; } = 64;
-    }
+    public class Texture : Object { }
 
     public class Texture2D : Texture
     {
         public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
     public class RenderTexture : Texture { }
@@ -33,13 +28,9 @@ namespace UnityEngine
     {
         public Material() { }
         public Material(Shader shader) { }
-        public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
         public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
         public Vector2 mainTextureOffset { get; set; }
         public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
-        public Vector2 GetTextureOffset(string propertyName) { return mainTextureOffset; }
     }
 
     public sealed class AudioClip : Object
@@ -52,7 +43,6 @@ namespace UnityEngine
         internal byte[] m_Bytes = new byte[0];
         public TextAsset() { }
         public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text); }
-        public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
         public byte[] bytes { get { return m_Bytes; } }
     }
 }

@@ -232,10 +232,6 @@ namespace UnityEngine
         {
             s_Invokes.RemoveAll(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Any(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
-        }
         static void RunInvokes()
         {
             foreach (var e in s_Invokes.ToArray())

@@ -15,7 +15,6 @@ namespace UnityEngine
         internal bool m_IsAsset;
         Transform m_Transform;
 
-        public string tag = "Untagged";
         public int layer;
 
         public GameObject() : this("New Game Object") { }
@@ -44,7 +43,6 @@ namespace UnityEngine
                 return p == null || p.gameObject.activeInHierarchy;
             }
         }
-        public bool isStatic { get; set; }
 
         internal void Attach(Component c)
         {
@@ -140,8 +138,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public static GameObject Find(string name)
         {
             var parts = name.TrimStart('/').Split('/');
@@ -174,13 +170,6 @@ namespace UnityEngine
                 var hit = FindDeep(c, name);
                 if (hit != null) return hit;
             }
-            return null;
-        }
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (var root in EngineLoop.Roots.ToArray())
-                foreach (var t in root.GetComponentsInChildren<Transform>())
-                    if (t.gameObject.tag == tag) return t.gameObject;
             return null;
         }
     }

@@ -16,8 +16,6 @@ namespace UnityEngine
         string m_Name = "";
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
 
-        public int GetInstanceID() { return m_InstanceID; }
-
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static bool operator ==(Object a, Object b)
@@ -38,7 +36,6 @@ namespace UnityEngine
             if (obj == null) return;
             EngineLoop.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj) { if (obj != null) EngineLoop.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -50,7 +47,6 @@ namespace UnityEngine
             var go = GameObject.MakeUp(type.Name, null);
             return go.AddComponent(type);
         }
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
         public static Object[] FindObjectsOfType(Type type)
         {
             var list = new List<Object>();
@@ -109,7 +105,6 @@ namespace UnityEngine
             var go = new GameObject(src.name, false);
             go.m_MadeUp = src.m_MadeUp;
             go.m_ActiveSelf = src.m_ActiveSelf;
-            go.tag = src.tag;
             go.layer = src.layer;
             map[src] = go;
             map[src.transform] = go.transform;

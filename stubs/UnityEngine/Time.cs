@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float fixedTime { get; internal set; }
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)s_Clock.Elapsed.TotalSeconds; } }
-        public static float timeSinceLevelLoad { get { return time; } }
 
         internal static void Advance()
         {

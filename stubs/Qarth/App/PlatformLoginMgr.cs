@@ -6,13 +6,8 @@ namespace Qarth
 {
     public class PlatformLoginMgr : TMonoSingleton<PlatformLoginMgr>
     {
-        bool m_IsLogin;
-
-        public bool isLogin { get { return m_IsLogin; } }
-
         public void InitPlatformLogin(Action onLoginFinish)
         {
-            m_IsLogin = true;
             Log.i("PlatformLoginMgr: signed in (no account)");
             if (onLoginFinish != null) onLoginFinish();
         }

@@ -8,8 +8,6 @@ namespace Qarth
     {
         bool m_IsInit;
 
-        public bool isInit { get { return m_IsInit; } }
-
         public void InitResMgr()
         {
             if (m_IsInit) return;

@@ -5,8 +5,6 @@ namespace Qarth
     {
         bool m_IsInit;
 
-        public bool isInit { get { return m_IsInit; } }
-
         public void Init()
         {
             if (m_IsInit) return;

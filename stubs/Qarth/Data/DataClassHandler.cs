@@ -84,20 +84,6 @@ namespace Qarth
             s_AutoSave = true;
             DataAutoSaver.Add(typeof(T), force => SaveIfDirty(force));
         }
-
-        public static void DisableAutoSave()
-        {
-            if (!s_AutoSave) return;
-            s_AutoSave = false;
-            DataAutoSaver.Remove(typeof(T));
-        }
-
-        /// <summary>Forgets the data in memory (tests use it to load again as a new start would).</summary>
-        public static void Reset()
-        {
-            DisableAutoSave();
-            s_Data = null;
-        }
     }
 
     /// <summary>The runner behind EnableAutoSave: every few seconds it saves each dirty data class; on pause and on quit
@@ -121,8 +107,6 @@ namespace Qarth
                 s_Runner = go.AddComponent<DataAutoSaver>();
             }
         }
-
-        internal static void Remove(Type type) { s_Savers.Remove(type); }
 
         /// <summary>Saves every dirty data class now (every one, with force); returns how many were written.</summary>
         public static int SaveAll(bool force = false)

@@ -12,8 +12,6 @@ namespace Qarth
 
         public EInt(int value) { m_Value = value; }
 
-        public int value { get { return m_Value; } set { m_Value = value; } }
-
         public static implicit operator EInt(int v) { return new EInt(v); }
         public static implicit operator int(EInt v) { return v.m_Value; }
 
@@ -30,8 +28,6 @@ namespace Qarth
         float m_Value;
 
         public EFloat(float value) { m_Value = value; }
-
-        public float value { get { return m_Value; } set { m_Value = value; } }
 
         public static implicit operator EFloat(float v) { return new EFloat(v); }
         public static implicit operator float(EFloat v) { return v.m_Value; }

@@ -144,13 +144,6 @@ namespace Qarth
             return ReadValue(type, data, null);
         }
 
-        /// <summary>Fills the public fields of an existing object from the JSON (fields the JSON lacks keep their values).</summary>
-        public static void FromJsonOverwrite(string json, object target)
-        {
-            JsonData data = JsonMapper.ToObject(json);
-            Populate(target, data);
-        }
-
         static object ReadValue(Type t, JsonData d, object existing)
         {
             if (d == null || d.GetJsonType() == JsonType.None)

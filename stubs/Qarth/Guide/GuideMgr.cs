@@ -54,9 +54,6 @@ namespace Qarth
 
         public bool IsGuideFinish(int guideID) { return PlayerPrefs.GetInt(GetFinishKey(guideID), 0) == 1; }
 
-        /// <summary>The step running now (null when no guide runs).</summary>
-        public GuideStep currentStep { get { return m_CurrentStep; } }
-
         /// <summary>Starts the triggers of every unfinished guide, then starts the first guide that is ready.</summary>
         public void StartGuideTrack()
         {

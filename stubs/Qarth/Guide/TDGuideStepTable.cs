@@ -18,7 +18,6 @@ namespace Qarth
         public static void Parse(byte[] fileData)
         {
             m_DataCache.Clear();
-            m_DataList.Clear();
             m_GuideSteps.Clear();
 
             DataStreamReader dataTableStream = new DataStreamReader(fileData);
@@ -46,7 +45,6 @@ namespace Qarth
                 return;
             }
             m_DataCache.Add(key, memberInstance);
-            m_DataList.Add(memberInstance);
             if (!m_GuideSteps.TryGetValue(memberInstance.guideId, out var steps))
             {
                 steps = new List<TDGuideStep>();
@@ -56,21 +54,7 @@ namespace Qarth
         }
 
         static Dictionary<int, TDGuideStep> m_DataCache = new Dictionary<int, TDGuideStep>();
-        static List<TDGuideStep> m_DataList = new List<TDGuideStep>();
         static Dictionary<int, List<TDGuideStep>> m_GuideSteps = new Dictionary<int, List<TDGuideStep>>();
-
-        public static int count { get { return m_DataCache.Count; } }
-        public static List<TDGuideStep> dataList { get { return m_DataList; } }
-
-        public static TDGuideStep GetData(int key)
-        {
-            if (m_DataCache.ContainsKey(key))
-            {
-                return m_DataCache[key];
-            }
-            Log.w(string.Format("Can't find key {0} in TDGuideStep", key));
-            return null;
-        }
 
         /// <summary>The steps of a guide in id order (empty when it has none).</summary>
         public static List<TDGuideStep> GetStepsByGuideID(int guideID)

@@ -50,19 +50,7 @@ namespace Qarth
         static Dictionary<int, TDGuide> m_DataCache = new Dictionary<int, TDGuide>();
         static List<TDGuide> m_DataList = new List<TDGuide>();
 
-        public static int count { get { return m_DataCache.Count; } }
-
         /// <summary>The guides in id order.</summary>
         public static List<TDGuide> dataList { get { return m_DataList; } }
-
-        public static TDGuide GetData(int key)
-        {
-            if (m_DataCache.ContainsKey(key))
-            {
-                return m_DataCache[key];
-            }
-            Log.w(string.Format("Can't find key {0} in TDGuide", key));
-            return null;
-        }
     }
 }

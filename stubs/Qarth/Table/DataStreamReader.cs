@@ -1,7 +1,6 @@
 // Stand-in for the Qarth framework's DataStreamReader: reads a table file, UTF-8 text, tab-separated, the first line
 // the column names, then one row a line (empty lines skipped). A row class walks a row with MoreFieldOnRow, which gives
 // the next column's index (-1 at the row's end, after which the next call starts the next row), and reads that cell.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -95,18 +94,6 @@ namespace Qarth
             return 0;
         }
 
-        public long ReadLong()
-        {
-            string s = Cell().Trim();
-            if (s.Length == 0) return 0;
-            long l;
-            if (long.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out l)) return l;
-            double d;
-            if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return (long)d;
-            Log.e("DataStreamReader: not a long '{0}' (row {1}, column {2})", s, m_Row + 1, ColumnName());
-            return 0;
-        }
-
         public float ReadFloat()
         {
             string s = Cell().Trim();
@@ -115,16 +102,6 @@ namespace Qarth
             if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
             Log.e("DataStreamReader: not a float '{0}' (row {1}, column {2})", s, m_Row + 1, ColumnName());
             return 0f;
-        }
-
-        public bool ReadBool()
-        {
-            string s = Cell().Trim();
-            if (s.Length == 0) return false;
-            if (s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase)) return true;
-            if (s == "0" || s.Equals("false", StringComparison.OrdinalIgnoreCase)) return false;
-            Log.e("DataStreamReader: not a bool '{0}' (row {1}, column {2})", s, m_Row + 1, ColumnName());
-            return false;
         }
 
         string ColumnName()

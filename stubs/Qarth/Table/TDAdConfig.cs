@@ -7,12 +7,6 @@ namespace Qarth
     {
         private string m_ID;
         public string id { get { return m_ID; } }
-        private string m_AdType;
-        public string adType { get { return m_AdType; } }
-        private string m_Platform;
-        public string platform { get { return m_Platform; } }
-        private string m_UnitID;
-        public string unitID { get { return m_UnitID; } }
 
 
         public void ReadRow(DataStreamReader dataR, int[] filedIndex)
@@ -25,26 +19,14 @@ namespace Qarth
                 case 0:
                     m_ID = dataR.ReadString();
                     break;
-                case 1:
-                    m_AdType = dataR.ReadString();
-                    break;
-                case 2:
-                    m_Platform = dataR.ReadString();
-                    break;
-                case 3:
-                    m_UnitID = dataR.ReadString();
-                    break;
                 }
             }
         }
 
         public static Dictionary<string, int> GetFieldHeadIndex()
         {
-            Dictionary<string, int> dict = new Dictionary<string, int>(4);
+            Dictionary<string, int> dict = new Dictionary<string, int>(1);
             dict.Add("ID", 0);
-            dict.Add("AdType", 1);
-            dict.Add("Platform", 2);
-            dict.Add("UnitID", 3);
             return dict;
         }
     }

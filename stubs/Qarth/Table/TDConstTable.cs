@@ -13,8 +13,6 @@ namespace Qarth
         static readonly TDRows<TDKeyValue> m_Rows = new TDRows<TDKeyValue>("Const", TDKeyValue.GetFieldHeadIndex(), row => row.key);
         public static TDTableMetaData metaData { get { return m_Rows.metaData; } }
 
-        public static void Parse(byte[] fileData) { m_Rows.Parse(fileData); }
-
         /// <summary>Fills the static fields and settable static properties of type from the rows named like them.</summary>
         public static void InitArrays(Type type)
         {

@@ -7,10 +7,6 @@ namespace Qarth
     {
         private string m_ID;
         public string id { get { return m_ID; } }
-        private string m_Platform;
-        public string platform { get { return m_Platform; } }
-        private bool m_IsEnable = false;
-        public bool isEnable { get { return m_IsEnable; } }
 
 
         public void ReadRow(DataStreamReader dataR, int[] filedIndex)
@@ -23,22 +19,14 @@ namespace Qarth
                 case 0:
                     m_ID = dataR.ReadString();
                     break;
-                case 1:
-                    m_Platform = dataR.ReadString();
-                    break;
-                case 2:
-                    m_IsEnable = dataR.ReadBool();
-                    break;
                 }
             }
         }
 
         public static Dictionary<string, int> GetFieldHeadIndex()
         {
-            Dictionary<string, int> dict = new Dictionary<string, int>(3);
+            Dictionary<string, int> dict = new Dictionary<string, int>(1);
             dict.Add("ID", 0);
-            dict.Add("Platform", 1);
-            dict.Add("IsEnable", 2);
             return dict;
         }
     }

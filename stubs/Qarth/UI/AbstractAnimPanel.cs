@@ -13,8 +13,6 @@ namespace Qarth
         int m_HideTimer = -1;
         bool m_Hiding;
 
-        public bool isHiding { get { return m_Hiding; } }
-
         protected virtual void OnPanelShowComplete() { }
         protected virtual void OnPanelHideComplete() { }
 

@@ -14,10 +14,7 @@ namespace Qarth
         bool m_Inited;
         readonly List<PanelKey> m_DependPanels = new List<PanelKey>();
 
-        /// <summary>The id's int value this panel was opened with.</summary>
-        public int panelID { get { return m_Key.value; } }
         public PanelKey panelKey { get { return m_Key; } }
-        public PanelData panelData { get { return m_PanelData; } }
         public bool isOpen { get { return m_IsOpen; } }
 
         protected virtual void OnUIInit() { }

@@ -16,8 +16,6 @@ namespace Qarth
         int m_BgID = -1;
         string m_BgName;
         bool m_BgPaused;
-        string m_LastSound;
-        int m_SoundCount;
 
         public override void OnSingletonInit()
         {
@@ -52,13 +50,7 @@ namespace Qarth
             }
         }
 
-        /// <summary>The background music set last (it plays while music is on and not paused).</summary>
-        public string currentBg { get { return m_BgName; } }
-        public int bgID { get { return m_BgID; } }
         public bool isBgPlaying { get { return m_BgName != null && m_MusicEnable && !m_BgPaused; } }
-        /// <summary>The last sound played, and how many have played.</summary>
-        public string lastSound { get { return m_LastSound; } }
-        public int soundCount { get { return m_SoundCount; } }
 
         /// <summary>Sets the background music; returns its id.</summary>
         public int PlayBg(string name)
@@ -70,20 +62,11 @@ namespace Qarth
             return m_BgID;
         }
 
-        public void StopBg()
-        {
-            if (m_BgName != null) Log.i("AudioMgr: background music {0} stops", m_BgName);
-            m_BgName = null;
-            m_BgID = -1;
-        }
-
         /// <summary>Plays a sound while sound is on; returns its id (-1 when sound is off). The callback runs when
         /// the clip (one second here) has ended.</summary>
         public int PlaySound(string name, bool loop = false, Action callBack = null)
         {
             if (!m_SoundEnable) return -1;
-            m_LastSound = name;
-            m_SoundCount++;
             Log.i("AudioMgr: sound {0}{1}", name, loop ? " (loop)" : "");
             if (callBack != null && !loop)
                 TMonoSingleton<Timer>.S.Post2Scale(x => callBack(), Resources.Load<AudioClip>("Sound/" + name).length);

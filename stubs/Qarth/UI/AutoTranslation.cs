@@ -8,8 +8,6 @@ namespace Qarth
     {
         [SerializeField] string m_Key;
 
-        public string key { get { return m_Key; } }
-
         public void SetKey(string key)
         {
             m_Key = key;

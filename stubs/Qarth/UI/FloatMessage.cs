@@ -8,14 +8,8 @@ namespace Qarth
 {
     public class FloatMessage : TSingleton<FloatMessage>
     {
-        readonly List<string> m_History = new List<string>();
-
-        /// <summary>Every message shown so far, oldest first.</summary>
-        public List<string> history { get { return m_History; } }
-
         public void ShowMsg(string msg)
         {
-            m_History.Add(msg);
             Log.i("FloatMessage: {0}", msg);
             if (UIDataTable.Get(EngineUI.FloatMessagePanel) == null) return;
             var panel = TMonoSingleton<UIMgr>.S.OpenTopPanel(EngineUI.FloatMessagePanel) as FloatMessagePanel;

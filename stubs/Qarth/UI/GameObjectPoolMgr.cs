@@ -20,8 +20,6 @@ namespace Qarth
         readonly Dictionary<string, Pool> m_Pools = new Dictionary<string, Pool>();
         readonly Dictionary<GameObject, Pool> m_Owner = new Dictionary<GameObject, Pool>(ReferenceEqualityComparer.Instance);
 
-        public bool HasPool(string poolName) { return m_Pools.ContainsKey(poolName); }
-
         /// <summary>Adds a pool of copies of prefab holding at most maxCount idle ones, initCount made at once.
         /// A pool of a name already added is kept as it is.</summary>
         public void AddPool(string poolName, GameObject prefab, int maxCount, int initCount)

@@ -24,22 +24,6 @@ namespace Qarth
             set { m_ItemPrefab = value; }
         }
 
-        public int dataCount { get { return m_DataCount; } }
-
-        /// <summary>Where the list was last told to scroll: a normalized position, or for MoveByIndex the row index.</summary>
-        public float scrollTarget { get { return m_ScrollTarget; } }
-
-        /// <summary>The cells in use, row order.</summary>
-        public List<Transform> cells
-        {
-            get
-            {
-                var list = new List<Transform>();
-                for (int i = 0; i < m_DataCount && i < m_Cells.Count; i++) list.Add(m_Cells[i].transform);
-                return list;
-            }
-        }
-
         public void SetCellRenderer(Action<Transform, int> renderer) { m_CellRenderer = renderer; }
 
         /// <summary>Shows `count` rows at once: cells are made from the prefab as needed (spare ones hidden) and each is
@@ -73,9 +57,6 @@ namespace Qarth
                 }
             }
         }
-
-        /// <summary>Renders every row again.</summary>
-        public void Refresh() { SetDataCount(m_DataCount); }
 
         public void MoveToTarget(float target) { m_ScrollTarget = Mathf.Clamp01(target); }
 

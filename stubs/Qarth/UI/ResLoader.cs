@@ -21,8 +21,6 @@ namespace Qarth
 
         public static ResLoader Allocate(string name = null) { return new ResLoader(name); }
 
-        public string name { get { return m_Name; } }
-
         /// <summary>Loads an asset by name ("Folder/Name" or a bare name) at once.</summary>
         public Object LoadSync(string assetName)
         {
@@ -34,19 +32,6 @@ namespace Qarth
             return asset;
         }
 
-        public T LoadSync<T>(string assetName) where T : Object
-        {
-            if (typeof(T) == typeof(Sprite)) return LoadSprite(assetName) as T;
-            var asset = LoadSync(assetName);
-            return asset as T ?? (asset is GameObject go && typeof(Component).IsAssignableFrom(typeof(T)) ? go.GetComponent(typeof(T)) as T : null);
-        }
-
-        /// <summary>Queues an asset for the next LoadSync().</summary>
-        public void Add2Load(string assetName)
-        {
-            if (!m_WaitLoad.Contains(assetName)) m_WaitLoad.Add(assetName);
-        }
-
         /// <summary>Loads every queued asset.</summary>
         public void LoadSync()
         {
@@ -55,19 +40,6 @@ namespace Qarth
             foreach (var n in names) LoadSync(n);
             Log.i("ResLoader[{0}]: loaded {1} queued asset(s)", m_Name, names.Length);
         }
-
-        public Sprite LoadSprite(string spriteName) { return LoadSpriteByName(null, spriteName); }
-
-        /// <summary>A sprite of a sheet (atlas) by name.</summary>
-        public Sprite LoadSprite(string sheetName, string spriteName) { return LoadSpriteByName(sheetName, spriteName); }
-
-        public void ReleaseAllRes()
-        {
-            m_Loaded.Clear();
-            m_WaitLoad.Clear();
-        }
-
-        public void Recycle2Cache() { ReleaseAllRes(); }
 
         /// <summary>The blank placeholder sprite of that sheet and name (one object per pair), named after the sprite.</summary>
         public static Sprite LoadSpriteByName(string sheetName, string spriteName)
@@ -120,9 +92,5 @@ namespace Qarth
                 return m_Loader;
             }
         }
-
-        public void Add2Load(string assetName) { loader.Add2Load(assetName); }
-
-        public Sprite FindSprite(string spriteName) { return loader.LoadSprite(spriteName); }
     }
 }

@@ -40,8 +40,6 @@ namespace Qarth
         public bool keepOneInstance;
         public int cacheCount;
 
-        public int panelID { get { return key.value; } }
-
         /// <summary>The prefab's last path part: the name of the panel object and of its class when none was registered.</summary>
         public string panelName
         {

@@ -12,8 +12,6 @@ namespace Qarth
         readonly Dictionary<PanelKey, AbstractPanel> m_Panels = new Dictionary<PanelKey, AbstractPanel>();
         readonly Dictionary<PanelKey, int> m_DependRefs = new Dictionary<PanelKey, int>();
 
-        public UIRoot uiRoot { get { return UIRoot.S; } }
-
         public AbstractPanel OpenPanel<T>(T uiID, params object[] args) where T : IConvertible
         {
             return Open(PanelKey.Of(uiID), null, args);

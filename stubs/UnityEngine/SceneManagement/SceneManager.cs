@@ -3,7 +3,6 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public string name { get { return "Main"; } }
         public GameObject[] GetRootGameObjects() { return EngineLoop.Roots.ToArray(); }
     }
 
