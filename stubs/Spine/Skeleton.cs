@@ -1,4 +1,4 @@
-// Stand-in for Spine's runtime skeleton (Spine.Skeleton): a blank skeleton; there are no skins to wear nor bones or slots to pose.
+// Stand-in for Spine's runtime skeleton (Spine.Skeleton): holds the skin set on it; there are no bones or slots to pose.
 namespace Spine
 {
     public class Skeleton
@@ -6,9 +6,12 @@ namespace Spine
         public Skeleton(SkeletonData data) { Data = data; }
 
         public SkeletonData Data { get; }
+        public Skin Skin { get; private set; }
 
-        /// <summary>Sets the skin: a blank skeleton has no skins, so nothing changes.</summary>
-        public void SetSkin(string skinName) { }
+        public void SetSkin(string skinName)
+        {
+            Skin = string.IsNullOrEmpty(skinName) ? null : new Skin(skinName);
+        }
 
         /// <summary>Resets slots to the setup pose: a blank skeleton has no slots, so its pose is already the setup pose.</summary>
         public void SetSlotsToSetupPose() { }

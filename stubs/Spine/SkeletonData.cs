@@ -1,4 +1,4 @@
-// Stand-in for Spine's runtime skeleton data (Spine.SkeletonData, Spine.Animation): the art is missing, so every animation asked for by name exists and lasts a fixed time.
+// Stand-in for Spine's runtime skeleton data (Spine.SkeletonData, Spine.Animation, Spine.Skin): the art is missing, so every animation asked for by name exists and lasts a fixed time.
 using System.Collections.Generic;
 
 namespace Spine
@@ -30,6 +30,12 @@ namespace Spine
             this.duration = duration;
         }
 
+        public string Name { get; }
+    }
+
+    public class Skin
+    {
+        public Skin(string name) { Name = name; }
         public string Name { get; }
     }
 }

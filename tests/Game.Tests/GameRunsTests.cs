@@ -8,6 +8,7 @@ using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
+    [Collection(GameState.OneAtATime)]
     public class GameRunsTests
     {
         [Fact]

@@ -3,14 +3,16 @@ using System;
 using System.Threading;
 using UnityEngine;
 
-// Host runs of different test classes go side by side; the classes that run the game in this process share one
-// collection (InGame.Collection), so only one of them runs at a time.
-[assembly: Xunit.CollectionBehavior(MaxParallelThreads = 3)]
+// The test classes share one collection (GameState.OneAtATime) and run one at a time; only the pause test, whose
+// host sits idle for five minutes, runs beside them.
+[assembly: Xunit.CollectionBehavior(MaxParallelThreads = 2)]
 
 namespace Game.Tests
 {
     public static class GameState
     {
+        public const string OneAtATime = "OneAtATime";
+
         /// <summary>The game's tables and save data in this process: the whole game booted once (InGame).</summary>
         public static void Ready() { InGame.Boot(); }
 

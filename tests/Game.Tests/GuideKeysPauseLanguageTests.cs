@@ -12,7 +12,7 @@ using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
-    [Collection(InGame.Collection)]
+    [Collection(GameState.OneAtATime)]
     public class GuideKeysPauseLanguageTests
     {
         const string Next = "click MyGuideTipsPanel/m_NextBtn\n";
@@ -88,18 +88,6 @@ namespace Game.Tests
             Assert.Equal("500000000000000000200", Saves.Coins(data, 0)); // F2's large sum and two F3s' 100 each
             Assert.Equal("500000", Saves.Coins(data, 10));               // F2's diamonds
             Assert.Contains("IsHire\t1", File.ReadAllText(Path.Combine(run.SaveDir, "PlayerPrefs.txt")));
-        }
-
-        [Fact]
-        public void J21_PauseSavesTheTimeAndResumeAfter300sOpensOfflinePanel()
-        {
-            // two rooms earn 4 a second; a short pause opens nothing, five minutes away open the panel with their pay
-            var log = HostRun.Start("wait 3\npause\nwait 2\nresume\nwait 0.5\nshow\npause\nwait 305\nresume\nwait 0.5\nshow\nquit",
-                Saves.Prepared(d => { for (int i = 0; i < 2; i++) Saves.Hotel(d, 0)["AllRoomDataList"][i]["m_IsUnlock"] = true; }), 400).Output;
-            InOrder(log, "Game pause.", "Game Unpause.", "--- show ---", "Game pause.", "Game Unpause.", "--- show ---");
-            Assert.DoesNotContain("OfflinePanel", Show(log, 1));
-            Assert.Contains("OfflinePanel/m_DetailsText \"You were away for 0h 05m", Show(log, 2));
-            Assert.Matches("OfflinePanel/m_MoneyText \"1\\.2[0-9]K\"", Show(log, 2));
         }
 
         [Fact]
@@ -285,6 +273,22 @@ namespace Game.Tests
                 }
                 GameState.Run(0.8f); // the closes the ready triggers asked for happen here
             }
+        }
+    }
+
+    /// <summary>Pause and resume (J21): its host waits five minutes paused, beside the other tests.</summary>
+    public class PauseResumeTests
+    {
+        [Fact]
+        public void J21_PauseSavesTheTimeAndResumeAfter300sOpensOfflinePanel()
+        {
+            // two rooms earn 4 a second; a short pause opens nothing, five minutes away open the panel with their pay
+            var log = HostRun.Start("wait 3\npause\nwait 2\nresume\nwait 0.5\nshow\npause\nwait 305\nresume\nwait 0.5\nshow\nquit",
+                Saves.Prepared(d => { for (int i = 0; i < 2; i++) Saves.Hotel(d, 0)["AllRoomDataList"][i]["m_IsUnlock"] = true; }), 400).Output;
+            InOrder(log, "Game pause.", "Game Unpause.", "--- show ---", "Game pause.", "Game Unpause.", "--- show ---");
+            Assert.DoesNotContain("OfflinePanel", Show(log, 1));
+            Assert.Contains("OfflinePanel/m_DetailsText \"You were away for 0h 05m", Show(log, 2));
+            Assert.Matches("OfflinePanel/m_MoneyText \"1\\.2[0-9]K\"", Show(log, 2));
         }
     }
 }

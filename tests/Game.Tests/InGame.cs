@@ -8,9 +8,6 @@ namespace Game.Tests
 {
     public static class InGame
     {
-        /// <summary>The test collection of every class that runs the game in this process.</summary>
-        public const string Collection = "InGame";
-
         static bool s_Booted;
 
         /// <summary>Boots the game once per test process; later calls only let it run on.</summary>

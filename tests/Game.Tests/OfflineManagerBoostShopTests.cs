@@ -16,6 +16,7 @@ using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
+    [Collection(GameState.OneAtATime)]
     public class OfflineManagerBoostShopTests
     {
         static void UnlockRooms(System.Text.Json.Nodes.JsonNode data, int hotel, int count)
@@ -212,7 +213,7 @@ namespace Game.Tests
     }
 
     /// <summary>In the booted game: what a paid purchase does, and the rules under the jobs above.</summary>
-    [Collection(InGame.Collection)]
+    [Collection(GameState.OneAtATime)]
     public class OfflineManagerBoostShopRuleTests
     {
         static T Field<T>(object o, string name)

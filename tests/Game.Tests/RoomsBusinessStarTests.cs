@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection(InGame.Collection)]
+    [Collection(GameState.OneAtATime)]
     public class RoomsBusinessStarTests
     {
         // ---- one test per job, through the host ----

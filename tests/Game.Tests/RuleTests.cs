@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection(InGame.Collection)]
+    [Collection(GameState.OneAtATime)]
     public class RuleTests
     {
         [Fact]

@@ -15,7 +15,7 @@ using static Game.Tests.HostRun;
 
 namespace Game.Tests
 {
-    [Collection(InGame.Collection)]
+    [Collection(GameState.OneAtATime)]
     public class SettingsAchievementsMapTests
     {
         static string TextOf(Component root, string child) { return root.transform.Find(child).GetComponent<Text>().text; }

@@ -14,7 +14,6 @@ namespace Qarth
         static Dictionary<string, List<string>> s_PrefabIndex;
 
         readonly string m_Name;
-        readonly List<string> m_WaitLoad = new List<string>();
         readonly Dictionary<string, Object> m_Loaded = new Dictionary<string, Object>();
 
         ResLoader(string name) { m_Name = name ?? ""; }
@@ -32,13 +31,10 @@ namespace Qarth
             return asset;
         }
 
-        /// <summary>Loads every queued asset.</summary>
+        /// <summary>Loads every queued asset: nothing here queues one, each asset loads when it is asked for.</summary>
         public void LoadSync()
         {
-            var names = m_WaitLoad.ToArray();
-            m_WaitLoad.Clear();
-            foreach (var n in names) LoadSync(n);
-            Log.i("ResLoader[{0}]: loaded {1} queued asset(s)", m_Name, names.Length);
+            Log.i("ResLoader[{0}]: no queued assets", m_Name);
         }
 
         /// <summary>The blank placeholder sprite of that sheet and name (one object per pair), named after the sprite.</summary>

@@ -60,15 +60,6 @@ namespace Qarth
             }
         }
 
-        /// <summary>Every open panel, bottom first.</summary>
-        public List<AbstractPanel> GetOpenPanels()
-        {
-            var list = new List<AbstractPanel>();
-            foreach (var p in m_Panels.Values) if (p != null) list.Add(p);
-            list.Sort((a, b) => a.transform.GetSiblingIndex().CompareTo(b.transform.GetSiblingIndex()));
-            return list;
-        }
-
         AbstractPanel Find(PanelKey key)
         {
             AbstractPanel panel;
