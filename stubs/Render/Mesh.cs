@@ -1,4 +1,4 @@
-// Stand-in for Unity's Mesh and MeshFilter: vertex, uv, triangle and normal arrays kept as plain data; nothing is drawn.
+// Stand-in for Unity's Mesh and MeshFilter: vertex, uv and triangle arrays kept as plain data; nothing is drawn.
 namespace UnityEngine
 {
     public sealed class Mesh : Object
@@ -6,7 +6,6 @@ namespace UnityEngine
         [SerializeField] Vector3[] m_Vertices = new Vector3[0];
         [SerializeField] Vector2[] m_Uv = new Vector2[0];
         [SerializeField] int[] m_Triangles = new int[0];
-        [SerializeField] Vector3[] m_Normals = new Vector3[0];
 
         // Like Unity, the arrays are copied in and out: changing a returned array changes nothing until it is set again.
         public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
@@ -33,21 +32,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Sets each vertex normal to the normalised sum of the face normals of the triangles that use it.</summary>
-        public void RecalculateNormals()
-        {
-            var n = new Vector3[m_Vertices.Length];
-            for (int i = 0; i + 2 < m_Triangles.Length; i += 3)
-            {
-                int a = m_Triangles[i], b = m_Triangles[i + 1], c = m_Triangles[i + 2];
-                Vector3 face = Vector3.Cross(m_Vertices[b] - m_Vertices[a], m_Vertices[c] - m_Vertices[a]);
-                n[a] += face;
-                n[b] += face;
-                n[c] += face;
-            }
-            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            m_Normals = n;
-        }
+        /// <summary>Normals only light what is drawn, and nothing is drawn here: none are kept.</summary>
+        public void RecalculateNormals() { }
     }
 
     public sealed class MeshFilter : Component
