@@ -77,10 +77,14 @@ namespace Game.Tests
             Assert.Contains("m_MoneyText \"0\"", Show(log, 1));
             Assert.DoesNotContain("m_MoneyText \"0\"", Show(log, 2));
             Assert.Contains("clean_", log);
-            var hotel0 = Saves.Hotel(Saves.Read(dir), 0);
+            var data = Saves.Read(dir);
+            var hotel0 = Saves.Hotel(data, 0);
             Assert.True(int.Parse((string)hotel0["m_TotalGuest"]) >= 3);
             Assert.True((bool)hotel0["AllRoomDataList"][0]["m_isMoneyCusting"] || (bool)hotel0["AllRoomDataList"][1]["m_isMoneyCusting"]);
-            Assert.NotEqual("0", (string)hotel0["m_TotalRoomEarn"]);
+            // the save starts at 0 money and spends nothing: what the rooms paid is the money less the show stage's earnings
+            var roomsPaid = BigInteger.Parse(Saves.Coins(data, 0)) - BigInteger.Parse((string)hotel0["AllEntertainmenDataList"][1]["m_TotalEarnPrice"]);
+            Assert.NotEqual(BigInteger.Zero, roomsPaid);
+            Assert.Equal(roomsPaid.ToString(), (string)hotel0["m_TotalRoomEarn"]);
         }
 
         [Fact]

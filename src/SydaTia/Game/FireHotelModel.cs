@@ -207,7 +207,7 @@ namespace SydaTia.Game
                     EffectMoney.transform.SetParent(transform);
                     EffectMoney.transform.localScale = new Vector3(20f, 20f, 20f);
                     EffectMoney.transform.localPosition = Vector3.zero;
-                    TMonoSingleton<EffectControl>.S.ShowMoneyCountEffect(transform, new Vector3(0, 30f), TSingleton<GlobalVariableControl>.S.m_CurrentHotel.GetRoomEarnPrice(m_curId, true, 1));
+                    TMonoSingleton<EffectControl>.S.ShowMoneyCountEffect(transform, new Vector3(0, 30f), TSingleton<GlobalVariableControl>.S.m_CurrentHotel.GetRoomEarnPrice(m_curId, false, 1));
                 }
             }
             if(moveCanvas && Time.realtimeSinceStartup - m_lastCanvasTime > m_currentCanvasTime) {
