@@ -25,11 +25,15 @@ public class AchievementItem : MonoBehaviour
     public Text m_progressText;
     public Text m_ContentText;
 
+    private void Awake()
+    {
+        // The gray button is the state before UpdateContent, which a new row gets in the frame it
+        // is made, before Start runs.
+        SetAchieveMentActive(false);
+    }
+
     private void Start()
     {
-        // Start forces the gray button, so a claimable state set by UpdateContent before Start
-        // runs is reset.
-        SetAchieveMentActive(false);
         // The handler reads m_index and m_coin at click time, so it reports whatever UpdateContent
         // stored last.
         m_achievementWhite.GetComponent<Button>().onClick.AddListener(() =>

@@ -21,6 +21,7 @@ public class CoolSnowView : MonoBehaviour
                 {
                     GameObject _obj = m_snowObjs[i];
                     m_snowObjs.Remove(m_snowObjs[i]);
+                    i--;
                      _obj.transform.SetParent(FireHotel.S.m_button.transform);
                     int _x = Mathf.RoundToInt(Random.Range(-0.4f, 1.4f));
                     string _str = "SnowView_O";

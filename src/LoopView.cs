@@ -39,6 +39,8 @@ public class LoopView : MonoBehaviour
         }
         else
         {
+            // A full bar starts its next round from empty.
+            m_startTime = Time.realtimeSinceStartup;
             m_image.fillAmount = 0;
         }
     }

@@ -11,7 +11,9 @@ public class ParticleAutoDestruction : MonoBehaviour
     void Start()
     {
         time = ParticleSystemLength();
-        Invoke("DestroySelf", time);
+        // -1 means a looping system, which stays until something else removes it.
+        if (time >= 0)
+            Invoke("DestroySelf", time);
     }
 
     void DestroySelf()

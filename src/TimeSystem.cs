@@ -20,15 +20,15 @@ public class TimeSystem
     {
         TimeSpan span = new TimeSpan(0, 0, Convert.ToInt32(duration));
         string str = "";
-        if (span.Hours > 0)
+        if ((int)span.TotalHours > 0)
         {
-            str = ((span.Hours * 60 + span.Minutes).ToString("00") + ":" + span.Seconds.ToString("00"));
+            str = (((int)span.TotalHours * 60 + span.Minutes).ToString("00") + ":" + span.Seconds.ToString("00"));
         }
-        if (span.Hours == 0 && span.Minutes > 0)
+        if ((int)span.TotalHours == 0 && span.Minutes > 0)
         {
             str = (span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00"));
         }
-        if (span.Hours == 0 && span.Minutes == 0)
+        if ((int)span.TotalHours == 0 && span.Minutes == 0)
         {
             str = "00:" + span.Seconds.ToString("00");
         }

@@ -120,6 +120,8 @@ public class Water : MonoBehaviour
         {
             ts[i] = i;
         }
+        if (mesh != null)
+            Destroy(mesh);
         mesh = new Mesh();
         GetComponent<MeshFilter>().mesh = mesh;
         mesh.vertices = vs;

@@ -35,6 +35,7 @@ public class WaterView : MonoBehaviour
                 {
                     GameObject tempObj = m_objects[i];
                     m_objects.Remove(m_objects[i]);
+                    i--;
                     tempObj.transform.SetParent(FireHotel.S.m_button.transform);
                     // The object is moved far away rather than destroyed, so it stays alive but
                     // out of view.

@@ -48,11 +48,13 @@ namespace Game.Tests
             // one investment taken: achievement 4 ("Take 1 investments") is complete, the others are not
             string dir = Saves.Prepared(d => Saves.Hotel(d, 0)["m_achieveMentData"]["m_achievementDatas"][3]["m_count"] = 1);
 
-            var run = HostRun.Start("wait 2\nclick GamingPanel/m_TrophyBtn\nwait 0.5\nshow\n"
+            var run = HostRun.Start("wait 2\nclick GamingPanel/m_TrophyBtn\nwait 0.1\nshow\nwait 0.4\nshow\n"
                 + "click ContentItem/m_achievementWhite\nwait 1\nshow\nclick ContentItem/m_achievementWhite\nwait 0.3\nshow\nquit", dir);
             string log = run.Output;
 
-            string before = Show(log, 1);
+            // a new row's claim button shows from the frame it is made, not only after the panel's show ends
+            Assert.Single(Regex.Matches(Show(log, 1), "m_achievementWhite \\[Button\\]"));
+            string before = Show(log, 2);
             Assert.Contains("m_progressText \"Serve <color=#FF7D63>0</color>/10 guests\"", before);
             Assert.Contains("m_progressText \"Unlock <color=#FF7D63>0</color>/2 rooms\"", before);
             Assert.Contains("m_progressText \"Take <color=#FF7D63>1</color>/1 investments\"", before);
@@ -61,14 +63,14 @@ namespace Game.Tests
             Assert.Equal(3, Regex.Matches(before, "/m_achievementGray\\r?\\n").Count);
             Assert.Contains("GamingPanel/m_DiamondText \"0\"", before);
 
-            string after = Show(log, 2);
+            string after = Show(log, 3);
             Assert.Contains("GamingPanel/m_DiamondText \"5\"", after);
             Assert.Contains("m_progressText \"Take <color=#FF7D63>1</color>/5 investments\"", after);
             Assert.Contains("m_coinText \"10\"", after);
             Assert.DoesNotContain("m_achievementWhite", after);
             // nothing left to claim: the second click finds no claim button and the diamonds stay
             Assert.Contains("host: no active object ContentItem/m_achievementWhite", log);
-            Assert.Contains("GamingPanel/m_DiamondText \"5\"", Show(log, 3));
+            Assert.Contains("GamingPanel/m_DiamondText \"5\"", Show(log, 4));
             Assert.Single(Regex.Matches(log, "AcquireToken Diamond 5 Achievement"));
         }
 
