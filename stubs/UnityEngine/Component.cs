@@ -59,6 +59,8 @@ namespace UnityEngine
             return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
 
+        public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, null); }
+
         public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }

@@ -41,6 +41,8 @@ namespace Game.Tests
                 hotel["m_ManagerLevelList"][2] = 4;
                 Saves.SetCoins(data, 0, "12345");
                 Saves.SetCoins(data, 10, "77");
+                // a save without a last offline time loads as well
+                data["m_LastOfflineTime"] = "";
             });
             var first = HostRun.Start("wait 4\nshow\nquit", dir).Output;
             Assert.Contains("DataClassHandler: loaded", first);

@@ -106,6 +106,24 @@ namespace Game.Tests
             Assert.Equal("Welcome to your new hotel!;Let's get it ready for guests.", welcome);
         }
 
+        [Fact]
+        public void PauseAtTheElevatorsFirstStopStillTakesTheGuestToItsFloor()
+        {
+            GameState.Ready();
+            var bar = TMonoSingleton<FireHotel>.S.m_hotelView.m_hotelMiddleView.m_firHotelBar;
+            var guest = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetMgr.GetInstance.m_objectSpine_Persion);
+            var person = guest.AddComponent<PersionControler>();
+            person.enabled = false;
+            bool removed = false;
+            person.m_creatOrDesHandler = create => removed |= !create;
+            // the guest boards on the ground floor for floor 2; the app pauses during the half-second stop
+            bar.WaitBar(0, 2, guest);
+            GameState.Run(0.2f);
+            UnityEngine.EngineLoop.SendApplicationPause(true);
+            UnityEngine.EngineLoop.SendApplicationPause(false);
+            Assert.True(GameState.RunUntil(() => removed && !bar.GetBarUsing(), 10f));
+        }
+
         /// <summary>Counts a trigger's reports.</summary>
         class Reports
         {

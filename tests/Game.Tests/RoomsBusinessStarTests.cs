@@ -179,8 +179,8 @@ namespace Game.Tests
             var flags = BindingFlags.NonPublic | BindingFlags.Instance;
             typeof(RoomUpgradeItem).GetField("m_RoomData", flags).SetValue(item, room);
             typeof(RoomUpgradeItem).GetMethod("CheckRate", flags).Invoke(item, new object[] { type });
-            int count = (int)typeof(RoomUpgradeItem).GetField("m_AddLevelCount", flags).GetValue(item);
-            var price = typeof(RoomUpgradeItem).GetField("m_UpPrice", flags).GetValue(item).ToString();
+            int count = (int)typeof(RoomUpgradeItem).GetField("m_ThreadAddLevelCount", flags).GetValue(item);
+            var price = typeof(RoomUpgradeItem).GetField("m_ThreadUpPrice", flags).GetValue(item).ToString();
             Object.Destroy(go);
             return (count, price);
         }

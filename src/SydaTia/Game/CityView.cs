@@ -152,7 +152,10 @@ namespace SydaTia.Game
                     DataClassHandler<GameData>.data.GetHotelDataByID(m_id).m_HotelState = HotelState.UnLock;
                     if (m_id>=2)
                     {
-                        m_CantUnlockHandler(TDLanguageTable.Get("comming"));
+                        if (m_CantUnlockHandler != null)
+                        {
+                            m_CantUnlockHandler(TDLanguageTable.Get("comming"));
+                        }
                     }
                     else
                     {

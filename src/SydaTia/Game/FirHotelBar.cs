@@ -210,6 +210,8 @@ namespace SydaTia.Game
                 if (m_obj != null)
                 {
                     m_obj.SetActive(true);
+                    // The ride starts again, so a wait left from before the pause ends here.
+                    StopAllCoroutines();
                     WaitBar(m_curId, m_tarId, m_obj);
                 }
                 Time.timeScale = 1;

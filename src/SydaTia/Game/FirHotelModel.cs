@@ -89,7 +89,7 @@ namespace SydaTia.Game
                     }
                     else
                     {
-                        if (!m_unLockRoomIdspri[HotelTypeInfo.Befo].Contains(new int[] { i, 0 }))
+                        if (!m_unLockRoomIdspri[HotelTypeInfo.Befo].Exists(x => x[0] == i && x[1] == 0))
                         {
                             m_unLockRoomIdspri[HotelTypeInfo.Befo].Add(new int[] { i, 0 });
                         }
@@ -107,7 +107,7 @@ namespace SydaTia.Game
                     }
                     else
                     {
-                        if (!m_unLockRoomIdspri[HotelTypeInfo.Behi].Contains(new int[] { (int)(i / 4), i % 4 }))
+                        if (!m_unLockRoomIdspri[HotelTypeInfo.Behi].Exists(x => x[0] == (int)(i / 4) && x[1] == i % 4))
                         {
                             m_unLockRoomIdspri[HotelTypeInfo.Behi].Add(new int[] { (int)(i / 4), i % 4 });
                         }

@@ -53,9 +53,9 @@ namespace SydaTia.Game
             var allHotelData = DataClassHandler<GameData>.data.m_AllHotelData.AllHotelDataList;
             for (int i = 0; i < allHotelData.Count; i++)
             {
-                if (!m_hotels.Contains(i))
+                if (!m_hotels.Contains(allHotelData[i].m_ID))
                 {
-                    m_hotels.Add(i);
+                    m_hotels.Add(allHotelData[i].m_ID);
                 }
             }
         }
@@ -147,6 +147,7 @@ namespace SydaTia.Game
         {
             m_cloudLastTime = Time.realtimeSinceStartup;
             m_model.LoadData();
+            m_curHotelId = m_model.m_hotelId;
             SetHotel(m_model.m_hotelId);
         }
 

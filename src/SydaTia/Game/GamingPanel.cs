@@ -62,6 +62,7 @@ namespace SydaTia.Game
         private Vector3 BonusStart = Vector3.zero;
 
         private int m_upMoneyTimer = -1;
+        private int m_upDiamondTimer = -1;
 
 
         [SerializeField]
@@ -490,7 +491,8 @@ namespace SydaTia.Game
             BigInteger NowMoney = DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.DiamondID);
             BigInteger Per = (NowMoney - lastMoney) / 10;
             int index = 0;
-            m_upMoneyTimer = TMonoSingleton<Timer>.S.Post2Scale((x) =>
+            TMonoSingleton<Timer>.S.Cancel(m_upDiamondTimer);
+            m_upDiamondTimer = TMonoSingleton<Timer>.S.Post2Scale((x) =>
             {
                 index++;
                 lastMoney += Per;

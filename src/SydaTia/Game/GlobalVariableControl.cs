@@ -27,6 +27,7 @@ namespace SydaTia.Game
         {
             m_CurrentHotel.SetHotelOfflineTime();
             m_CurrentHotel = DataClassHandler<GameData>.data.GetHotelDataByID(HotelId);
+            m_HotelName = TDHotelTable.GetData(m_CurrentHotel.m_ID).hotelName;
             MoneyId = m_CurrentHotel.m_ID;
             TSingleton<BackGroundController>.S.LoadBackgroundByHotelId(HotelId);
             TSingleton<EventSystem>.S.Send(EventID.OnHotelRefresh);

@@ -111,6 +111,8 @@ namespace SydaTia.Game
         private FirBackView m_firbackView;
 
         private Pos m_posModel;
+        // Whether m_posModel is a slot the venue gave this guest, which the guest frees when it leaves.
+        private bool m_posTaken;
 
 
 
@@ -203,7 +205,8 @@ namespace SydaTia.Game
                         {
                             m_movePersonStateHandler(PersonCur.End);
                             m_personCur = PersonCur.End;
-                            m_firbackView.LeavePos(m_posModel.m_index);
+                            if (m_posTaken)
+                                m_firbackView.LeavePos(m_posModel.m_index);
                             ClosePer();
                         }
                         m_moveHandler(false);
@@ -409,6 +412,7 @@ namespace SydaTia.Game
                 m_posModel.m_posTarget = new Vector3((float)posModel.m_posTarget.m_X, (float)posModel.m_posTarget.m_Y, (float)posModel.m_posTarget.m_Z);
                 m_firbackView.CreatCallBack(m_posModel.m_index);
                 m_posModelIndex = posModel;
+                m_posTaken = true;
             }
         }
         void SetBar()
@@ -504,7 +508,7 @@ namespace SydaTia.Game
                 m_catcherShopRoom = shoproomId;
                 SetState(SpineType.walk_1, spineSkinName);
                 this.gameObject.SetActive(true);
-                if (m_firbackView != null&&m_curTypeInfo.Equals(HotelTypeInfo.Behi))
+                if (m_firbackView != null&&m_curTypeInfo.Equals(HotelTypeInfo.Behi) && m_posTaken)
                 {
                     m_firbackView.LeavePos(m_posModel.m_index);
                 }
@@ -1169,6 +1173,7 @@ namespace SydaTia.Game
             {
                 m_posModel = new Pos();
                 m_posModel.m_index = Mathf.RoundToInt(UnityEngine.Random.Range(-0.4f, 3.4f));
+                m_posTaken = false;
                 targetStaing = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y - 5f, loaPos.z);
                 tarPause = new Vector3(loaPos.x + gridLayoutGroup.cellSize.x / 5 + TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_starLevel / 28 * gridLayoutGroup.cellSize.x, loaPos.y, loaPos.z);
                 target = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y, loaPos.z);
@@ -1314,7 +1319,7 @@ namespace SydaTia.Game
                                 Vector3 temStaging61 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
                                 m_currentIndex = 1;
                                 float count =  m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration;
-                                m_targetCouIndex = count*Mathf.RoundToInt(UnityEngine.Random.Range(0.5f,4.4f))*count;
+                                m_targetCouIndex = count*Mathf.RoundToInt(UnityEngine.Random.Range(0.5f,4.4f));
                                 transform.localPosition = temStaging61;
                                 MoveInfo(temStaging6, temStaging6, temStaging6, temStaging61, false, false, true, true);
                                 break;
@@ -1363,7 +1368,7 @@ namespace SydaTia.Game
                             Vector3 temStaging71 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
                             m_currentIndex = 1;
                             float count1 = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration;
-                            m_targetCouIndex = count1 * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f)) * count1;
+                            m_targetCouIndex = count1 * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                             MoveInfo(temStaging7, temStaging7, temStaging7, temStaging71, false, false, true, true);
 
                         break;
@@ -1526,7 +1531,7 @@ namespace SydaTia.Game
                                 Vector3 temStaging61 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
                                 m_currentIndex = 1;
                                 float count = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration;
-                                m_targetCouIndex = count * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f)) * count;
+                                m_targetCouIndex = count * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                                 transform.localPosition = temStaging61;
                                 MoveInfo(temStaging6, temStaging6, temStaging6, temStaging61, false, false, true, true);
                                 break;
@@ -1575,7 +1580,7 @@ namespace SydaTia.Game
                             Vector3 temStaging71 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
                             m_currentIndex = 1;
                             float count1 = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration;
-                            m_targetCouIndex = count1 * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f)) * count1;
+                            m_targetCouIndex = count1 * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                             MoveInfo(temStaging7, temStaging7, temStaging7, temStaging71, false, false, true, true);
                        
                         break;

@@ -238,12 +238,12 @@ namespace SydaTia.Game
            TDBusinessTable.InitData();
            TDRoomUnlockTable.InitData();
            TDRateTable.InitData();
-            CheckOfflineTime();
-            m_AllHotelData.OnDataLoadFinish();
-            if (m_LastOfflineTime == string.Empty)
+            if (string.IsNullOrEmpty(m_LastOfflineTime))
             {
                 m_LastOfflineTime = "0";
             }
+            CheckOfflineTime();
+            m_AllHotelData.OnDataLoadFinish();
             m_AdTimer = TMonoSingleton<Timer>.S.Post2Scale((x)=>
             {
                 m_ADTimeLeft = m_ADTimeLeft + 1 >= 20 ? 20 : m_ADTimeLeft + 1;

@@ -249,7 +249,7 @@ namespace SydaTia.Game
             int rate = m_Level / 50 ;
             if(rate- m_DataRecordLevel>0)
             {
-                for(int i=0;i<rate- m_DataRecordLevel;i++)
+                for(int i=0, count=rate- m_DataRecordLevel;i<count;i++)
                 {
                     DataAnalysisMgr.S.CustomEvent("RoomUpgrade", string.Format("{0};{1};{2}", m_HotelId, m_RoomID, (++m_DataRecordLevel) * 50));
                 }

@@ -75,6 +75,15 @@ namespace SydaTia.Game
             }
         }
 
+        void OnDestroy()
+        {
+            // The endless level-up tween goes with its marker.
+            if (UpTween != null)
+            {
+                UpTween.Kill(false);
+            }
+        }
+
         /// <summary>
         /// 监听CT
         /// </summary>

@@ -80,6 +80,8 @@ namespace SydaTia.Game
 
         private RoomUpgradePanel m_RoomPanel;
         private int ThreadNumber = -1;
+        private BigInteger m_ThreadUpPrice;
+        private int m_ThreadAddLevelCount = 1;
 
         private bool IsInit = false;
         public void InitMyself()
@@ -226,7 +228,8 @@ namespace SydaTia.Game
                 m_StarsWarnText.text = string.Format(TDLanguageTable.Get("needstar"),
                                                                m_RoomData.GetNeedStarNow().ToString());
                 m_UpgradeitemStateLast = UpgradeItemState.StarLock;
-
+                // The star lock stays the last state, so the next check after a rate up restores the button.
+                return;
             }
             else
             {
@@ -479,35 +482,39 @@ namespace SydaTia.Game
         
          void CheckRate(SwitchType switchtype)
         {
+            // The work thread builds the price and level count in these, and ThreadEnd shows them in the main
+            // thread, so the panel and the upgrade never read a half-built pair.
+            BigInteger upPrice = m_UpPrice;
+            int addLevelCount = m_AddLevelCount;
             switch (switchtype)
             {
                 case SwitchType.X1:
                 {
-                    m_UpPrice = m_RoomData.GetMyUpPrice();
-                    m_AddLevelCount = 1;
+                    upPrice = m_RoomData.GetMyUpPrice();
+                    addLevelCount = 1;
                     break;
                 }
                 case SwitchType.X10:
                 {
-                    m_AddLevelCount = 10;
+                    addLevelCount = 10;
                     if (m_RoomData.CanUpMaxLevelNow() - m_RoomData.m_Level < 10)
                     {
-                        m_AddLevelCount = m_RoomData.CanUpMaxLevelNow() - m_RoomData.m_Level;
+                        addLevelCount = m_RoomData.CanUpMaxLevelNow() - m_RoomData.m_Level;
                     }
 
-                    m_UpPrice = 0;
-                    for (int i = 0; i < m_AddLevelCount; i++)
+                    upPrice = 0;
+                    for (int i = 0; i < addLevelCount; i++)
                     {
                         
-                                    m_UpPrice += m_RoomData.GetMyUpPriceByLevel(m_RoomData.m_Level + i);
+                                    upPrice += m_RoomData.GetMyUpPriceByLevel(m_RoomData.m_Level + i);
                      
                       
                     }
 
-                    if (m_AddLevelCount < 1)
+                    if (addLevelCount < 1)
                     {
-                        m_AddLevelCount = 1;
-                        m_UpPrice = m_RoomData.GetMyUpPrice();
+                        addLevelCount = 1;
+                        upPrice = m_RoomData.GetMyUpPrice();
                     }
 
                     break;
@@ -519,22 +526,22 @@ namespace SydaTia.Game
                         
                         int MaxLevelCount = 1;  
                         MaxLevelCount = m_RoomData.CanUpMaxLevelNow()- m_RoomData.m_Level;
-                        m_AddLevelCount = 1;
+                        addLevelCount = 1;
 					
-                        m_UpPrice = m_RoomData.GetMyUpPrice();
+                        upPrice = m_RoomData.GetMyUpPrice();
                         int RealCount = 1;
                         for (int i = 1; i < MaxLevelCount; i++)
                         {	
                             RealCount++;
-                            m_AddLevelCount = RealCount;
-                            m_UpPrice += m_RoomData.GetMyUpPriceByLevel(m_RoomData.m_Level+i);
-                            m_NextUpPrice = m_UpPrice;
+                            addLevelCount = RealCount;
+                            upPrice += m_RoomData.GetMyUpPriceByLevel(m_RoomData.m_Level+i);
+                            m_NextUpPrice = upPrice;
 
-                            if (m_UpPrice > DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.MoneyId))
+                            if (upPrice > DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.MoneyId))
                             {
-                                m_UpPrice -= m_RoomData.GetMyUpPriceByLevel(m_RoomData.m_Level+i);
+                                upPrice -= m_RoomData.GetMyUpPriceByLevel(m_RoomData.m_Level+i);
                                 RealCount--;
-                                m_AddLevelCount = RealCount;
+                                addLevelCount = RealCount;
                                 break;
                             }
                         }
@@ -543,6 +550,8 @@ namespace SydaTia.Game
                
             }
              
+            m_ThreadUpPrice = upPrice;
+            m_ThreadAddLevelCount = addLevelCount;
             ThreadNumber = 1;
 
         }
@@ -653,6 +662,8 @@ namespace SydaTia.Game
 
         void ThreadEnd(int key, params System.Object[] param)
         {
+            m_UpPrice = m_ThreadUpPrice;
+            m_AddLevelCount = m_ThreadAddLevelCount;
             if (m_MoneyStateLast == UpgradeItemState.MoneyEnough)
             {
                 m_UpgradeBtn.enabled = true;

@@ -40,8 +40,9 @@ namespace SydaTia.Game
 		{
 			m_TotalBusinessDic = new Dictionary<int, Dictionary<int, Dictionary<int, TDBusiness>>>();
 		}
+		m_TotalBusinessDic.Clear();
 		// A row whose hotel, business and level are already present is skipped, so the first row
-		// wins and calling InitData again adds nothing twice.
+		// wins; calling InitData again rebuilds the lookup from the latest Parse.
 		for (int i = 0; i < m_TotalBusinessList.Count; i++)
 		{
 			int HotelId = m_TotalBusinessList[i].hotelId;

@@ -27,6 +27,7 @@ namespace SydaTia.Game
             {
                 m_TotalManagerDic = new Dictionary<int, Dictionary<int, TDManager>>();
             }
+            m_TotalManagerDic.Clear();
             for (int i = 0; i < m_TotalManagerList.Count; i++)
             {
                 int hotelId = m_TotalManagerList[i].hotelId;

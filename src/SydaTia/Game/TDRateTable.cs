@@ -26,6 +26,7 @@ namespace SydaTia.Game
             {
                 m_TotalRateDic = new Dictionary<int, Dictionary<int, TDRate>>();
             }
+            m_TotalRateDic.Clear();
             for (int i = 0; i < m_TotalRateList.Count; i++)
             {
                 int hotelId = m_TotalRateList[i].hotelId;

@@ -27,6 +27,7 @@ namespace SydaTia.Game
             {
                 m_TotalRoomDic = new Dictionary<int, Dictionary<int, TDRoom>>();
             }
+            m_TotalRoomDic.Clear();
             for (int i = 0; i < m_TotalRoomList.Count; i++)
             {
                 int hotelId = m_TotalRoomList[i].hotelId;

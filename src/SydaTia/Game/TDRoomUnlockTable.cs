@@ -21,8 +21,8 @@ using Qarth;
 
 		/// <summary>
 		/// Shares the parsed list by reference rather than copying it, then files each row under
-		/// hotelId and then roomId. For a repeated pair the first row wins, and rows already filed
-		/// are kept on a second call.
+		/// hotelId and then roomId. For a repeated pair the first row wins, and a second call files
+		/// the rows afresh.
 		/// </summary>
 		public static void InitData()
 		{
@@ -36,6 +36,7 @@ using Qarth;
 			{
 				m_TotalRoomUnlockDic = new Dictionary<int, Dictionary<int, TDRoomUnlock>>();
 			}
+			m_TotalRoomUnlockDic.Clear();
 
 			for (int i = 0; i < m_TotalRoomUnlockList.Count; i++)
 			{
