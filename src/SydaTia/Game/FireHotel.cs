@@ -147,8 +147,7 @@ namespace SydaTia.Game
         {
             m_cloudLastTime = Time.realtimeSinceStartup;
             m_model.LoadData();
-            m_curHotelId = m_model.m_hotelId;
-            SetHotel(m_model.m_hotelId);
+            ChooseHotel(m_model.m_hotelId);
         }
 
         public void ChooseHotel(int hotelId)
