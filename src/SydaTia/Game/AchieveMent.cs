@@ -92,8 +92,7 @@ namespace SydaTia.Game
         {
             if (m_achievementDatas.Count > index)
             {
-                int overCount = m_achieveTargetIndex[index].m_count;
-                m_achieveCoinsDatas[index] = m_achieveReardCount[index][overCount];
+                m_achieveCoinsDatas[index] = m_achieveReardCount[index][m_achieveTargetIndex[index].m_count];
             }
             SetDataDirty();
         }
@@ -166,7 +165,6 @@ namespace SydaTia.Game
                 m_achieveTargetIndex = new List<AchieveMent>();
                 for (int i = 0; i < TDAchievementTable.dataList.Count; i++)
                 {
-                    int data = m_achieveRequestMentCount[i][0];
                     AchieveMent achieveMent = new AchieveMent();
                     achieveMent.m_count = 0;
                     achieveMent.m_target = false;
@@ -206,13 +204,13 @@ namespace SydaTia.Game
                 }
                 m_achieveRequestMentCount.Add(ranks);
 
-                string[] conins = TDAchievementTable.GetData(i + 1).reward.Split(';');
-                List<int> conis = new List<int>();
-                for (int j = 0; j < conins.Length; j++)
+                string[] rewardSplit = TDAchievementTable.GetData(i + 1).reward.Split(';');
+                List<int> rewards = new List<int>();
+                for (int j = 0; j < rewardSplit.Length; j++)
                 {
-                    conis.Add(int.Parse(conins[j]));
+                    rewards.Add(int.Parse(rewardSplit[j]));
                 }
-                m_achieveReardCount.Add(conis);
+                m_achieveReardCount.Add(rewards);
             }
         }
     }
