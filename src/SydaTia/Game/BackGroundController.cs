@@ -19,25 +19,25 @@ namespace SydaTia.Game
         public void LoadBackgroundByHotelId(int HotelID)
         {
             //隐藏掉原始背景
-            Transform m_LastObj = null;
+            Transform lastBackground = null;
             if (m_BackGround.childCount > 0)
             {
-                m_LastObj = m_BackGround.GetChild(0);
+                lastBackground = m_BackGround.GetChild(0);
             }
 
             var resLoader = ResLoader.Allocate("Background");
-            GameObject m_BackObj = resLoader.LoadSync("Background" + HotelID) as GameObject;
-            if(m_BackObj != null && m_LastObj!=null)
+            GameObject backgroundPrefab = resLoader.LoadSync("Background" + HotelID) as GameObject;
+            if(backgroundPrefab != null && lastBackground!=null)
             {
-                GameObject.Destroy(m_LastObj.gameObject);
+                GameObject.Destroy(lastBackground.gameObject);
             }
 
-            if (m_BackObj != null)
+            if (backgroundPrefab != null)
             {
-                GameObject m_ClonebackObj = GameObject.Instantiate(m_BackObj);
-                m_ClonebackObj.transform.SetParent(m_BackGround);
-                m_ClonebackObj.transform.localPosition = m_BackObj.transform.localPosition;
-                m_ClonebackObj.transform.localScale = Vector3.one;
+                GameObject background = GameObject.Instantiate(backgroundPrefab);
+                background.transform.SetParent(m_BackGround);
+                background.transform.localPosition = backgroundPrefab.transform.localPosition;
+                background.transform.localScale = Vector3.one;
             }
             else
             {
