@@ -38,8 +38,7 @@ namespace SydaTia.Game
             {
                 // Fraction of the cooldown still remaining. Example: total 10 and current 4 give
                 // fill 0.6 and the text "6".
-                float f = (total - current) * 1.0f / total;
-                _imgMask.fillAmount = f;
+                _imgMask.fillAmount = (total - current) * 1.0f / total;
                 _txtCd.text = (total - current).ToString();
                 _imgMask.gameObject.SetActive(true);
                 _txtCd.gameObject.SetActive(true);
