@@ -33,12 +33,12 @@ namespace SydaTia.Game
         
         public void InitCameraCtrl()
         {
-            ProCamera2D tmpPcam = Object.FindObjectOfType<ProCamera2D>();
-            if (tmpPcam == null)
+            ProCamera2D proCamera = Object.FindObjectOfType<ProCamera2D>();
+            if (proCamera == null)
             {
-                tmpPcam = LoadCameraRoot();
+                proCamera = LoadCameraRoot();
             }
-            m_2DCamera = tmpPcam;
+            m_2DCamera = proCamera;
             if (m_2DCamera == null)
             {
                 Log.e("2DCamera Is Null!");
@@ -89,8 +89,7 @@ namespace SydaTia.Game
                 return null;
             }
             GameObject go = Object.Instantiate(root);
-           ProCamera2D tmpCamera = go.GetComponentInChildren<ProCamera2D>();
-            return tmpCamera;
+            return go.GetComponentInChildren<ProCamera2D>();
         }
 
         public void FitWithAndHeightLimit(float top = 750f, float right = 1334f, float bottom = 0f, float left = 0f)
