@@ -9,7 +9,7 @@ namespace SydaTia.Game
 
         [SerializeField] private Button cheatBtn;
 
-        private Transform GamingPanel;
+        private Transform m_GamingPanel;
 
         private bool IsHide;
 
@@ -17,23 +17,23 @@ namespace SydaTia.Game
         {
             base.OnUIInit();
 
-            GamingPanel = (TMonoSingleton<UIMgr>.S.FindPanel<UIID>(UIID.GamingPanel) as GamingPanel).transform;
+            m_GamingPanel = (TMonoSingleton<UIMgr>.S.FindPanel<UIID>(UIID.GamingPanel) as GamingPanel).transform;
             cheatBtn.onClick.AddListener(OnHideBtnClick);
         }
 
         private void OnHideBtnClick()
         {
-            if (GamingPanel == null)
+            if (m_GamingPanel == null)
             {
-                GamingPanel = (TMonoSingleton<UIMgr>.S.FindPanel<UIID>(UIID.GamingPanel) as GamingPanel).transform;
+                m_GamingPanel = (TMonoSingleton<UIMgr>.S.FindPanel<UIID>(UIID.GamingPanel) as GamingPanel).transform;
             }
             if (IsHide)
             {
-                GamingPanel.gameObject.SetActive(true);
+                m_GamingPanel.gameObject.SetActive(true);
             }
             else
             {
-                GamingPanel.gameObject.SetActive(false);
+                m_GamingPanel.gameObject.SetActive(false);
             }
 
             IsHide = !IsHide;
