@@ -144,10 +144,10 @@ namespace SydaTia.Game
         {
             if (TDHotelTable.GetData(m_id).unlockRequirement!=null)
             {
-                string[] temp = TDHotelTable.GetData(m_id).unlockRequirement.Split(',');
-                int state = DataClassHandler<GameData>.data.GetHotelDataByID(int.Parse(temp[0])).m_HotelStar;
-                int star = int.Parse(temp[1]);
-                if (state>=star)
+                string[] requirement = TDHotelTable.GetData(m_id).unlockRequirement.Split(',');
+                int hotelStar = DataClassHandler<GameData>.data.GetHotelDataByID(int.Parse(requirement[0])).m_HotelStar;
+                int needStar = int.Parse(requirement[1]);
+                if (hotelStar>=needStar)
                 {
                     DataClassHandler<GameData>.data.GetHotelDataByID(m_id).m_HotelState = HotelState.UnLock;
                     if (m_id>=2)
@@ -170,14 +170,14 @@ namespace SydaTia.Game
                 {
                     if (m_CantUnlockHandler!=null)
                     {
-                        int hotelID= int.Parse(temp[0]);
+                        int hotelID= int.Parse(requirement[0]);
                         if (DataClassHandler<GameData>.data.GetHotelDataByID(hotelID).m_HotelState==HotelState.Lock)
                         {
                             m_CantUnlockHandler(string.Format(TDLanguageTable.Get("NeedUnlockHotel"), TDLanguageTable.Get(TDHotelTable.GetData(hotelID).hotelName)));
                         }
                         else
                         {
-                            m_CantUnlockHandler(string.Format(TDLanguageTable.Get("NeedEnoughStarHotel"), TDLanguageTable.Get(TDHotelTable.GetData(hotelID).hotelName), star));
+                            m_CantUnlockHandler(string.Format(TDLanguageTable.Get("NeedEnoughStarHotel"), TDLanguageTable.Get(TDHotelTable.GetData(hotelID).hotelName), needStar));
                         }
                     }
                    
