@@ -232,9 +232,9 @@ namespace SydaTia.Game
 		/// </summary>
 		private bool CheckCanRate()//是否可以升星
 		{
-			string[] TempStr = m_RateTable.rateRequirement.Split(';');
-			AllRoomClass = int.Parse(TempStr[0]);
-			RoomCount = int.Parse(TempStr[1]);
+			string[] requirement = m_RateTable.rateRequirement.Split(';');
+			AllRoomClass = int.Parse(requirement[0]);
+			RoomCount = int.Parse(requirement[1]);
 			if (TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_HotelStar >= TDRateTable.m_TotalRateDic[TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID + 1].Count - 1)
 			{
 				return false;
