@@ -37,13 +37,13 @@ namespace SydaTia.Game
         /// If the reward ad is not ready, neither callback runs and the music keeps playing. A null
         /// default callback adds nothing to the event.
         /// </summary>
-        public void ShowIncentiveAD(m_CallBack m_SucessADCallBack, string label = "Reward", m_CallBack m_DefaultDCallBack = null, string RewardName = "Reward0")
+        public void ShowIncentiveAD(m_CallBack successCallBack, string label = "Reward", m_CallBack defaultCallBack = null, string RewardName = "Reward0")
         {
             if (TSingleton<AdsMgr>.S.GetAdInterface(RewardName).isAdReady)
             {
                 TMonoSingleton<AudioMgr>.S.Pause(TSingleton<GlobalVariableControl>.S.m_BGID);
-                m_SucessCall += m_SucessADCallBack;
-                m_DefaultCall += m_DefaultDCallBack;
+                m_SucessCall += successCallBack;
+                m_DefaultCall += defaultCallBack;
                 AdDisplayer.Builder().SetPlacementID("MainBonus")
                     .SetOnAdShowResultCallback(OnShowBounsCallBack).Show(label);
             }
@@ -118,17 +118,17 @@ namespace SydaTia.Game
             }
 
             float perRange = 1.0f / (colors.Length - 1);
-            int clowerIndex = (int)(precent / perRange);
-            if (clowerIndex >= colors.Length - 1)
+            int lowerIndex = (int)(precent / perRange);
+            if (lowerIndex >= colors.Length - 1)
             {
                 return colors[colors.Length - 1];
             }
 
-            float lowerPrecent = perRange * clowerIndex;
+            float lowerPrecent = perRange * lowerIndex;
             float max = 1f / (colors.Length - 1);
             float precentOfpart = (precent - lowerPrecent) / max;
-            Color lowerColor = colors[clowerIndex];
-            Color HigherColor = colors[clowerIndex + 1];
+            Color lowerColor = colors[lowerIndex];
+            Color HigherColor = colors[lowerIndex + 1];
             float minpercent = 1.0f - precentOfpart;
             var R = lowerColor.r * minpercent + HigherColor.r * precentOfpart;
             var G = lowerColor.g * minpercent + HigherColor.g * precentOfpart;
