@@ -9,7 +9,7 @@ namespace SydaTia.Game
         public Dictionary<int, Vector3> m_dicVecPosStart;
         public Dictionary<int, Vector3> m_dicVecPosTarget;
         public Dictionary<int, Vector3> m_dicVecPosPause;
-        public List<int> m_lstPosHide;
+        public List<int> m_lstPosFree;
         public Vector3 loaPos = new Vector3(0, -40, 0);
         private int m_customHas;
         public int M_CUSTOMMAX = 4;//控制最大客户量
@@ -22,7 +22,7 @@ namespace SydaTia.Game
             m_dicVecPosTarget = new Dictionary<int, Vector3>();
             m_dicVecPosPause = new Dictionary<int, Vector3>();
             m_dicVecPosStart = new Dictionary<int, Vector3>();
-            m_lstPosHide = new List<int>();
+            m_lstPosFree = new List<int>();
         }
         public void OpenCheck()
         {
@@ -32,7 +32,7 @@ namespace SydaTia.Game
         {
             m_typeInfo = typeInfo;
             m_id = id;
-            int m_currentId = Qarth.TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID;
+            int currentHotelId = Qarth.TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID;
             if (m_dicVecPosHas.Count > 0)
             {
                 return;
@@ -45,7 +45,7 @@ namespace SydaTia.Game
                         Vector3 vectorSta = Vector3.zero;
                         Vector3 vectorPau = Vector3.zero;
                         Vector3 vectorTag = Vector3.zero;
-                        switch (m_currentId)
+                        switch (currentHotelId)
                         {
                             case 0:
                                 vectorSta = new Vector3(loaPos.x - grid.cellSize.x * 1.2f, loaPos.y - (grid.cellSize.y * 3f / 20) - 10, loaPos.z);
@@ -75,7 +75,7 @@ namespace SydaTia.Game
                             if (i < 3)
                             {
                                 vectorPau = new Vector3(loaPos.x + grid.cellSize.x * i / 10 - grid.cellSize.x / 50, loaPos.y - (grid.cellSize.y * 2 / 8), loaPos.z);
-                                switch (m_currentId)
+                                switch (currentHotelId)
                                 {
                                     case 0:
                                         vectorTag = new Vector3(loaPos.x + grid.cellSize.x * i / 10 - grid.cellSize.x / 50, -43, loaPos.z);
@@ -88,7 +88,7 @@ namespace SydaTia.Game
                             if (i == 3)
                             {
                                 vectorPau = new Vector3(-94.1f, loaPos.y - (grid.cellSize.y * 2 / 8), loaPos.z);
-                                switch (m_currentId)
+                                switch (currentHotelId)
                                 {
                                     case 0:
                                         vectorTag = new Vector3(-94.1f, -43, loaPos.z);
@@ -98,7 +98,7 @@ namespace SydaTia.Game
                                         break;
                                 }
                             }
-                            switch (m_currentId)
+                            switch (currentHotelId)
                             {
                                 case 0:
                                     if (i == 4)
@@ -124,11 +124,11 @@ namespace SydaTia.Game
                     }
                     if (id.Equals(2))
                     {
-                        int int2 = -1;
+                        int slotIndex = -1;
                         Vector3 vectorSta = new Vector3(loaPos.x + (grid.cellSize.x * 3 / 8), loaPos.y, loaPos.z);
                         Vector3 vectorPau = Vector3.zero;
                         Vector3 vectorTag = Vector3.zero;
-                        switch (m_currentId)
+                        switch (currentHotelId)
                         {
                             case 0:
                                 for (int i = 0; i < 3; i++)
@@ -137,20 +137,20 @@ namespace SydaTia.Game
                                     {
                                         for (int j = 0; j < 2; j++)//遍历每一个桌子
                                         {
-                                            int2++;
+                                            slotIndex++;
                                             vectorTag = new Vector3(loaPos.x + grid.cellSize.x * (4.6f - 1.3f * j * 2) / 20, loaPos.y - grid.cellSize.y / 10 - 1, loaPos.z);//确定椅子纵坐标
                                             vectorPau = new Vector3(loaPos.x + grid.cellSize.x * (4.6f - 1.3f * j * 2) / 20, loaPos.y - (grid.cellSize.y * 2 / 8), loaPos.z);
-                                            m_dicVecPosHas.Add(int2, false);
-                                            m_dicVecPosStart.Add(int2, vectorSta);
-                                            m_dicVecPosPause.Add(int2, vectorPau);
-                                            m_dicVecPosTarget.Add(int2, vectorTag);
+                                            m_dicVecPosHas.Add(slotIndex, false);
+                                            m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                            m_dicVecPosPause.Add(slotIndex, vectorPau);
+                                            m_dicVecPosTarget.Add(slotIndex, vectorTag);
                                             if (j == 0)
                                             {
-                                                m_dicVecTranslate.Add(int2, false);//不改变椅子位置
+                                                m_dicVecTranslate.Add(slotIndex, false);//不改变椅子位置
                                             }
                                             else
                                             {
-                                                m_dicVecTranslate.Add(int2, true);//改变朝向
+                                                m_dicVecTranslate.Add(slotIndex, true);//改变朝向
                                             }
                                         }
                                     }
@@ -158,20 +158,20 @@ namespace SydaTia.Game
                                     {
                                         for (int j = 0; j < 2; j++)//遍历每一个桌子
                                         {
-                                            int2++;
+                                            slotIndex++;
                                             vectorTag = new Vector3(loaPos.x + grid.cellSize.x * (-1f - 1.5f * j * 2) / 20, loaPos.y + grid.cellSize.y * 1f / 10 - 4, loaPos.z);//确定椅子纵坐标
                                             vectorPau = new Vector3(loaPos.x + grid.cellSize.x * (-1f - 1.5f * j * 2) / 20, loaPos.y - (grid.cellSize.y * 2 / 8), loaPos.z);
-                                            m_dicVecPosHas.Add(int2, false);
-                                            m_dicVecPosStart.Add(int2, vectorSta);
-                                            m_dicVecPosPause.Add(int2, vectorPau);
-                                            m_dicVecPosTarget.Add(int2, vectorTag);
+                                            m_dicVecPosHas.Add(slotIndex, false);
+                                            m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                            m_dicVecPosPause.Add(slotIndex, vectorPau);
+                                            m_dicVecPosTarget.Add(slotIndex, vectorTag);
                                             if (j == 0)
                                             {
-                                                m_dicVecTranslate.Add(int2, false);//不改变椅子位置
+                                                m_dicVecTranslate.Add(slotIndex, false);//不改变椅子位置
                                             }
                                             else
                                             {
-                                                m_dicVecTranslate.Add(int2, true);//改变朝向
+                                                m_dicVecTranslate.Add(slotIndex, true);//改变朝向
                                             }
                                         }
                                     }
@@ -179,20 +179,20 @@ namespace SydaTia.Game
                                     {
                                         for (int j = 0; j < 2; j++)//遍历每一个桌子
                                         {
-                                            int2++;
+                                            slotIndex++;
                                             vectorTag = new Vector3(loaPos.x + grid.cellSize.x * (-5.2f - 1.5f * j * 2) / 20, loaPos.y + grid.cellSize.y * 1f / 10 - 4, loaPos.z);//确定椅子纵坐标
                                             vectorPau = new Vector3(loaPos.x + grid.cellSize.x * (-5.2f - 1.5f * j * 2) / 20, loaPos.y - (grid.cellSize.y * 2 / 8), loaPos.z);
-                                            m_dicVecPosHas.Add(int2, false);
-                                            m_dicVecPosStart.Add(int2, vectorSta);
-                                            m_dicVecPosPause.Add(int2, vectorPau);
-                                            m_dicVecPosTarget.Add(int2, vectorTag);
+                                            m_dicVecPosHas.Add(slotIndex, false);
+                                            m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                            m_dicVecPosPause.Add(slotIndex, vectorPau);
+                                            m_dicVecPosTarget.Add(slotIndex, vectorTag);
                                             if (j == 0)
                                             {
-                                                m_dicVecTranslate.Add(int2, false);//不改变椅子位置
+                                                m_dicVecTranslate.Add(slotIndex, false);//不改变椅子位置
                                             }
                                             else
                                             {
-                                                m_dicVecTranslate.Add(int2, true);//改变朝向
+                                                m_dicVecTranslate.Add(slotIndex, true);//改变朝向
                                             }
                                         }
                                     }
@@ -201,7 +201,7 @@ namespace SydaTia.Game
                             case 1:
                                 for (int i = 0; i < 4; i++)
                                 {
-                                    int2++;
+                                    slotIndex++;
                                     if (i <= 1)
                                     {
                                         vectorPau = new Vector3(88 - 88 * i, -80, 0);
@@ -212,11 +212,11 @@ namespace SydaTia.Game
                                         vectorPau = new Vector3(60 - 88 * i, -80, 0);
                                         vectorTag = vectorPau;
                                     }
-                                    m_dicVecPosHas.Add(int2, false);
-                                    m_dicVecPosStart.Add(int2, vectorSta);
-                                    m_dicVecPosPause.Add(int2, vectorPau);
-                                    m_dicVecPosTarget.Add(int2, vectorTag);
-                                    m_dicVecTranslate.Add(int2, false);
+                                    m_dicVecPosHas.Add(slotIndex, false);
+                                    m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                    m_dicVecPosPause.Add(slotIndex, vectorPau);
+                                    m_dicVecPosTarget.Add(slotIndex, vectorTag);
+                                    m_dicVecTranslate.Add(slotIndex, false);
                                 }
                                 break;
                         }
@@ -224,18 +224,18 @@ namespace SydaTia.Game
                     }
                     if (id.Equals(3))
                     {
-                        int int2 = -1;
+                        int slotIndex = -1;
                         Vector3 vectorSta = new Vector3(loaPos.x + (grid.cellSize.x * 3 / 8), loaPos.y, loaPos.z);
                         Vector3 vectorPau = Vector3.zero;
                         Vector3 vectorTag = Vector3.zero;
-                        switch (m_currentId)
+                        switch (currentHotelId)
                         {
                             case 0:
                                 for (int i = 0; i < 2; i++)
                                 {
                                     for (int j = 0; j < 2; j++)
                                     {
-                                        int2++;
+                                        slotIndex++;
                                         //此循环为确定桌子被座位的纵坐标
                                         if (i == 0)//桌子走位
                                         {
@@ -255,11 +255,11 @@ namespace SydaTia.Game
                                                 vectorTag = new Vector3(loaPos.x + grid.cellSize.x * (-5.2f - 3 * j) / 20 + grid.cellSize.x * 1f / 20, loaPos.y - (grid.cellSize.y * 3 / 10), loaPos.z);
                                             }
                                         }
-                                        m_dicVecPosHas.Add(int2, false);
-                                        m_dicVecPosStart.Add(int2, vectorSta);
-                                        m_dicVecPosPause.Add(int2, vectorTag);
-                                        m_dicVecPosTarget.Add(int2, vectorPau);
-                                        m_dicVecTranslate.Add(int2, false);
+                                        m_dicVecPosHas.Add(slotIndex, false);
+                                        m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                        m_dicVecPosPause.Add(slotIndex, vectorTag);
+                                        m_dicVecPosTarget.Add(slotIndex, vectorPau);
+                                        m_dicVecTranslate.Add(slotIndex, false);
                                     }
 
                                 }
@@ -267,37 +267,37 @@ namespace SydaTia.Game
                             case 1:
                                 for (int i = 0; i < 4; i++)
                                 {
-                                    int2++;
+                                    slotIndex++;
                                     vectorTag = new Vector3(40 - 58 * i, -65, 0);
                                     vectorPau = new Vector3(40 - 58 * i, -55, 0);
-                                    m_dicVecPosHas.Add(int2, false);
-                                    m_dicVecPosStart.Add(int2, vectorSta);
-                                    m_dicVecPosPause.Add(int2, vectorTag);
-                                    m_dicVecPosTarget.Add(int2, vectorPau);
-                                    m_dicVecTranslate.Add(int2, false);
+                                    m_dicVecPosHas.Add(slotIndex, false);
+                                    m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                    m_dicVecPosPause.Add(slotIndex, vectorTag);
+                                    m_dicVecPosTarget.Add(slotIndex, vectorPau);
+                                    m_dicVecTranslate.Add(slotIndex, false);
                                 }
                                 break;
                         }
                     }
                     if (id.Equals(4))
                     {
-                        int int2 = -1;
+                        int slotIndex = -1;
                         Vector3 vectorSta = new Vector3(loaPos.x + (grid.cellSize.x * 3 / 8), loaPos.y, loaPos.z);
                         Vector3 vectorPau = Vector3.zero;
                         Vector3 vectorTag = Vector3.zero;
-                        switch (m_currentId)
+                        switch (currentHotelId)
                         {
                             case 0:
                                 for (int i = 0; i < 4; i++)
                                 {
                                     vectorPau = new Vector3(loaPos.x + grid.cellSize.x * (-5.2f - 1.5f * i * 2) / 20 + grid.cellSize.x * 6f / 20, loaPos.y - (grid.cellSize.y * 1 / 8), loaPos.z);
                                     vectorTag = new Vector3(loaPos.x + grid.cellSize.x * 2 / 10 - grid.cellSize.x / 50, loaPos.y - (grid.cellSize.y * 1 / 8), loaPos.z);
-                                    int2++;
-                                    m_dicVecPosHas.Add(int2, false);
-                                    m_dicVecPosStart.Add(int2, vectorSta);
-                                    m_dicVecPosPause.Add(int2, vectorTag);
-                                    m_dicVecPosTarget.Add(int2, vectorPau);
-                                    m_dicVecTranslate.Add(int2, false);
+                                    slotIndex++;
+                                    m_dicVecPosHas.Add(slotIndex, false);
+                                    m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                    m_dicVecPosPause.Add(slotIndex, vectorTag);
+                                    m_dicVecPosTarget.Add(slotIndex, vectorPau);
+                                    m_dicVecTranslate.Add(slotIndex, false);
                                 }
                                 break;
                             case 1:
@@ -313,23 +313,23 @@ namespace SydaTia.Game
                                         vectorPau = new Vector3(-80 - 50 * i, loaPos.y - (grid.cellSize.y * 1 / 8), loaPos.z);
                                         vectorTag = new Vector3(-110, -80, loaPos.z);
                                     }
-                                    int2++;
-                                    m_dicVecPosHas.Add(int2, false);
-                                    m_dicVecPosStart.Add(int2, vectorSta);
-                                    m_dicVecPosPause.Add(int2, vectorTag);
-                                    m_dicVecPosTarget.Add(int2, vectorPau);
-                                    m_dicVecTranslate.Add(int2, false);
+                                    slotIndex++;
+                                    m_dicVecPosHas.Add(slotIndex, false);
+                                    m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                    m_dicVecPosPause.Add(slotIndex, vectorTag);
+                                    m_dicVecPosTarget.Add(slotIndex, vectorPau);
+                                    m_dicVecTranslate.Add(slotIndex, false);
                                 }
                                 break;
                         }
                     }
                     if (id.Equals(5))
                     {
-                        int int2 = -1;
+                        int slotIndex = -1;
                         Vector3 vectorSta = new Vector3(loaPos.x + (grid.cellSize.x * 3 / 8), loaPos.y, loaPos.z);
                         Vector3 vectorPau = Vector3.zero;
                         Vector3 vectorTag = Vector3.zero;
-                        switch (m_currentId)
+                        switch (currentHotelId)
                         {
                             case 0:
                                 for (int i = 0; i < 4; i++)
@@ -347,12 +347,12 @@ namespace SydaTia.Game
                                         vectorPau = new Vector3(147, loaPos.y - (grid.cellSize.y * 1 / 8), loaPos.z);
                                         vectorTag = new Vector3(148, loaPos.y - (grid.cellSize.y * 1 / 8), loaPos.z);
                                     }
-                                    int2++;
-                                    m_dicVecPosHas.Add(int2, false);
-                                    m_dicVecPosStart.Add(int2, vectorSta);
-                                    m_dicVecPosPause.Add(int2, vectorTag);
-                                    m_dicVecPosTarget.Add(int2, vectorPau);
-                                    m_dicVecTranslate.Add(int2, false);
+                                    slotIndex++;
+                                    m_dicVecPosHas.Add(slotIndex, false);
+                                    m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                    m_dicVecPosPause.Add(slotIndex, vectorTag);
+                                    m_dicVecPosTarget.Add(slotIndex, vectorPau);
+                                    m_dicVecTranslate.Add(slotIndex, false);
                                 }
                                 break;
                             case 1:
@@ -378,12 +378,12 @@ namespace SydaTia.Game
                                         vectorPau = new Vector3(-23, -60, loaPos.z);
                                         vectorTag = new Vector3(-23, -80, loaPos.z);
                                     }
-                                    int2++;
-                                    m_dicVecPosHas.Add(int2, false);
-                                    m_dicVecPosStart.Add(int2, vectorSta);
-                                    m_dicVecPosPause.Add(int2, vectorTag);
-                                    m_dicVecPosTarget.Add(int2, vectorPau);
-                                    m_dicVecTranslate.Add(int2, false);
+                                    slotIndex++;
+                                    m_dicVecPosHas.Add(slotIndex, false);
+                                    m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                    m_dicVecPosPause.Add(slotIndex, vectorTag);
+                                    m_dicVecPosTarget.Add(slotIndex, vectorPau);
+                                    m_dicVecTranslate.Add(slotIndex, false);
                                 }
                                 break;
                         }
@@ -391,11 +391,11 @@ namespace SydaTia.Game
                     }
                     if (id.Equals(6))
                     {
-                        int int2 = -1;
+                        int slotIndex = -1;
                         Vector3 vectorSta = new Vector3(loaPos.x + (grid.cellSize.x * 3 / 8), loaPos.y, loaPos.z);
                         Vector3 vectorPau = Vector3.zero;
                         Vector3 vectorTag = Vector3.zero;
-                        switch (m_currentId)
+                        switch (currentHotelId)
                         {
                             case 0:
                                 for (int i = 0; i < 3; i++)
@@ -404,22 +404,22 @@ namespace SydaTia.Game
                                     vectorTag = new Vector3(loaPos.x + grid.cellSize.x * (-5f - 1.5f * i * 2) / 20 + 200, loaPos.y - (grid.cellSize.y * 1 / 8) - 10, loaPos.z);
                                     vectorPau = new Vector3(100, loaPos.y - (grid.cellSize.y * 1 / 8) - 10, loaPos.z);
                                     //桌子纵坐标不变                                 
-                                    int2++;
-                                    m_dicVecPosHas.Add(int2, false);
-                                    m_dicVecPosStart.Add(int2, vectorSta);
-                                    m_dicVecPosPause.Add(int2, vectorPau);
-                                    m_dicVecPosTarget.Add(int2, vectorTag);
-                                    m_dicVecTranslate.Add(int2, false);
+                                    slotIndex++;
+                                    m_dicVecPosHas.Add(slotIndex, false);
+                                    m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                    m_dicVecPosPause.Add(slotIndex, vectorPau);
+                                    m_dicVecPosTarget.Add(slotIndex, vectorTag);
+                                    m_dicVecTranslate.Add(slotIndex, false);
                                 }
                                 //钢琴检车槽
-                                int2++;
+                                slotIndex++;
                                 vectorPau = new Vector3(145, -60, loaPos.z);
                                 vectorTag = new Vector3(145, -40, loaPos.z);
-                                m_dicVecPosHas.Add(int2, false);
-                                m_dicVecPosStart.Add(int2, vectorSta);
-                                m_dicVecPosPause.Add(int2, vectorPau);
-                                m_dicVecPosTarget.Add(int2, vectorTag);
-                                m_dicVecTranslate.Add(int2, false);
+                                m_dicVecPosHas.Add(slotIndex, false);
+                                m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                m_dicVecPosPause.Add(slotIndex, vectorPau);
+                                m_dicVecPosTarget.Add(slotIndex, vectorTag);
+                                m_dicVecTranslate.Add(slotIndex, false);
                                 Debug.Log(m_dicVecPosHas.Count);
                                 break;
                             case 1:
@@ -436,12 +436,12 @@ namespace SydaTia.Game
                                         vectorTag = new Vector3(140 - 120 * i, -40, loaPos.z);
                                     }
 
-                                    int2++;
-                                    m_dicVecPosHas.Add(int2, false);
-                                    m_dicVecPosStart.Add(int2, vectorSta);
-                                    m_dicVecPosPause.Add(int2, vectorPau);
-                                    m_dicVecPosTarget.Add(int2, vectorTag);
-                                    m_dicVecTranslate.Add(int2, false);
+                                    slotIndex++;
+                                    m_dicVecPosHas.Add(slotIndex, false);
+                                    m_dicVecPosStart.Add(slotIndex, vectorSta);
+                                    m_dicVecPosPause.Add(slotIndex, vectorPau);
+                                    m_dicVecPosTarget.Add(slotIndex, vectorTag);
+                                    m_dicVecTranslate.Add(slotIndex, false);
                                 }
                                 break;
                         }
@@ -451,15 +451,15 @@ namespace SydaTia.Game
                     Vector3 m_vectorSta = new Vector3(loaPos.x - (grid.cellSize.x / 5) - 10, loaPos.y - 5, loaPos.z);
                     Vector3 m_vectorTag = new Vector3(loaPos.x + (grid.cellSize.x / 5) + (Qarth.TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_starLevel / 28f) * (grid.cellSize.x), loaPos.y, loaPos.z);
                     Vector3 m_vectorPau = new Vector3(loaPos.x - (grid.cellSize.x / 5) - 10, loaPos.y, loaPos.z);//更改坐标只需要在此修改摆放位置的x轴坐标，会导致酒店摆放格子变成一列
-                    int m_in = -1;
+                    int roomSlotIndex = -1;
                     for (int i = 0; i < 4; i++)
                     {
-                        m_in++;
-                        m_dicVecPosHas.Add(m_in, false);
-                        m_dicVecPosStart.Add(m_in, m_vectorSta);
-                        m_dicVecPosPause.Add(m_in, m_vectorPau);
-                        m_dicVecPosTarget.Add(m_in, m_vectorTag);
-                        m_dicVecTranslate.Add(m_in, false);
+                        roomSlotIndex++;
+                        m_dicVecPosHas.Add(roomSlotIndex, false);
+                        m_dicVecPosStart.Add(roomSlotIndex, m_vectorSta);
+                        m_dicVecPosPause.Add(roomSlotIndex, m_vectorPau);
+                        m_dicVecPosTarget.Add(roomSlotIndex, m_vectorTag);
+                        m_dicVecTranslate.Add(roomSlotIndex, false);
                     }
                     break;
             }
@@ -467,15 +467,15 @@ namespace SydaTia.Game
         }
         public bool CanCreatData()
         {
-            bool night = false;
-            m_lstPosHide.Clear();
+            bool hasFreeSlot = false;
+            m_lstPosFree.Clear();
             m_customHas = 0;
             for (int i = 0; i < m_dicVecPosHas.Count; i++)
             {
                 if (!m_dicVecPosHas[i])
                 {
-                    m_lstPosHide.Add(i);
-                    night = true;
+                    m_lstPosFree.Add(i);
+                    hasFreeSlot = true;
                 }
                 else
                 {
@@ -485,51 +485,51 @@ namespace SydaTia.Game
             if (m_typeInfo.Equals(HotelTypeInfo.Befo) && m_id.Equals(0))
             {
                 m_dicVecPosHas[0] = false;
-                m_lstPosHide.Clear();
-                m_lstPosHide.Add(0);
+                m_lstPosFree.Clear();
+                m_lstPosFree.Add(0);
                 return true;
             }
             if (m_customHas >= M_CUSTOMMAX)
             {
-                night = false;
+                hasFreeSlot = false;
             }
-            return night;
+            return hasFreeSlot;
         }
         public PosModel CreatPos()
         {
-            int int2 = Mathf.RoundToInt(Random.Range(-0.4f, m_lstPosHide.Count - 0.6f));
-            int int3 = m_lstPosHide[int2];
+            int freeIndex = Mathf.RoundToInt(Random.Range(-0.4f, m_lstPosFree.Count - 0.6f));
+            int slotIndex = m_lstPosFree[freeIndex];
             PosModel newPosModel = new PosModel()
             {
-                m_index = int3,
+                m_index = slotIndex,
             };
-            newPosModel.m_posTarget.SetVecPos(m_dicVecPosTarget[int3].x, m_dicVecPosTarget[int3].y, m_dicVecPosTarget[int3].z);
-            newPosModel.m_posPause.SetVecPos(m_dicVecPosPause[int3].x, m_dicVecPosPause[int3].y, m_dicVecPosPause[int3].z);
-            newPosModel.m_posStart.SetVecPos(m_dicVecPosStart[int3].x, m_dicVecPosStart[int3].y, m_dicVecPosStart[int3].z);
-            newPosModel.m_translate = m_dicVecTranslate[int3];
+            newPosModel.m_posTarget.SetVecPos(m_dicVecPosTarget[slotIndex].x, m_dicVecPosTarget[slotIndex].y, m_dicVecPosTarget[slotIndex].z);
+            newPosModel.m_posPause.SetVecPos(m_dicVecPosPause[slotIndex].x, m_dicVecPosPause[slotIndex].y, m_dicVecPosPause[slotIndex].z);
+            newPosModel.m_posStart.SetVecPos(m_dicVecPosStart[slotIndex].x, m_dicVecPosStart[slotIndex].y, m_dicVecPosStart[slotIndex].z);
+            newPosModel.m_translate = m_dicVecTranslate[slotIndex];
             if (m_typeInfo.Equals(HotelTypeInfo.Befo) && m_id.Equals(0))
             {
-                m_dicVecPosHas[int3] = false;
+                m_dicVecPosHas[slotIndex] = false;
                 return newPosModel;
             }
-            m_dicVecPosHas[int3] = true;
+            m_dicVecPosHas[slotIndex] = true;
             return newPosModel;
         }
-        public void LeavePos(int m_index)
+        public void LeavePos(int index)
         {
-            m_dicVecPosHas[m_index] = false;
+            m_dicVecPosHas[index] = false;
         }
-        public void CreatCallBack(int m_index)//实例化回调，判断那些槽数据已经被使用
+        public void CreatCallBack(int index)//实例化回调，判断那些槽数据已经被使用
         {
-            int m_int = 0;
-            foreach (int m_in in m_dicVecPosHas.Keys)
+            int slotIndex = 0;
+            foreach (int key in m_dicVecPosHas.Keys)
             {
-                if (m_in.Equals(m_index))
+                if (key.Equals(index))
                 {
-                    m_int = m_in;
+                    slotIndex = key;
                 }
             }
-            m_dicVecPosHas[m_int] = true;
+            m_dicVecPosHas[slotIndex] = true;
         }
         public void CheckBackViewCount(List<PosModel> posModels)//检查已经实例化的模型
         {

@@ -148,7 +148,7 @@ namespace SydaTia.Game
         /// <summary>Takes a random free slot (found by the last CanCreat) and returns its positions.</summary>
         public PosModel CreatPos()
         {
-            if (m_model == null || m_model.m_lstPosHide.Count == 0)
+            if (m_model == null || m_model.m_lstPosFree.Count == 0)
             {
                 Log.w("FirBackView.CreatPos: no free slot");
                 return null;
