@@ -57,7 +57,7 @@ namespace SydaTia.Game
             m_FirHotelBehis = new List<GameObject>();
             m_isMoneyCusting = new Dictionary<int, bool>();
             m_unLockRoomIdspri = new Dictionary<HotelTypeInfo, List<int[]>>();
-            m_hotel = global::Hotel.Level0;
+            m_hotel = Hotel.Level0;
             m_args = new List<System.Action<ArrayList>>();
             m_allRoom = new Dictionary<HotelTypeInfo, List<FirBackView>>();
             m_randomPersonInfos = new List<PersonInfo>();
@@ -103,13 +103,13 @@ namespace SydaTia.Game
                 {
                     if (!m_unLockRoomIdspri.ContainsKey(HotelTypeInfo.Behi))
                     {
-                        m_unLockRoomIdspri.Add(HotelTypeInfo.Behi, new List<int[]> { new int[] { (int)(i / 4), i % 4 } });
+                        m_unLockRoomIdspri.Add(HotelTypeInfo.Behi, new List<int[]> { new int[] { i / 4, i % 4 } });
                     }
                     else
                     {
-                        if (!m_unLockRoomIdspri[HotelTypeInfo.Behi].Exists(x => x[0] == (int)(i / 4) && x[1] == i % 4))
+                        if (!m_unLockRoomIdspri[HotelTypeInfo.Behi].Exists(x => x[0] == i / 4 && x[1] == i % 4))
                         {
-                            m_unLockRoomIdspri[HotelTypeInfo.Behi].Add(new int[] { (int)(i / 4), i % 4 });
+                            m_unLockRoomIdspri[HotelTypeInfo.Behi].Add(new int[] { i / 4, i % 4 });
                         }
                     }
                 }
