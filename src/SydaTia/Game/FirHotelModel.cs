@@ -148,14 +148,14 @@ namespace SydaTia.Game
         {
             if (m_randomPersonInfos.Count > 0)
             {
-                Dictionary<PersonType, int> random = new Dictionary<PersonType, int>();
-                random.Clear();
+                Dictionary<PersonType, int> loadedTypes = new Dictionary<PersonType, int>();
+                loadedTypes.Clear();
                 for (int i = 0; i < m_randomPersonInfos.Count; i++)
                 {
                     PersonType type = m_randomPersonInfos[i].m_rangeInfo.m_persons[m_randomPersonInfos[i].m_runIndex];
-                    if (!random.ContainsKey(type))
+                    if (!loadedTypes.ContainsKey(type))
                     {
-                        random.Add(m_randomPersonInfos[i].m_rangeInfo.m_persons[m_randomPersonInfos[i].m_runIndex], 0);
+                        loadedTypes.Add(m_randomPersonInfos[i].m_rangeInfo.m_persons[m_randomPersonInfos[i].m_runIndex], 0);
                         m_randomPersonInfos[i].UpDatePersonType(false);
                         m_randomPersonInfos.Remove(m_randomPersonInfos[i]);
                     }
@@ -227,31 +227,31 @@ namespace SydaTia.Game
                 this.m_LastPersonLeaveTime = Time.realtimeSinceStartup;
                 m_currentPersonLeaveTime = RandomHelper.Range(60, 70);
                 personInfos = DataClassHandler<GameData>.data.GetHotelDataByID(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID).GetList_AllPersonData();
-                List<int> Ids = new List<int>();
-                Dictionary<int, List<PersonInfo>> personInfos1 = new Dictionary<int, List<PersonInfo>>();
+                List<int> roomIds = new List<int>();
+                Dictionary<int, List<PersonInfo>> roomPersons = new Dictionary<int, List<PersonInfo>>();
                 for (int i = 0; i < personInfos.Count; i++)
                 {
-                    int Id = personInfos[i].m_behiInfo.m_roomId[0] * 4 + personInfos[i].m_behiInfo.m_roomId[1];
-                    if (!Ids.Contains(Id))
+                    int roomId = personInfos[i].m_behiInfo.m_roomId[0] * 4 + personInfos[i].m_behiInfo.m_roomId[1];
+                    if (!roomIds.Contains(roomId))
                     {
-                        Ids.Add(Id);
+                        roomIds.Add(roomId);
                     }
-                    if (!personInfos1.ContainsKey(Ids.IndexOf(Id)))
+                    if (!roomPersons.ContainsKey(roomIds.IndexOf(roomId)))
                     {
-                        personInfos1.Add(Ids.IndexOf(Id), new List<PersonInfo> { personInfos[i] });
+                        roomPersons.Add(roomIds.IndexOf(roomId), new List<PersonInfo> { personInfos[i] });
                     }
                     else
                     {
-                        personInfos1[Ids.IndexOf(Id)].Add(personInfos[i]);
+                        roomPersons[roomIds.IndexOf(roomId)].Add(personInfos[i]);
                     }
                 }
                 //获取得到的具体方位
-                int haveCountRoom = RandomHelper.Range(0, personInfos1.Count);
-                if (personInfos1.ContainsKey(haveCountRoom))
+                int leavingRoomIndex = RandomHelper.Range(0, roomPersons.Count);
+                if (roomPersons.ContainsKey(leavingRoomIndex))
                 {
-                    for (int i = 0; i < personInfos1[haveCountRoom].Count; i++)
+                    for (int i = 0; i < roomPersons[leavingRoomIndex].Count; i++)
                     {
-                        personInfos1[haveCountRoom][i].m_personEnd = true;
+                        roomPersons[leavingRoomIndex][i].m_personEnd = true;
                     }
                 }
             }
@@ -262,14 +262,14 @@ namespace SydaTia.Game
         /// </summary>
         public void UpDatePerson()
         {
-            int num = 0;
+            int maxLine = 0;
             if (this.m_unLockRoomIdspri != null && this.m_unLockRoomIdspri.Count > 0)
             {
                 if (this.m_unLockRoomIdspri.ContainsKey(HotelTypeInfo.Befo))
                 {
                     if (this.m_unLockRoomIdspri[HotelTypeInfo.Befo].Count > 0)
                     {
-                        num = this.m_unLockRoomIdspri[HotelTypeInfo.Befo][this.m_unLockRoomIdspri[HotelTypeInfo.Befo].Count - 1][0];
+                        maxLine = this.m_unLockRoomIdspri[HotelTypeInfo.Befo][this.m_unLockRoomIdspri[HotelTypeInfo.Befo].Count - 1][0];
                     }
                 }
             }
@@ -277,7 +277,7 @@ namespace SydaTia.Game
             {
                 foreach (var item in personInfos)
                 {
-                    item.m_maxLine = num;
+                    item.m_maxLine = maxLine;
                 }
             }
         }
@@ -543,19 +543,19 @@ namespace SydaTia.Game
         {
             foreach (var item in this.m_allRoom[hotelType])
             {
-                int ID = 0;
+                int itemId = 0;
                 switch (hotelType)
                 {
                     case HotelTypeInfo.Befo:
-                        ID = item.m_array[0];
+                        itemId = item.m_array[0];
                         break;
                     case HotelTypeInfo.Behi:
-                        ID = item.m_array[0] * 4 + item.m_array[1];
+                        itemId = item.m_array[0] * 4 + item.m_array[1];
                         break;
                     default:
                         break;
                 }
-                if (id == ID)
+                if (id == itemId)
                 {
                     return item;
                 }
