@@ -165,7 +165,7 @@ namespace SydaTia.Game {
 		/// <param name="id">Identifier.</param>
 		/// <param name="classId">Class identifier.</param>
 		public IEnumerator UpDateRoomInfo(int id,int classId){
-			yield return StartCoroutine (m_hotelBehindView.SetIndex( id, (Hotel)(int)m_model.m_starLevel,classId));
+			yield return StartCoroutine (m_hotelBehindView.SetIndex( id, (Hotel)m_model.m_starLevel,classId));
 		}
 
 		public void OnHotelClick(HotelTypeInfo typeInfo,int id){
