@@ -140,12 +140,12 @@ namespace SydaTia.Game {
 		/// <summary>
 		/// 初始化各种物体和事件监听
 		/// </summary>
-		public IEnumerator OnHotelInit(bool SetData = false){
+		public IEnumerator OnHotelInit(bool dataStarted = false){
 			for (int i = 0; i < m_model.m_FirHotelBefos.Count; i++) {
-				var m_firBackView = m_model.m_FirHotelBefos [i].GetComponent<FirBackView> ();				
-				m_firBackView.InitInfo (HotelTypeInfo.Befo,new []{i,0});
-				m_firBackView.m_lockClickHandler = UnLock;
-				m_model.Register (HotelTypeInfo.Befo, m_firBackView);
+				var firBackView = m_model.m_FirHotelBefos [i].GetComponent<FirBackView> ();				
+				firBackView.InitInfo (HotelTypeInfo.Befo,new []{i,0});
+				firBackView.m_lockClickHandler = UnLock;
+				m_model.Register (HotelTypeInfo.Befo, firBackView);
 			}
 			for (int i = 0; i < m_model.m_FirHotelBehis.Count; i++) {
 				for (int x = 0; x < m_model.m_FirHotelBehis [i].transform.childCount; x++) {
@@ -156,7 +156,7 @@ namespace SydaTia.Game {
 				}
 			}
 			yield return StartCoroutine (m_model.Refresh (this));
-			if(!SetData)
+			if(!dataStarted)
 				StartData ();
 		}
 		/// <summary>
@@ -194,9 +194,9 @@ namespace SydaTia.Game {
 		}
 
 		void SetFirHotel() {			
-			int m_ID = GlobalVariableControl.S.m_CurrentHotel.m_ID;
+			int hotelId = GlobalVariableControl.S.m_CurrentHotel.m_ID;
 			GameObject resGo = null;
-			switch (m_ID) {
+			switch (hotelId) {
 			case 0:
 				resGo = Instantiate (AssetMgr.GetInstance.m_objectFir_Befo);
 				resGo.transform.SetParent (m_befoPanel);
@@ -213,9 +213,9 @@ namespace SydaTia.Game {
 		}
 
 		void SetSecHotel() {			
-			int m_ID = GlobalVariableControl.S.m_CurrentHotel.m_ID;
+			int hotelId = GlobalVariableControl.S.m_CurrentHotel.m_ID;
 			GameObject resGo = null;
-			switch (m_ID) {
+			switch (hotelId) {
 			case 0:
 				resGo = Instantiate (AssetMgr.GetInstance.m_objectSec_Befo);
 				resGo.transform.SetParent (m_befoPanel);
@@ -232,9 +232,9 @@ namespace SydaTia.Game {
 		}
 
 		void SetThiHotel() {			
-			int m_ID = GlobalVariableControl.S.m_CurrentHotel.m_ID;
+			int hotelId = GlobalVariableControl.S.m_CurrentHotel.m_ID;
 			GameObject resGo = null;
-			switch (m_ID) {
+			switch (hotelId) {
 			case 0:
 				resGo = Instantiate (AssetMgr.GetInstance.m_objectThi_Befo);
 				resGo.transform.SetParent (m_befoPanel);
@@ -251,9 +251,9 @@ namespace SydaTia.Game {
 		}
 
 		void SetFouHotel() {			
-			int m_ID = GlobalVariableControl.S.m_CurrentHotel.m_ID;
+			int hotelId = GlobalVariableControl.S.m_CurrentHotel.m_ID;
 			GameObject resGo = null;
-			switch (m_ID) {
+			switch (hotelId) {
 			case 0:
 				resGo = Instantiate (AssetMgr.GetInstance.m_objectFou_Befo);
 				resGo.transform.SetParent (m_befoPanel);
@@ -270,9 +270,9 @@ namespace SydaTia.Game {
 		}
 
 		void SetFivHotel() {			
-			int m_ID = GlobalVariableControl.S.m_CurrentHotel.m_ID;
+			int hotelId = GlobalVariableControl.S.m_CurrentHotel.m_ID;
 			GameObject resGo = null;
-			switch (m_ID) {
+			switch (hotelId) {
 			case 0:
 				resGo = Instantiate (AssetMgr.GetInstance.m_objectFiv_Befo);
 				resGo.transform.SetParent (m_befoPanel);
@@ -289,9 +289,9 @@ namespace SydaTia.Game {
 		}
 
 		void SetSixHotel() {			
-			int m_ID = GlobalVariableControl.S.m_CurrentHotel.m_ID;
+			int hotelId = GlobalVariableControl.S.m_CurrentHotel.m_ID;
 			GameObject resGo = null;
-			switch (m_ID) {
+			switch (hotelId) {
 			case 0:
 				resGo = Instantiate (AssetMgr.GetInstance.m_objectSix_Befo);
 				resGo.transform.SetParent (m_befoPanel);
@@ -308,9 +308,9 @@ namespace SydaTia.Game {
 		}
 
 		void SetSevHotel() {			
-			int m_ID = GlobalVariableControl.S.m_CurrentHotel.m_ID;
+			int hotelId = GlobalVariableControl.S.m_CurrentHotel.m_ID;
 			GameObject resGo = null;
-			switch (m_ID) {
+			switch (hotelId) {
 			case 0:
 				resGo = Instantiate (AssetMgr.GetInstance.m_objectSev_Befo);
 				resGo.transform.SetParent (m_befoPanel);
@@ -348,13 +348,13 @@ namespace SydaTia.Game {
 		public void UpdateTexture(Hotel hotel){			
 		}
 
-		public void UpDateInfo(Dictionary<int,bool> m_isMoneyCusting){			
-			List<int> times = new List<int> ();
-			foreach (var item in m_isMoneyCusting.Keys) {
-				times.Add (item);
+		public void UpDateInfo(Dictionary<int,bool> isMoneyCusting){			
+			List<int> roomIds = new List<int> ();
+			foreach (var item in isMoneyCusting.Keys) {
+				roomIds.Add (item);
 			}
-			for (int i = 0; i < times.Count; i++) {
-				m_model.UpdateMoneyInfo (times [i], m_isMoneyCusting[times [i]]);
+			for (int i = 0; i < roomIds.Count; i++) {
+				m_model.UpdateMoneyInfo (roomIds [i], isMoneyCusting[roomIds [i]]);
 			}
 		}
 
@@ -382,8 +382,8 @@ namespace SydaTia.Game {
 			}
 		}
 
-		public void UnLock(HotelTypeInfo hotelTypeInfo,int[] m_array,System.Action action){
-			m_model.RegisterUnLock (hotelTypeInfo,m_array,action);
+		public void UnLock(HotelTypeInfo hotelTypeInfo,int[] array,System.Action action){
+			m_model.RegisterUnLock (hotelTypeInfo,array,action);
 		}
 		/// <summary>
 		/// 生成第一个柜台人物
@@ -599,12 +599,12 @@ namespace SydaTia.Game {
 		public void CreatBehRoomPerson(ArrayList args){
 			int x = ((int[])args [1])[0];
 			int y = ((int[])args [1])[1];
-			Transform m_index = null;
+			Transform room = null;
 			if (m_model.m_FirHotelBehis [x].transform.GetChild (y) != null) {
 				if (m_model.m_FirHotelBehis [x].transform.GetChild (y).GetChild(0) != null) {
-					m_index = m_model.m_FirHotelBehis [x].transform.GetChild (y).GetChild (0);
+					room = m_model.m_FirHotelBehis [x].transform.GetChild (y).GetChild (0);
 					GameObject resGoPSP = Instantiate (AssetMgr.GetInstance.m_objectSpine_Persion) as GameObject;		
-					resGoPSP.transform.SetParent (m_index);
+					resGoPSP.transform.SetParent (room);
 					resGoPSP.transform.localEulerAngles = new Vector3 (0, 0, 0);
 					resGoPSP.transform.localPosition = new Vector3 (0, -40f, 0);	
 					var psp = resGoPSP.AddComponent<PersionControler>();
@@ -623,8 +623,8 @@ namespace SydaTia.Game {
 										HotelTypeInfo.Behi,0,
 										((PersonInfo)args[0]).m_posInfo
 						);
-					m_model.Register (m_index.gameObject,psp, (PersonInfo)args [0]);
-					var itemView = m_index.GetComponent<FirBackView> ();
+					m_model.Register (room.gameObject,psp, (PersonInfo)args [0]);
+					var itemView = room.GetComponent<FirBackView> ();
 					m_model.UpdateMoneyInfo (x*4+y,true);
 				}
 			}
@@ -661,12 +661,12 @@ namespace SydaTia.Game {
 		public void CreatBehiClePerson(ArrayList args){
 			int x = ((int[])args [1])[0];
 			int y = ((int[])args [1])[1];
-			Transform m_index = null;
+			Transform room = null;
 			if (m_model.m_FirHotelBehis [x].transform.GetChild (y) != null) {
 				if (m_model.m_FirHotelBehis [x].transform.GetChild (y).GetChild(0) != null) {
-					m_index = m_model.m_FirHotelBehis [x].transform.GetChild (y).GetChild (0);
+					room = m_model.m_FirHotelBehis [x].transform.GetChild (y).GetChild (0);
 					GameObject resGoPSP = Instantiate (AssetMgr.GetInstance.m_objectSpine_Clesion) as GameObject;		
-					resGoPSP.transform.SetParent (m_index);
+					resGoPSP.transform.SetParent (room);
 					resGoPSP.transform.localEulerAngles = new Vector3 (0, 0, 0);
 					resGoPSP.transform.localPosition = new Vector3 (0, -40f, 0);	
 					var psp = resGoPSP.AddComponent<PersonClesion>();
