@@ -60,16 +60,16 @@ namespace SydaTia.Game
             }
         }
 
-        public FirHotelView GetHotel(int m_id)
+        public FirHotelView GetHotel(int hotelId)
         {
             FirHotelView firHotelData = null;
-            if (m_firHotelDatas.ContainsKey(m_id) && m_firHotelDatas[m_id] != null)
+            if (m_firHotelDatas.ContainsKey(hotelId) && m_firHotelDatas[hotelId] != null)
             {
-                firHotelData = m_firHotelDatas[m_id];
+                firHotelData = m_firHotelDatas[hotelId];
             }
-            if (!m_hotels.Contains(m_id))
+            if (!m_hotels.Contains(hotelId))
             {
-                m_hotels.Add(m_id);
+                m_hotels.Add(hotelId);
             }
             return firHotelData;
         }
@@ -161,7 +161,7 @@ namespace SydaTia.Game
             SetHotel(m_curHotelId);
         }
 
-        public void SetHotel( int m_id)
+        public void SetHotel( int hotelId)
         {
             if (m_hotelView != null)
             {
@@ -170,26 +170,25 @@ namespace SydaTia.Game
                 GameObject.Destroy(m_hotelView.gameObject);
                 m_hotelView = null;
             }
-            onStarLevel(m_id, m_model.m_hotelStar);
+            onStarLevel(hotelId, m_model.m_hotelStar);
         }
 
-        public void onStarLevel(int m_id, int starLevel)
+        public void onStarLevel(int hotelId, int starLevel)
         {
-            GameObject m_hotel = null;
-            m_hotel = UnityExtensions.LoadRes("FirHotel");
-            m_hotel.transform.SetParent(this.m_parent);
-            m_hotel.transform.localPosition = new Vector3(-26, 0, 0);
-            m_hotel.transform.localScale = Vector3.one;
-            m_hotelView = m_hotel.GetComponent<FirHotelView>();
-            if (m_model.m_firHotelDatas.ContainsKey(m_id))
+            GameObject hotelObject = UnityExtensions.LoadRes("FirHotel");
+            hotelObject.transform.SetParent(this.m_parent);
+            hotelObject.transform.localPosition = new Vector3(-26, 0, 0);
+            hotelObject.transform.localScale = Vector3.one;
+            m_hotelView = hotelObject.GetComponent<FirHotelView>();
+            if (m_model.m_firHotelDatas.ContainsKey(hotelId))
             {
-                m_model.m_firHotelDatas[m_id] = m_hotelView;
+                m_model.m_firHotelDatas[hotelId] = m_hotelView;
             }
             else
             {
-                m_model.m_firHotelDatas.Add(m_id, m_hotelView);
+                m_model.m_firHotelDatas.Add(hotelId, m_hotelView);
             }
-            TSingleton<GlobalVariableControl>.S.ChangeHotel(m_id);
+            TSingleton<GlobalVariableControl>.S.ChangeHotel(hotelId);
             m_hotelView.StartApp();
         }
 
