@@ -132,7 +132,7 @@ namespace SydaTia.Game
             m_model.SetUpgradeRoomData((int)param[0], (int)param[1]);
         }
 
-        public void StartUpDradeRoom(UpgradeRoom upgradeRoom)
+        public void StartUpGradeRoom(UpgradeRoom upgradeRoom)
         {
              StartCoroutine(m_hotelView.UpDateRoomInfo(upgradeRoom.m_id, upgradeRoom.m_classId));
         }
@@ -204,7 +204,7 @@ namespace SydaTia.Game
                 m_index++;
                 m_roomUpGrading = true;
                 Debug.Log("OnHotelRoomUp m_index:" + m_index + "m_id:" + m_model.m_upgradeRooms[m_index].m_id + "m_classId:" + m_model.m_upgradeRooms[m_index].m_classId);
-                StartUpDradeRoom(m_model.m_upgradeRooms[m_index]);
+                StartUpGradeRoom(m_model.m_upgradeRooms[m_index]);
             }
             if (Time.realtimeSinceStartup - m_lastTime > m_currentTime)
             {
