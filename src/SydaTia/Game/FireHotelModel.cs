@@ -72,17 +72,17 @@ namespace SydaTia.Game
 
         public void StartCreatPerson()
         {
-            Action<ArrayList> m_args = TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_args[10];
+            Action<ArrayList> createCleaner = TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_args[10];
             ArrayList array = new ArrayList();
             array.Add(this);
             array.Add(m_array);
             array.Add(m_lengTime);
-            m_args.Invoke(array);
+            createCleaner.Invoke(array);
         }
 
-        public void StartPerson(bool m_openOrClose)
+        public void StartPerson(bool openOrClose)
         {
-            if(m_openOrClose) {
+            if(openOrClose) {
                 return;
             }
             //打扫加钱
@@ -203,10 +203,10 @@ namespace SydaTia.Game
                     SetParent();
                     ClosePer();
                     m_moveHandler(false);
-                    GameObject EffectMoney = UnityExtensions.LoadRes("GetMoneyEffect");
-                    EffectMoney.transform.SetParent(transform);
-                    EffectMoney.transform.localScale = new Vector3(20f, 20f, 20f);
-                    EffectMoney.transform.localPosition = Vector3.zero;
+                    GameObject moneyEffect = UnityExtensions.LoadRes("GetMoneyEffect");
+                    moneyEffect.transform.SetParent(transform);
+                    moneyEffect.transform.localScale = new Vector3(20f, 20f, 20f);
+                    moneyEffect.transform.localPosition = Vector3.zero;
                     TMonoSingleton<EffectControl>.S.ShowMoneyCountEffect(transform, new Vector3(0, 30f), TSingleton<GlobalVariableControl>.S.m_CurrentHotel.GetRoomEarnPrice(m_curId, false, 1));
                 }
             }
