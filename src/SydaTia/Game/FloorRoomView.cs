@@ -31,23 +31,23 @@ namespace SydaTia.Game
                 m_currentTime = Random.Range(15, 30);
                 FirBackView[] p_firBackView = GetComponentsInChildren<FirBackView>();
                 List<FirBackView> p_list = new List<FirBackView>();
-                for (int m_index = 0; m_index < p_firBackView.Length; m_index++)
+                for (int p_index = 0; p_index < p_firBackView.Length; p_index++)
                 {
-                    if (p_firBackView[m_index].m_businessState.Equals(BusinessState.Open))
+                    if (p_firBackView[p_index].m_businessState.Equals(BusinessState.Open))
                     {
-                        PersionControler p_persion = p_firBackView[m_index].GetComponentInChildren<PersionControler>();
+                        PersionControler p_persion = p_firBackView[p_index].GetComponentInChildren<PersionControler>();
                         if (p_persion != null)
-                            p_list.Add(p_firBackView[m_index]);
+                            p_list.Add(p_firBackView[p_index]);
                     }
                 }
                 if (p_list.Count > 0)
                 {
                     // 拿到第几个房间
-                    int p_num = Mathf.RoundToInt(Random.Range(-0.4f, (p_list.Count - 0.6f)));
-                    List<TDTalk> m_talkId = GetTypeGroup(10 + TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID * 1000);
+                    int p_roomIndex = Mathf.RoundToInt(Random.Range(-0.4f, (p_list.Count - 0.6f)));
+                    List<TDTalk> p_talks = GetTypeGroup(10 + TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID * 1000);
                     // 说话组随机
-                    int p_id = Mathf.RoundToInt(Random.Range(-0.4f, (m_talkId.Count - 0.6f)));
-                    p_list[p_num].GetComponentInChildren<ChatView>(true).SetChatViewData(TDLanguageTable.Get(m_talkId[p_id].talkContent));
+                    int p_talkIndex = Mathf.RoundToInt(Random.Range(-0.4f, (p_talks.Count - 0.6f)));
+                    p_list[p_roomIndex].GetComponentInChildren<ChatView>(true).SetChatViewData(TDLanguageTable.Get(p_talks[p_talkIndex].talkContent));
                 }
             }
         }
