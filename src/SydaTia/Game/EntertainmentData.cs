@@ -68,10 +68,10 @@ namespace SydaTia.Game
         }
 
         #region 初始数据
-        public void InitMyData(int index,int HotelId)
+        public void InitMyData(int index,int hotelId)
         {
             m_ID = index;
-            m_HotelId = HotelId + 1;
+            m_HotelId = hotelId + 1;
             m_Level = 1;
             m_MaxLevel = 4;
             m_UpPrice = "0";
@@ -149,12 +149,12 @@ namespace SydaTia.Game
             SetDataDirty();
         }
 
-        public void AddTotalEarnPrice(BigInteger bigInteger)
+        public void AddTotalEarnPrice(BigInteger amount)
         {
             // Parses the saved total, adds the amount and writes the sum back as a string.
-            BigInteger Tempcost = new BigInteger(m_TotalEarnPrice);
-            Tempcost += bigInteger;
-            m_TotalEarnPrice = Tempcost.ToString();
+            BigInteger total = new BigInteger(m_TotalEarnPrice);
+            total += amount;
+            m_TotalEarnPrice = total.ToString();
             SetDataDirty();
         }
         #endregion
@@ -195,10 +195,10 @@ namespace SydaTia.Game
             }
             else
             {
-                TDBusiness DataNext = TDBusinessTable.GetBusinessByID(m_HotelId, m_ID, m_Level + 1);
-                if (DataNext != null)
+                TDBusiness nextBusiness = TDBusinessTable.GetBusinessByID(m_HotelId, m_ID, m_Level + 1);
+                if (nextBusiness != null)
                 {
-                    m_UpPrice = DataNext.upPrice;
+                    m_UpPrice = nextBusiness.upPrice;
                 }
             }
 
