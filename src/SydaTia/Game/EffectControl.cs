@@ -40,10 +40,10 @@ namespace SydaTia.Game {
             p.transform.SetParent(root);
             p.transform.position = position;
             p.SetActive(true);
-            var particleSystem = p.GetComponentsInChildren<ParticleSystem>(true);
-            for (int i = 0; i < particleSystem.Length; ++i) {
-                particleSystem[i].Clear();
-                particleSystem[i].Play();
+            var particleSystems = p.GetComponentsInChildren<ParticleSystem>(true);
+            for (int i = 0; i < particleSystems.Length; ++i) {
+                particleSystems[i].Clear();
+                particleSystems[i].Play();
             }
         }
         protected void PlayParticleSystem(GameObject p, Vector3 position, Vector3 rotation, Transform root) {
@@ -51,10 +51,10 @@ namespace SydaTia.Game {
             p.transform.position = position;
             p.transform.eulerAngles = rotation;
             p.SetActive(true);
-            var particleSystem = p.GetComponentsInChildren<ParticleSystem>(true);
-            for (int i = 0; i < particleSystem.Length; ++i) {
-                particleSystem[i].Clear();
-                particleSystem[i].Play();
+            var particleSystems = p.GetComponentsInChildren<ParticleSystem>(true);
+            for (int i = 0; i < particleSystems.Length; ++i) {
+                particleSystems[i].Clear();
+                particleSystems[i].Play();
             }
         }
         /// <summary>
@@ -64,10 +64,10 @@ namespace SydaTia.Game {
         protected void PlayParticleSystem(GameObject p, Transform root) {
             p.transform.SetParent(root);
             p.transform.position = root.position;
-            var particleSystem = p.GetComponentsInChildren<ParticleSystem>();
-            for (int i = 0; i < particleSystem.Length; ++i) {
-                particleSystem[i].Clear();
-                particleSystem[i].Play();
+            var particleSystems = p.GetComponentsInChildren<ParticleSystem>();
+            for (int i = 0; i < particleSystems.Length; ++i) {
+                particleSystems[i].Clear();
+                particleSystems[i].Play();
             }
         }
 
@@ -107,19 +107,19 @@ namespace SydaTia.Game {
 
         //收集钱特效的播放方法
         public void PlayMoneyCollectEffect(Transform MoneyStart, int moneycount, int MoneyType, float FlyTime = 1) {
-            Transform Target;
+            Transform target;
             // No coins spawn unless the gaming panel is open, because the target icons are on it.
-            GamingPanel _panel = TMonoSingleton<UIMgr>.S.FindPanel<UIID>(UIID.GamingPanel) as GamingPanel;
-            if (_panel == null) return;
+            GamingPanel panel = TMonoSingleton<UIMgr>.S.FindPanel<UIID>(UIID.GamingPanel) as GamingPanel;
+            if (panel == null) return;
             for (int i = 0; i < moneycount; i++) {
                 GameObject money = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("MoneyCollect");
-                money.transform.SetParent(_panel.transform);
+                money.transform.SetParent(panel.transform);
                 if (MoneyType == TSingleton<GlobalVariableControl>.S.DiamondID) {
                     money.GetComponent<Image>().sprite = GameExtensions.FindSprite(TMonoSingleton<GameplayMgr>.S.m_SpriteRes, "GamingPanelSpritesData", "DiamondIconSmall");
-                    Target = _panel.GetDiamondImg;
+                    target = panel.GetDiamondImg;
                 } else {
                     money.GetComponent<Image>().sprite = GameExtensions.FindSprite(TMonoSingleton<GameplayMgr>.S.m_SpriteRes, "GamingPanelSpritesData", "MoneyIconSmall");
-                    Target = _panel.GetMoneyImg;
+                    target = panel.GetMoneyImg;
                 }
                 money.transform.localScale = Vector3.one * 1.5f;
                 money.transform.position = MoneyStart.position;
@@ -130,7 +130,7 @@ namespace SydaTia.Game {
                     // The target's position is read only when the second leg starts, so the coins
                     // head to wherever the counter icon is at that moment. Any MoneyType other
                     // than the diamond ID targets the money icon.
-                    Vector3 position = Target.transform.position;
+                    Vector3 position = target.transform.position;
                     money.transform.DOMove(position, FlyTime).SetEase(Ease.InBack).OnComplete(() => {
                         TMonoSingleton<GameObjectPoolMgr>.S.Recycle(money);
                     });
