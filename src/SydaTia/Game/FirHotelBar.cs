@@ -26,7 +26,7 @@ namespace SydaTia.Game
         System.Action m_actEnd;
         System.Action m_actCur;
         List<GameObject> m_gameObjects = new List<GameObject>();
-        GameObject m_obj;
+        GameObject m_personObj;
 
         void Start()
         {
@@ -119,10 +119,10 @@ namespace SydaTia.Game
             return 0;
         }
 
-        public void WaitBar(int curId, int targetId, GameObject obj)
+        public void WaitBar(int curId, int targetId, GameObject personObj)
         {
             m_index = 0;
-            m_obj = obj;
+            m_personObj = personObj;
             SetBarValue();
             SetBarOpen(curId, targetId);
         }
@@ -139,7 +139,7 @@ namespace SydaTia.Game
                 {
                     for (int i = 0; i < persions.Length; i++)
                     {
-                        if (!persions[i].gameObject.Equals(m_obj))
+                        if (!persions[i].gameObject.Equals(m_personObj))
                         {
                             persions[i].gameObject.SetActive(false);
                             persions[i].m_creatOrDesHandler(false);
@@ -164,15 +164,15 @@ namespace SydaTia.Game
             UpdateTime();
             if (m_index == 1)
             {
-                m_obj.SetActive(true);
+                m_personObj.SetActive(true);
             }
-            else if (m_index == 2 && m_obj != null)
+            else if (m_index == 2 && m_personObj != null)
             {
-                m_obj.SetActive(false);
-                PersionControler person = m_obj.GetComponent<PersionControler>();
+                m_personObj.SetActive(false);
+                PersionControler person = m_personObj.GetComponent<PersionControler>();
                 person.m_creatOrDesHandler(false);
                 GameObject.Destroy(person.gameObject);
-                m_obj = null;
+                m_personObj = null;
             }
             yield return new WaitForSeconds(time);
             if (m_barValue != m_tarId)
@@ -199,20 +199,20 @@ namespace SydaTia.Game
         {
             if (pause)
             {
-                if (m_obj != null)
+                if (m_personObj != null)
                 {
-                    m_obj.SetActive(false);
+                    m_personObj.SetActive(false);
                     Time.timeScale = 0;
                 }
             }
             else
             {
-                if (m_obj != null)
+                if (m_personObj != null)
                 {
-                    m_obj.SetActive(true);
+                    m_personObj.SetActive(true);
                     // The ride starts again, so a wait left from before the pause ends here.
                     StopAllCoroutines();
-                    WaitBar(m_curId, m_tarId, m_obj);
+                    WaitBar(m_curId, m_tarId, m_personObj);
                 }
                 Time.timeScale = 1;
             }
