@@ -38,7 +38,7 @@ namespace SydaTia.Game {
 			UpdatePersion ((Hotel)m_model.m_starLevel);
 			UpdateTexture ((Hotel)m_model.m_starLevel);
 			UpdateInfo (m_model.m_unLockRoomIdspri);
-			UpDateInfo (m_model.m_isMoneyCusting);
+			UpdateMoneyInfo (m_model.m_isMoneyCusting);
 			SetHotelStar((Hotel)m_model.m_starLevel);
 			InitGamePerson ();
             m_check = true;
@@ -348,7 +348,7 @@ namespace SydaTia.Game {
 		public void UpdateTexture(Hotel hotel){			
 		}
 
-		public void UpDateInfo(Dictionary<int,bool> isMoneyCusting){			
+		public void UpdateMoneyInfo(Dictionary<int,bool> isMoneyCusting){			
 			List<int> roomIds = new List<int> ();
 			foreach (var item in isMoneyCusting.Keys) {
 				roomIds.Add (item);
