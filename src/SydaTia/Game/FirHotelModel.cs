@@ -17,7 +17,7 @@ namespace SydaTia.Game
         public List<GameObject> m_FirHotelBehis;
 
         //当前解锁的娱乐的id以及拥有的物体位置
-        public Dictionary<HotelTypeInfo, List<int[]>> m_unLockRoomIdspri = new Dictionary<HotelTypeInfo, List<int[]>>();
+        public Dictionary<HotelTypeInfo, List<int[]>> m_unLockRoomIds = new Dictionary<HotelTypeInfo, List<int[]>>();
 
         //酒店所拥有的所有物体的位置
         public Dictionary<HotelTypeInfo, List<FirBackView>> m_allRoom;
@@ -56,7 +56,7 @@ namespace SydaTia.Game
             m_FirHotelMidds = new List<GameObject>();
             m_FirHotelBehis = new List<GameObject>();
             m_isMoneyCusting = new Dictionary<int, bool>();
-            m_unLockRoomIdspri = new Dictionary<HotelTypeInfo, List<int[]>>();
+            m_unLockRoomIds = new Dictionary<HotelTypeInfo, List<int[]>>();
             m_hotel = Hotel.Level0;
             m_args = new List<System.Action<ArrayList>>();
             m_allRoom = new Dictionary<HotelTypeInfo, List<FirBackView>>();
@@ -83,15 +83,15 @@ namespace SydaTia.Game
                 }
                 if (data.m_IsUnlock)
                 {
-                    if (!m_unLockRoomIdspri.ContainsKey(HotelTypeInfo.Befo))
+                    if (!m_unLockRoomIds.ContainsKey(HotelTypeInfo.Befo))
                     {
-                        m_unLockRoomIdspri.Add(HotelTypeInfo.Befo, new List<int[]> { new int[] { i, 0 } });
+                        m_unLockRoomIds.Add(HotelTypeInfo.Befo, new List<int[]> { new int[] { i, 0 } });
                     }
                     else
                     {
-                        if (!m_unLockRoomIdspri[HotelTypeInfo.Befo].Exists(x => x[0] == i && x[1] == 0))
+                        if (!m_unLockRoomIds[HotelTypeInfo.Befo].Exists(x => x[0] == i && x[1] == 0))
                         {
-                            m_unLockRoomIdspri[HotelTypeInfo.Befo].Add(new int[] { i, 0 });
+                            m_unLockRoomIds[HotelTypeInfo.Befo].Add(new int[] { i, 0 });
                         }
                     }
                 }
@@ -101,15 +101,15 @@ namespace SydaTia.Game
                 RoomBaseData roomBaseData = DataClassHandler<GameData>.data.GetRoomBaseDataById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID, i);
                 if (roomBaseData.m_IsUnlock)
                 {
-                    if (!m_unLockRoomIdspri.ContainsKey(HotelTypeInfo.Behi))
+                    if (!m_unLockRoomIds.ContainsKey(HotelTypeInfo.Behi))
                     {
-                        m_unLockRoomIdspri.Add(HotelTypeInfo.Behi, new List<int[]> { new int[] { i / 4, i % 4 } });
+                        m_unLockRoomIds.Add(HotelTypeInfo.Behi, new List<int[]> { new int[] { i / 4, i % 4 } });
                     }
                     else
                     {
-                        if (!m_unLockRoomIdspri[HotelTypeInfo.Behi].Exists(x => x[0] == i / 4 && x[1] == i % 4))
+                        if (!m_unLockRoomIds[HotelTypeInfo.Behi].Exists(x => x[0] == i / 4 && x[1] == i % 4))
                         {
-                            m_unLockRoomIdspri[HotelTypeInfo.Behi].Add(new int[] { i / 4, i % 4 });
+                            m_unLockRoomIds[HotelTypeInfo.Behi].Add(new int[] { i / 4, i % 4 });
                         }
                     }
                 }
@@ -176,15 +176,15 @@ namespace SydaTia.Game
             if (Time.realtimeSinceStartup - this.m_LastTime >= this.m_currentTime)
             {
                 this.m_LastTime = Time.realtimeSinceStartup;
-                if (!this.m_unLockRoomIdspri.ContainsKey(HotelTypeInfo.Behi))
+                if (!this.m_unLockRoomIds.ContainsKey(HotelTypeInfo.Behi))
                 {
                     return;
                 }
-                for (int i = 0; i < m_unLockRoomIdspri[HotelTypeInfo.Behi].Count; i++)
+                for (int i = 0; i < m_unLockRoomIds[HotelTypeInfo.Behi].Count; i++)
                 {
                     //获取房间信息
                     RoomBaseData roomBaseData = DataClassHandler<GameData>.data.GetRoomBaseDataById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID,
-                            m_unLockRoomIdspri[HotelTypeInfo.Behi][i][0] * 4 + m_unLockRoomIdspri[HotelTypeInfo.Behi][i][1]);
+                            m_unLockRoomIds[HotelTypeInfo.Behi][i][0] * 4 + m_unLockRoomIds[HotelTypeInfo.Behi][i][1]);
                     //获取客房单间的容纳量
                     int rate = TDRateTable.GetRateById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID + 1, this.m_starLevel).singleRoomCapacity;
                     //判断房间是否有客户
@@ -199,7 +199,7 @@ namespace SydaTia.Game
                         TSingleton<GlobalVariableControl>.S.m_CurrentHotel.AddGuest(count);
                         roomBaseData.AddPerson(count);
                         TSingleton<GlobalVariableControl>.S.m_CurrentHotel.UpdateAchieveMentData(0, count);
-                        TSingleton<GlobalVariableControl>.S.m_CurrentHotel.UnLockPersonInfo(m_unLockRoomIdspri[HotelTypeInfo.Behi][i], count);
+                        TSingleton<GlobalVariableControl>.S.m_CurrentHotel.UnLockPersonInfo(m_unLockRoomIds[HotelTypeInfo.Behi][i], count);
                         personInfos = DataClassHandler<GameData>.data.GetHotelDataByID(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID).GetList_AllPersonData();
                         break; //一次只遍历一个房间
                     }
@@ -216,9 +216,9 @@ namespace SydaTia.Game
             if (Time.realtimeSinceStartup - this.m_LastPersonTime >= this.m_currentPersonTime)
             {
                 this.m_LastPersonTime = Time.realtimeSinceStartup;
-                if (m_unLockRoomIdspri.ContainsKey(HotelTypeInfo.Behi))
+                if (m_unLockRoomIds.ContainsKey(HotelTypeInfo.Behi))
                 {
-                    m_personClearRoom.StartClear(m_unLockRoomIdspri[HotelTypeInfo.Behi]);
+                    m_personClearRoom.StartClear(m_unLockRoomIds[HotelTypeInfo.Behi]);
                 }
             }
             //人物离开时间
@@ -263,13 +263,13 @@ namespace SydaTia.Game
         public void UpDatePerson()
         {
             int maxLine = 0;
-            if (this.m_unLockRoomIdspri != null && this.m_unLockRoomIdspri.Count > 0)
+            if (this.m_unLockRoomIds != null && this.m_unLockRoomIds.Count > 0)
             {
-                if (this.m_unLockRoomIdspri.ContainsKey(HotelTypeInfo.Befo))
+                if (this.m_unLockRoomIds.ContainsKey(HotelTypeInfo.Befo))
                 {
-                    if (this.m_unLockRoomIdspri[HotelTypeInfo.Befo].Count > 0)
+                    if (this.m_unLockRoomIds[HotelTypeInfo.Befo].Count > 0)
                     {
-                        maxLine = this.m_unLockRoomIdspri[HotelTypeInfo.Befo][this.m_unLockRoomIdspri[HotelTypeInfo.Befo].Count - 1][0];
+                        maxLine = this.m_unLockRoomIds[HotelTypeInfo.Befo][this.m_unLockRoomIds[HotelTypeInfo.Befo].Count - 1][0];
                     }
                 }
             }
@@ -425,16 +425,16 @@ namespace SydaTia.Game
 
         public void RegisterUnLock(HotelTypeInfo hotelTypeInfo, int[] array, System.Action action)
         {
-            if (!m_unLockRoomIdspri.ContainsKey(hotelTypeInfo))
+            if (!m_unLockRoomIds.ContainsKey(hotelTypeInfo))
             {
-                m_unLockRoomIdspri.Add(hotelTypeInfo, new List<int[]> { array });
+                m_unLockRoomIds.Add(hotelTypeInfo, new List<int[]> { array });
                 SetFx(hotelTypeInfo, array);
                 action.Invoke();
             }
             else
             {
                 bool have = false;
-                foreach (var item in m_unLockRoomIdspri[hotelTypeInfo])
+                foreach (var item in m_unLockRoomIds[hotelTypeInfo])
                 {
                     if (item[0] == array[0] && item[1] == array[1])
                     {
@@ -445,7 +445,7 @@ namespace SydaTia.Game
                 action.Invoke();
                 if (!have)
                 {
-                    m_unLockRoomIdspri[hotelTypeInfo].Add(array);
+                    m_unLockRoomIds[hotelTypeInfo].Add(array);
                 }
             }
         }
@@ -524,7 +524,7 @@ namespace SydaTia.Game
             ResetAsset(m_FirHotelBefos);
             ResetAsset(m_FirHotelBehis);
             ResetAsset(m_FirHotelMidds);
-            m_unLockRoomIdspri.Clear();
+            m_unLockRoomIds.Clear();
         }
 
         private void ResetAsset(List<GameObject> objs)

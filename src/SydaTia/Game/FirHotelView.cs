@@ -37,7 +37,7 @@ namespace SydaTia.Game {
 		public void StartData(){
 			UpdatePersion ((Hotel)m_model.m_starLevel);
 			UpdateTexture ((Hotel)m_model.m_starLevel);
-			UpdateInfo (m_model.m_unLockRoomIdspri);
+			UpdateInfo (m_model.m_unLockRoomIds);
 			UpdateMoneyInfo (m_model.m_isMoneyCusting);
 			SetHotelStar((Hotel)m_model.m_starLevel);
 			InitGamePerson ();
