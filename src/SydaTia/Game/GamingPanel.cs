@@ -56,10 +56,10 @@ namespace SydaTia.Game
         #endregion Event Enum
         
         #region Member
-        private int m_BounsActiveTimer = -1;
-        private int m_BounsWaitTimer = -1;
+        private int m_BonusActiveTimer = -1;
+        private int m_BonusWaitTimer = -1;
 
-        private Vector3 BonusStart = Vector3.zero;
+        private Vector3 m_BonusStartPosition = Vector3.zero;
 
         private int m_upMoneyTimer = -1;
         private int m_upDiamondTimer = -1;
@@ -107,7 +107,7 @@ namespace SydaTia.Game
         protected override void OnPanelOpen(params object[] args)
         {
             base.OnPanelOpen(args);
-            BonusStart = m_BonusBtn.transform.position;
+            m_BonusStartPosition = m_BonusBtn.transform.position;
             UpdateMyUI(0);
             if (TSingleton<GlobalVariableControl>.S.CanManagerUpgrade())
             {
@@ -322,8 +322,8 @@ namespace SydaTia.Game
 
         private void StartBonusLoop()
         {
-            TMonoSingleton<Timer>.S.Cancel(m_BounsWaitTimer);
-            m_BounsWaitTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => { ShowBonus(); }, TSingleton<GlobalVariableControl>.S.m_BounsAppeareTime);
+            TMonoSingleton<Timer>.S.Cancel(m_BonusWaitTimer);
+            m_BonusWaitTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => { ShowBonus(); }, TSingleton<GlobalVariableControl>.S.m_BounsAppeareTime);
         }
 
         public void StartBonusLoopOutside()
@@ -348,7 +348,7 @@ namespace SydaTia.Game
             CheckMoney();
 
             m_BonusBtn.gameObject.SetActive(true);
-            Shake(m_BonusBtn.gameObject, BonusStart);
+            Shake(m_BonusBtn.gameObject, m_BonusStartPosition);
             m_BonusMoneyText.text = StringHelper.FormatBigMoney(m_BonusMoney);
 
             string moneyType = "Money";
@@ -367,14 +367,14 @@ namespace SydaTia.Game
                 moneyType ="Diamond";
             }
 
-            m_BounsActiveTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => { TSingleton<GlobalVariableControl>.S.AddBounsAppearTime(5); HideBonus();
+            m_BonusActiveTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => { TSingleton<GlobalVariableControl>.S.AddBounsAppearTime(5); HideBonus();
                 TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("InvestmentResult", $"{moneyType};{"NotWatch"}");
             }, 20);
         }
 
         private void HideBonus()
         {
-            TMonoSingleton<Timer>.S.Cancel(m_BounsActiveTimer);
+            TMonoSingleton<Timer>.S.Cancel(m_BonusActiveTimer);
             m_BonusBtn.gameObject.SetActive(false);
             m_ShakeSequence.Kill();
             StartBonusLoop();
@@ -413,19 +413,19 @@ namespace SydaTia.Game
             ShowBonus();
         }
 
-        private void Shake(GameObject objButton, Vector3 vector)
+        private void Shake(GameObject button, Vector3 startPosition)
         {
             m_ShakeSequence.Kill();
             m_ShakeSequence = DOTween.Sequence();
-            objButton.transform.localEulerAngles = Vector3.zero;
-            objButton.transform.localScale = Vector3.one;
-            objButton.transform.position = vector;
+            button.transform.localEulerAngles = Vector3.zero;
+            button.transform.localScale = Vector3.one;
+            button.transform.position = startPosition;
 
-            m_ShakeSequence.Append(objButton.transform.DOBlendableLocalMoveBy(new Vector3(-20, 0, 0), 0.2f));
-            m_ShakeSequence.Append(objButton.transform.DOBlendableLocalMoveBy(new Vector3(20, 0, 0), 0.2f, true));
-            m_ShakeSequence.Append(objButton.transform.DOBlendableLocalMoveBy(new Vector3(-20, 0, 0), 0.2f));
-            m_ShakeSequence.Append(objButton.transform.DOBlendableLocalMoveBy(new Vector3(20, 0, 0), 0.2f, true));
-            m_ShakeSequence.Append(objButton.transform.DOBlendableLocalMoveBy(new Vector3(0, 0, 0), 0.5f));
+            m_ShakeSequence.Append(button.transform.DOBlendableLocalMoveBy(new Vector3(-20, 0, 0), 0.2f));
+            m_ShakeSequence.Append(button.transform.DOBlendableLocalMoveBy(new Vector3(20, 0, 0), 0.2f, true));
+            m_ShakeSequence.Append(button.transform.DOBlendableLocalMoveBy(new Vector3(-20, 0, 0), 0.2f));
+            m_ShakeSequence.Append(button.transform.DOBlendableLocalMoveBy(new Vector3(20, 0, 0), 0.2f, true));
+            m_ShakeSequence.Append(button.transform.DOBlendableLocalMoveBy(new Vector3(0, 0, 0), 0.5f));
             m_ShakeSequence.SetLoops(-1);
 
         }
