@@ -463,15 +463,15 @@ namespace SydaTia.Game
         private void UpdateMoneyAnimate()
         {
             BigInteger lastMoney = m_MoneyLast;
-            BigInteger NowMoney = DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.MoneyId);
-            BigInteger Per = (NowMoney - lastMoney) / 10;
+            BigInteger nowMoney = DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.MoneyId);
+            BigInteger step = (nowMoney - lastMoney) / 10;
             int index = 0;
             TMonoSingleton<Timer>.S.Cancel(m_upMoneyTimer);
             m_upMoneyTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => 
             {
 
                 index++;
-                lastMoney += Per;
+                lastMoney += step;
                 m_MoneyLast = lastMoney;
                 m_MoneyText.text = StringHelper.FormatBigMoney(lastMoney);
                 if (index >= 11)
@@ -487,17 +487,17 @@ namespace SydaTia.Game
 
         private void UpdateDiamondAnimate()
         {
-            BigInteger lastMoney = m_DiamondLast;
-            BigInteger NowMoney = DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.DiamondID);
-            BigInteger Per = (NowMoney - lastMoney) / 10;
+            BigInteger lastDiamond = m_DiamondLast;
+            BigInteger nowDiamond = DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.DiamondID);
+            BigInteger step = (nowDiamond - lastDiamond) / 10;
             int index = 0;
             TMonoSingleton<Timer>.S.Cancel(m_upDiamondTimer);
             m_upDiamondTimer = TMonoSingleton<Timer>.S.Post2Scale((x) =>
             {
                 index++;
-                lastMoney += Per;
-                m_DiamondText.text = StringHelper.FormatBigMoney(lastMoney);
-                m_DiamondLast = lastMoney;
+                lastDiamond += step;
+                m_DiamondText.text = StringHelper.FormatBigMoney(lastDiamond);
+                m_DiamondLast = lastDiamond;
                 if(index >= 11)
                 {
                     m_DiamondText.text = StringHelper.FormatBigMoney(DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.DiamondID));
