@@ -291,8 +291,7 @@ namespace SydaTia.Game
          
         public void ChangeGuideBtnMethod(string MethodName)
         {
-            System.Type t = GetType();
-            m_GuideBtnMethod = t.GetMethod(MethodName, new System.Type[0]);
+            m_GuideBtnMethod = GetType().GetMethod(MethodName, new System.Type[0]);
         }
         private MethodInfo m_GuideBtnMethod;
         private void OnTrophyBtnClick()
@@ -368,7 +367,7 @@ namespace SydaTia.Game
             }
 
             m_BonusActiveTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => { TSingleton<GlobalVariableControl>.S.AddBounsAppearTime(5); HideBonus();
-                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("InvestmentResult", $"{moneyType};{"NotWatch"}");
+                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("InvestmentResult", $"{moneyType};NotWatch");
             }, 20);
         }
 
@@ -516,9 +515,7 @@ namespace SydaTia.Game
         {
             if (m_GuideBtnMethod != null)
             {
-                object[] invokeobj = { };
-
-                m_GuideBtnMethod.Invoke(this, invokeobj);
+                m_GuideBtnMethod.Invoke(this, new object[0]);
             }
 
         }
