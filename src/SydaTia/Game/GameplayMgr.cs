@@ -16,7 +16,7 @@ namespace SydaTia.Game
         /// <summary>
         /// Id of the load-polling timer, which its own callback cancels once loading has finished.
         /// </summary>
-        private int TimerStart = -1;
+        private int m_LoadTimer = -1;
         
 
         SpritesHandler m_SprHandler;
@@ -53,7 +53,7 @@ namespace SydaTia.Game
             TMonoSingleton<UIMgr>.S.OpenPanel(UIID.GamingPanel);
 
 
-            TimerStart = Timer.S.Post2Scale(x =>
+            m_LoadTimer = Timer.S.Post2Scale(x =>
             {
                 if (TMonoSingleton<FireHotel>.S.m_hotelView.GetLoadCallBack())
                 {
@@ -70,7 +70,7 @@ namespace SydaTia.Game
 
                     //音效播放
                     TSingleton<GlobalVariableControl>.S.m_BGID = TMonoSingleton<AudioMgr>.S.PlayBg("HotelBgm1");
-                    Timer.S.Cancel(TimerStart);
+                    Timer.S.Cancel(m_LoadTimer);
                 }
 
             }, 0.2f, -1);
