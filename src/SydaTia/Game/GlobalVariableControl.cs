@@ -49,11 +49,11 @@ namespace SydaTia.Game
             {
                 return false;
             }
-            string[] strs = data.rateRequirement.Split(';');
-            int needNum = int.Parse(strs[0]);
-            int needTypes = int.Parse(strs[1]);
+            string[] requirement = data.rateRequirement.Split(';');
+            int needRoomClass = int.Parse(requirement[0]);
+            int needRoomCount = int.Parse(requirement[1]);
             BigInteger needCoins = new BigInteger(data.rateCost);
-            for (int i=0;i<needTypes;i++)
+            for (int i=0;i<needRoomCount;i++)
             {
                 if(!m_CurrentHotel.GetRoomBaseDataById(i).m_IsUnlock)
                 {
@@ -80,11 +80,11 @@ namespace SydaTia.Game
         }
         public bool CanAchievementUpgrade()
         {
-            AchieveMentData Data = TSingleton<GlobalVariableControl>.S.m_CurrentHotel.GetAchieveMentData();
+            AchieveMentData achieveData = TSingleton<GlobalVariableControl>.S.m_CurrentHotel.GetAchieveMentData();
             for (int i=0;i < TDAchievementTable.dataList.Count;i++)
             {
-                if(Data.m_achievementDatas[i].m_count >= Data.m_achieveRequestMentCount[i][Data.m_achieveTargetIndex[i].m_count]
-                    && !Data.m_achieveTargetActive[i].m_target)
+                if(achieveData.m_achievementDatas[i].m_count >= achieveData.m_achieveRequestMentCount[i][achieveData.m_achieveTargetIndex[i].m_count]
+                    && !achieveData.m_achieveTargetActive[i].m_target)
                 {
                     return true;
                 }
