@@ -382,36 +382,36 @@ namespace SydaTia.Game
         //经理人数据
         public void AddManagerLevel(ManagerType managerType)
         {
-            int num = (int)managerType;
-            m_ManagerLevelList[num]++;
-            if (m_ManagerLevelList[num] >= ManagerMaxLevel)
+            int managerIndex = (int)managerType;
+            m_ManagerLevelList[managerIndex]++;
+            if (m_ManagerLevelList[managerIndex] >= ManagerMaxLevel)
             {
-                m_ManagerLevelList[num] = ManagerMaxLevel;
+                m_ManagerLevelList[managerIndex] = ManagerMaxLevel;
             }
             TSingleton<EventSystem>.S.Send(EventID.OnManagerRateRefresh, managerType);
-            TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("EmployeeUpgrade", string.Format("{0};{1};{2}", m_ID, managerType.ToString(), m_ManagerLevelList[num]));
+            TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("EmployeeUpgrade", string.Format("{0};{1};{2}", m_ID, managerType.ToString(), m_ManagerLevelList[managerIndex]));
             SetDataDirty();
         }
         public void UnlockManager(ManagerType managerType)
         {
-            int num = (int)managerType;
-            m_IsHaveManagerList[num] = true;
+            int managerIndex = (int)managerType;
+            m_IsHaveManagerList[managerIndex] = true;
             TSingleton<EventSystem>.S.Send(EventID.OnManagerRateRefresh);
             SetDataDirty();
         }
         public bool IsManagerUnlock(ManagerType managerType)
         {
-            int num = (int)managerType;
-            return m_IsHaveManagerList[num];
+            int managerIndex = (int)managerType;
+            return m_IsHaveManagerList[managerIndex];
         }
         public int GetManagerLevel(ManagerType managerType)
         {
-            int num = (int)managerType;
-            if (m_ManagerLevelList[num] >= ManagerMaxLevel)
+            int managerIndex = (int)managerType;
+            if (m_ManagerLevelList[managerIndex] >= ManagerMaxLevel)
             {
-                m_ManagerLevelList[num] = ManagerMaxLevel;
+                m_ManagerLevelList[managerIndex] = ManagerMaxLevel;
             }
-            return m_ManagerLevelList[num];
+            return m_ManagerLevelList[managerIndex];
         }
         public BigInteger GetManagerUpRrice(ManagerType managerType)
         {
@@ -430,12 +430,12 @@ namespace SydaTia.Game
         }
         public int GetManagerRate(ManagerType managerType)
         {
-            int num = (int)managerType;
-            if (!m_IsHaveManagerList[num])
+            int managerIndex = (int)managerType;
+            if (!m_IsHaveManagerList[managerIndex])
             {
                 return 100;
             }
-            return m_ManagerRateList[num];
+            return m_ManagerRateList[managerIndex];
         }
 
 
