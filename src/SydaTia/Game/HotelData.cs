@@ -453,7 +453,7 @@ namespace SydaTia.Game
             SetDataDirty();
         }
 
-        void CalulateManagerRate(int key, params object[] param)
+        void CalculateManagerRate(int key, params object[] param)
         {
             if (param.Length != 0)
             {
@@ -640,7 +640,7 @@ namespace SydaTia.Game
             GetList_AllPersonData();
 
             ManagerMaxLevel = TDManagerTable.GetManagerByID(1, 1).maxLevel;
-            TSingleton<EventSystem>.S.Register(EventID.OnManagerRateRefresh, CalulateManagerRate);
+            TSingleton<EventSystem>.S.Register(EventID.OnManagerRateRefresh, CalculateManagerRate);
 
             if (m_achieveMentData == null)
             {
@@ -664,7 +664,7 @@ namespace SydaTia.Game
 
             for (int i = 0; i < m_IsHaveManagerList.Count; i++)
             {
-                CalulateManagerRate(0, (ManagerType)i);
+                CalculateManagerRate(0, (ManagerType)i);
             }
 
 
