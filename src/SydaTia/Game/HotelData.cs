@@ -528,10 +528,9 @@ namespace SydaTia.Game
         {
             if (m_HotelLastOfflineTime != "0")
             {
-                DateTime t = Convert.ToDateTime(m_HotelLastOfflineTime);
+                DateTime lastOfflineTime = Convert.ToDateTime(m_HotelLastOfflineTime);
 
-                int l = (int)(DateTime.Now - t).TotalSeconds;
-                m_HotelOfflinetime = l;
+                m_HotelOfflinetime = (int)(DateTime.Now - lastOfflineTime).TotalSeconds;
             }
 
             SetHotelOfflineTime();
