@@ -252,39 +252,39 @@ namespace SydaTia.Game
         }
 
 
-        public void AddTotalEarn(BigInteger bigInteger)
+        public void AddTotalEarn(BigInteger amount)
         {
-            BigInteger b = new BigInteger(m_TotalEarnPrice);
-            b += bigInteger;
-            m_TotalEarnPrice = b.ToString();
+            BigInteger total = new BigInteger(m_TotalEarnPrice);
+            total += amount;
+            m_TotalEarnPrice = total.ToString();
             SetDataDirty();
         }
-        public void AddTotalRoomEarn(BigInteger bigInteger)
+        public void AddTotalRoomEarn(BigInteger amount)
         {
-            BigInteger b = new BigInteger(m_TotalRoomEarn);
-            b += bigInteger;
-            m_TotalRoomEarn = b.ToString();
+            BigInteger total = new BigInteger(m_TotalRoomEarn);
+            total += amount;
+            m_TotalRoomEarn = total.ToString();
             SetDataDirty();
         }
-        public void AddTotalTipEarn(BigInteger bigInteger)
+        public void AddTotalTipEarn(BigInteger amount)
         {
-            BigInteger b = new BigInteger(m_TotalTipEarn);
-            b += bigInteger;
-            m_TotalTipEarn = b.ToString();
+            BigInteger total = new BigInteger(m_TotalTipEarn);
+            total += amount;
+            m_TotalTipEarn = total.ToString();
             SetDataDirty();
         }
-        public void AddTotalADEarn(BigInteger bigInteger)
+        public void AddTotalADEarn(BigInteger amount)
         {
-            BigInteger b = new BigInteger(m_TotalADEarn);
-            b += bigInteger;
-            m_TotalADEarn = b.ToString();
+            BigInteger total = new BigInteger(m_TotalADEarn);
+            total += amount;
+            m_TotalADEarn = total.ToString();
             SetDataDirty();
         }
-        public void AddTotalOfflineEarn(BigInteger bigInteger)
+        public void AddTotalOfflineEarn(BigInteger amount)
         {
-            BigInteger b = new BigInteger(m_TotalOfflineEarn);
-            b += bigInteger;
-            m_TotalOfflineEarn = b.ToString();
+            BigInteger total = new BigInteger(m_TotalOfflineEarn);
+            total += amount;
+            m_TotalOfflineEarn = total.ToString();
             SetDataDirty();
         }
 
