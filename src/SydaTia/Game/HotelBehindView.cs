@@ -27,21 +27,21 @@ namespace SydaTia.Game
             m_gridlayoutGroup = GetComponent<GridLayoutGroup>();
         }
 
-        public IEnumerator SetIndex(int m_id, Hotel m_hotelLevel, int m_classId)
+        public IEnumerator SetIndex(int roomId, Hotel hotelLevel, int classId)
         {
-            yield return StartCoroutine(CreatHotel(m_hotelLevel, m_id, m_classId));
+            yield return StartCoroutine(CreatHotel(hotelLevel, roomId, classId));
         }
 
    
 
-        public IEnumerator CreatHotel(Hotel hotelLevel, int m_id,int m_classId )
+        public IEnumerator CreatHotel(Hotel hotelLevel, int roomId,int classId )
         {
 
-            m_firBackView = TMonoSingleton<FireHotel>.S.m_hotelView.m_model.GetFirBackView(HotelTypeInfo.Behi, m_id);
+            m_firBackView = TMonoSingleton<FireHotel>.S.m_hotelView.m_model.GetFirBackView(HotelTypeInfo.Behi, roomId);
             m_roomParent = m_firBackView.transform.parent;
             m_personClesion = null;
-            m_array = new int[] { m_id / 4, m_id % 4 };
-            if (!m_firBackView.m_classId.Equals(m_classId) || !m_firBackView.hotel.Equals(hotelLevel))
+            m_array = new int[] { roomId / 4, roomId % 4 };
+            if (!m_firBackView.m_classId.Equals(classId) || !m_firBackView.hotel.Equals(hotelLevel))
             {
                 TMonoSingleton<FireHotel>.S.m_hotelView.m_model.UnRegister(HotelTypeInfo.Behi, m_firBackView);
                 m_persionControlers = m_firBackView.GetComponentsInChildren<PersionControler>(); ;
@@ -51,18 +51,18 @@ namespace SydaTia.Game
                 m_persionVectors.Clear();
                 if (m_persionControlers.Length > 0)
                 {
-                    for (int m_index = 0; m_index < m_persionControlers.Length; m_index++)
+                    for (int i = 0; i < m_persionControlers.Length; i++)
                     {
-                        Vector3 m_vector = m_persionControlers[m_index].transform.localPosition;
-                        m_persionVectors.Add(m_persionControlers[m_index], m_vector);
-                        m_persionControlers[m_index].transform.SetParent(m_roomParent.parent);
-                        m_persionControlers[m_index].transform.gameObject.SetActive(false);
+                        Vector3 localPosition = m_persionControlers[i].transform.localPosition;
+                        m_persionVectors.Add(m_persionControlers[i], localPosition);
+                        m_persionControlers[i].transform.SetParent(m_roomParent.parent);
+                        m_persionControlers[i].transform.gameObject.SetActive(false);
                     }
                 }
                 if (m_personClesion != null)
                 {
-                    Vector3 m_vector = m_personClesion.transform.localPosition;
-                    m_personClesions.Add(m_personClesion, m_vector);
+                    Vector3 localPosition = m_personClesion.transform.localPosition;
+                    m_personClesions.Add(m_personClesion, localPosition);
                     m_personClesion.transform.SetParent(m_roomParent.parent);
                     m_personClesion.transform.gameObject.SetActive(false);
                 }
@@ -78,7 +78,7 @@ namespace SydaTia.Game
                 switch (hotelLevel)
                 {
                     case Hotel.Level0:
-                        switch (m_classId)
+                        switch (classId)
                         {
                             case 1:
                                 m_room = UnityExtensions.LoadRes("behiroom_1-1Room");
@@ -92,7 +92,7 @@ namespace SydaTia.Game
                         }
                         break;
                     case Hotel.Level1:
-                        switch (m_classId)
+                        switch (classId)
                         {
                             case 1:
                                 m_room = UnityExtensions.LoadRes("behiroom_1-2Room");
@@ -109,7 +109,7 @@ namespace SydaTia.Game
                         }
                         break;
                     case Hotel.Level2:
-                        switch (m_classId)
+                        switch (classId)
                         {
                             case 1:
                                 m_room = UnityExtensions.LoadRes("behiroom_1-2Room");
@@ -129,7 +129,7 @@ namespace SydaTia.Game
                         }
                         break;
                     case Hotel.Level3:
-                        switch (m_classId)
+                        switch (classId)
                         {
                             case 1:
                                 m_room = UnityExtensions.LoadRes("behiroom_1-3Room");
@@ -152,7 +152,7 @@ namespace SydaTia.Game
                         }
                         break;
                     case Hotel.Level4:
-                        switch (m_classId)
+                        switch (classId)
                         {
                             case 1:
                                 m_room = UnityExtensions.LoadRes("behiroom_1-3Room");
@@ -181,7 +181,7 @@ namespace SydaTia.Game
                         break;
 
                     case Hotel.Level5:
-                        switch (m_classId)
+                        switch (classId)
                         {
                             case 1:
                                 m_room = UnityExtensions.LoadRes("behiroom_1-3Room");
@@ -227,7 +227,7 @@ namespace SydaTia.Game
 
                 m_firBackView.InitInfo(HotelTypeInfo.Behi, m_array);
                 m_firBackView.m_lockClickHandler = TMonoSingleton<FireHotel>.S.m_hotelView.UnLock;
-                m_firBackView.m_classId = m_classId;
+                m_firBackView.m_classId = classId;
                 m_firBackView.hotel =  hotelLevel;
 
 
@@ -238,11 +238,11 @@ namespace SydaTia.Game
                 TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_FirHotelBehis[m_array[0]] = this.transform.GetChild(m_array[0]).gameObject;
 
 
-                RoomBaseData m_roomData = DataClassHandler<GameData>.data.
-                    GetRoomBaseDataById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID, m_id);
+                RoomBaseData roomData = DataClassHandler<GameData>.data.
+                    GetRoomBaseDataById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID, roomId);
 
 
-                if (m_roomData.m_IsUnlock)
+                if (roomData.m_IsUnlock)
                 {
                     TMonoSingleton<FireHotel>.S.m_hotelView.UnLock(HotelTypeInfo.Behi, m_array, () =>
                     {
@@ -252,16 +252,16 @@ namespace SydaTia.Game
                     });
                 }
                 
-                TMonoSingleton<FireHotel>.S.m_hotelView.m_model.UpdateMoneyInfo(m_id,  m_roomData.IsMoneyCusting());
+                TMonoSingleton<FireHotel>.S.m_hotelView.m_model.UpdateMoneyInfo(roomId,  roomData.IsMoneyCusting());
 
                 if (m_persionControlers.Length > 0)
                 {
-                    for (int m_index = 0; m_index < m_persionControlers.Length; m_index++)
+                    for (int i = 0; i < m_persionControlers.Length; i++)
                     {
-                        m_persionControlers[m_index].transform.SetParent(m_room.transform);
-                        m_persionControlers[m_index].transform.gameObject.SetActive(true);
-                        m_persionControlers[m_index].transform.localPosition = m_persionVectors[m_persionControlers[m_index]];
-                        m_persionControlers[m_index].transform.localScale = new Vector3(1, 1, 1);
+                        m_persionControlers[i].transform.SetParent(m_room.transform);
+                        m_persionControlers[i].transform.gameObject.SetActive(true);
+                        m_persionControlers[i].transform.localPosition = m_persionVectors[m_persionControlers[i]];
+                        m_persionControlers[i].transform.localScale = new Vector3(1, 1, 1);
                     }
                   
                 }
@@ -286,16 +286,16 @@ namespace SydaTia.Game
                     transform.GetComponent<RectTransform>().localScale = Vector3.one;
                     GetComponent<GridLayoutGroup>().cellSize = new Vector2(220f, 165f);
                     GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 1);
-                    for (int m_loopA = 0; m_loopA < (((int)hotelLevel) + 3); m_loopA++)
+                    for (int floor = 0; floor < (((int)hotelLevel) + 3); floor++)
                     {
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().cellSize = new Vector2(220, 160);
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
-                        for (int m_loopB = 0; m_loopB < 4; m_loopB++)
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().cellSize = new Vector2(220, 160);
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
+                        for (int cell = 0; cell < 4; cell++)
                         {
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().cellSize = new Vector2(220, 160);
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().cellSize = new Vector2(220, 160);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
 
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(220, 160);
+                            transform.GetChild(floor).GetChild(cell).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(220, 160);
 
 
                         }
@@ -308,16 +308,16 @@ namespace SydaTia.Game
                     transform.GetComponent<RectTransform>().localScale = Vector3.one;
                     GetComponent<GridLayoutGroup>().cellSize = new Vector2(220f, 165f);
                     GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 2);
-                    for (int m_loopA = 0; m_loopA < (((int)hotelLevel) + 3); m_loopA++)
+                    for (int floor = 0; floor < (((int)hotelLevel) + 3); floor++)
                     {
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().cellSize = new Vector2(292, 160);
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
-                        for (int m_loopB = 0; m_loopB < 4; m_loopB++)
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().cellSize = new Vector2(292, 160);
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
+                        for (int cell = 0; cell < 4; cell++)
                         {
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().cellSize = new Vector2(292, 160);
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().cellSize = new Vector2(292, 160);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
 
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(292, 160);
+                            transform.GetChild(floor).GetChild(cell).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(292, 160);
 
 
                         }
@@ -330,16 +330,16 @@ namespace SydaTia.Game
                     transform.GetComponent<RectTransform>().localScale = Vector3.one;
                     GetComponent<GridLayoutGroup>().cellSize = new Vector2(220f, 165f);
                     GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 2);
-                    for (int m_loopA = 0; m_loopA < (((int)hotelLevel) + 3); m_loopA++)
+                    for (int floor = 0; floor < (((int)hotelLevel) + 3); floor++)
                     {
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().cellSize = new Vector2(292, 160);
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
-                        for (int m_loopB = 0; m_loopB < 4; m_loopB++)
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().cellSize = new Vector2(292, 160);
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
+                        for (int cell = 0; cell < 4; cell++)
                         {
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().cellSize = new Vector2(292, 160);
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().cellSize = new Vector2(292, 160);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
 
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(292, 160);
+                            transform.GetChild(floor).GetChild(cell).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(292, 160);
 
 
                         }
@@ -352,16 +352,16 @@ namespace SydaTia.Game
                     transform.GetComponent<RectTransform>().localScale = Vector3.one;
                     GetComponent<GridLayoutGroup>().cellSize = new Vector2(220f, 165f);
                     GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 2);
-                    for (int m_loopA = 0; m_loopA < (((int)hotelLevel) + 3); m_loopA++)
+                    for (int floor = 0; floor < (((int)hotelLevel) + 3); floor++)
                     {
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
-                        for (int m_loopB = 0; m_loopB < 4; m_loopB++)
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
+                        for (int cell = 0; cell < 4; cell++)
                         {
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
 
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(360, 160);
+                            transform.GetChild(floor).GetChild(cell).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(360, 160);
 
 
                         }
@@ -374,16 +374,16 @@ namespace SydaTia.Game
                     transform.GetComponent<RectTransform>().localScale = Vector3.one;
                     GetComponent<GridLayoutGroup>().cellSize = new Vector2(220f, 165f);
                     GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 2);
-                    for (int m_loopA = 0; m_loopA < (((int)hotelLevel) + 3); m_loopA++)
+                    for (int floor = 0; floor < (((int)hotelLevel) + 3); floor++)
                     {
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
-                        for (int m_loopB = 0; m_loopB < 4; m_loopB++)
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
+                        for (int cell = 0; cell < 4; cell++)
                         {
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
 
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(360, 160);
+                            transform.GetChild(floor).GetChild(cell).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(360, 160);
 
 
                         }
@@ -396,16 +396,16 @@ namespace SydaTia.Game
                     transform.GetComponent<RectTransform>().localScale = Vector3.one;
                     GetComponent<GridLayoutGroup>().cellSize = new Vector2(220f, 165f);
                     GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 2);
-                    for (int m_loopA = 0; m_loopA < (((int)hotelLevel) + 2); m_loopA++)
+                    for (int floor = 0; floor < (((int)hotelLevel) + 2); floor++)
                     {
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
-                        transform.GetChild(m_loopA).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
-                        for (int m_loopB = 0; m_loopB < 4; m_loopB++)
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
+                        transform.GetChild(floor).GetComponent<GridLayoutGroup>().spacing = new Vector2(16.8f, 0);
+                        for (int cell = 0; cell < 4; cell++)
                         {
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().cellSize = new Vector2(360, 160);
+                            transform.GetChild(floor).GetChild(cell).GetComponent<GridLayoutGroup>().spacing = new Vector2(0, 0);
 
-                            transform.GetChild(m_loopA).GetChild(m_loopB).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(360, 160);
+                            transform.GetChild(floor).GetChild(cell).GetChild(0).GetChild(2).GetComponent<RectTransform>().sizeDelta = new Vector2(360, 160);
 
 
                         }
