@@ -44,7 +44,7 @@ namespace SydaTia.Game
             if (!m_firBackView.m_classId.Equals(classId) || !m_firBackView.hotel.Equals(hotelLevel))
             {
                 TMonoSingleton<FireHotel>.S.m_hotelView.m_model.UnRegister(HotelTypeInfo.Behi, m_firBackView);
-                m_persionControlers = m_firBackView.GetComponentsInChildren<PersionControler>(); ;
+                m_persionControlers = m_firBackView.GetComponentsInChildren<PersionControler>();
 
                 m_personClesion = m_firBackView.GetComponentInChildren<PersonClesion>();
                 m_personClesions.Clear();
