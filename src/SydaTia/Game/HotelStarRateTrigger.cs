@@ -58,9 +58,9 @@ namespace SydaTia.Game
             // string is "level;roomCount". For example, "3;4" with a cost of 1000 needs rooms 0 to
             // 3 unlocked at class 3 or more, plus at least 1000 coins.
             TDRate tDRate = TDRateTable.GetRateById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID + 1, curStar + 1);
-            string[] args = tDRate.rateRequirement.Split(new[] { ';' });
-            int level = int.Parse(args[0]);
-            int roomCount = int.Parse(args[1]);
+            string[] requirement = tDRate.rateRequirement.Split(new[] { ';' });
+            int level = int.Parse(requirement[0]);
+            int roomCount = int.Parse(requirement[1]);
             BigInteger needMoney = new BigInteger(tDRate.rateCost);
             for (int i = 0; i < roomCount; i++)
             {
