@@ -22,14 +22,14 @@ namespace SydaTia.Game
 
         public IBaseHandler GetHandlerByName(string className)
         {            
-            IBaseHandler iBase = null;
-            m_DicHandler.TryGetValue(className, out iBase);
-            if (iBase == null)
+            IBaseHandler handler = null;
+            m_DicHandler.TryGetValue(className, out handler);
+            if (handler == null)
             {
-                iBase = GameExtensions.CreateHandler<IBaseHandler>(className);
-                m_DicHandler.Add(className, iBase);
+                handler = GameExtensions.CreateHandler<IBaseHandler>(className);
+                m_DicHandler.Add(className, handler);
             }                
-            return iBase;
+            return handler;
         }
     }
 }
