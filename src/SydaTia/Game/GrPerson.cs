@@ -16,7 +16,7 @@ namespace SydaTia.Game
             m_skeletonGraphic = GetComponent<SkeletonGraphic>();
             m_stateFSM.Region(GrPersonType.idle.ToString(), new PersonState(m_stateFSM));
             m_stateFSM.Region(GrPersonType.happy.ToString(), new PersonState(m_stateFSM));
-            m_spineSkinName = "default".ToString();
+            m_spineSkinName = "default";
             transform.localScale = new Vector3(1, 1, 1);
         }
 
