@@ -71,7 +71,7 @@ namespace SydaTia.Game
                     SetResult(StringHelper.FormatBigMoney(new BigInteger(m_Hoteldata.m_TotalEarnPrice)), $"{m_Hoteldata.m_TotalGuest}");
                     break;
                 case 1:
-                    SetResult(StringHelper.FormatBigMoney(new BigInteger(m_Hoteldata.m_TotalRoomEarn)), $"平均人数");
+                    SetResult(StringHelper.FormatBigMoney(new BigInteger(m_Hoteldata.m_TotalRoomEarn)), "平均人数");
                     break;
                 case 2:
                     SetResult(StringHelper.FormatBigMoney(new BigInteger(m_Hoteldata.m_TotalTipEarn)), $"{entertainmentData2.m_TotalReceptionTimes}");
@@ -95,10 +95,10 @@ namespace SydaTia.Game
                     SetResult(StringHelper.FormatBigMoney(new BigInteger(entertainmentData.m_TotalEarnPrice)), $"{RandomHelper.Range(85, 96)}");
                     break;
                 case 9:
-                    SetResult(StringHelper.FormatBigMoney(new BigInteger(m_Hoteldata.m_TotalOfflineEarn)), $"");
+                    SetResult(StringHelper.FormatBigMoney(new BigInteger(m_Hoteldata.m_TotalOfflineEarn)), "");
                     break;
                 case 10:
-                    SetResult(StringHelper.FormatBigMoney(new BigInteger(m_Hoteldata.m_TotalADEarn)), $"");
+                    SetResult(StringHelper.FormatBigMoney(new BigInteger(m_Hoteldata.m_TotalADEarn)), "");
                     break;
             }
         }
