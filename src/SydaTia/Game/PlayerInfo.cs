@@ -11,7 +11,7 @@ namespace SydaTia.Game
         public List<HotelData> AllHotelDataList;
 
         private Dictionary<int, HotelData> Dict_AllHotelData;
-        public Dictionary<int, HotelData> GetDic_AllRoomData()
+        public Dictionary<int, HotelData> GetDic_AllHotelData()
         {
             if (Dict_AllHotelData == null)
             {
@@ -40,7 +40,7 @@ namespace SydaTia.Game
         {
             HotelData Data = null;
 
-            GetDic_AllRoomData().TryGetValue(id, out Data);
+            GetDic_AllHotelData().TryGetValue(id, out Data);
             if (Data == null)
             {
                 Data = UnlockNewHotelData(id);
@@ -70,7 +70,7 @@ namespace SydaTia.Game
 
         public void OnDataLoadFinish()
         {
-            GetDic_AllRoomData();
+            GetDic_AllHotelData();
         }
 
     }
@@ -81,7 +81,7 @@ namespace SydaTia.Game
         public List<CoinBaseData> AllTypeCoinDataList;
 
         private Dictionary<int, CoinBaseData> Dict_AllTypeCoinData;
-        public Dictionary<int, CoinBaseData> GetAllTypeCoinlData()
+        public Dictionary<int, CoinBaseData> GetAllTypeCoinData()
         {
             if (Dict_AllTypeCoinData == null)
             {
@@ -108,7 +108,7 @@ namespace SydaTia.Game
         {
             CoinBaseData Data = null;
 
-            GetAllTypeCoinlData().TryGetValue(id, out Data);
+            GetAllTypeCoinData().TryGetValue(id, out Data);
             if (Data == null)
             {
                 Data = UnlockNewTypeCoin(id);
@@ -119,7 +119,7 @@ namespace SydaTia.Game
         public void InitCoinData()
         {
             AllTypeCoinDataList = new List<CoinBaseData>();
-            if (!GetAllTypeCoinlData().ContainsKey(1))
+            if (!GetAllTypeCoinData().ContainsKey(1))
             {
                 UnlockNewTypeCoin(1);
             }
@@ -134,7 +134,7 @@ namespace SydaTia.Game
             }
             CoinBaseData Data = new CoinBaseData();
             Data.InitMyData(id);
-            GetAllTypeCoinlData().Add(id, Data);
+            GetAllTypeCoinData().Add(id, Data);
             AllTypeCoinDataList.Add(Data);
             SetDataDirty();
             return Data;
