@@ -158,11 +158,11 @@ namespace SydaTia.Game
             m_Count = "0";
         }
 
-        public void Add(BigInteger A)
+        public void Add(BigInteger amount)
         {
 
             BigInteger count = new BigInteger(m_Count);
-            count += A;
+            count += amount;
             if (count <= 0)
             {
                 count = 0;
@@ -283,10 +283,10 @@ namespace SydaTia.Game
         }
         public void CheckOfflineTime()
         {
-            string backUp = GetLastOfflineTime();
-            if (backUp != "0")
+            string lastOfflineTime = GetLastOfflineTime();
+            if (lastOfflineTime != "0")
             {
-                DateTime oldTime = Convert.ToDateTime(backUp);
+                DateTime oldTime = Convert.ToDateTime(lastOfflineTime);
                 int interval = (int)(DateTime.Now - oldTime).TotalSeconds;
                 m_Offlinetime = interval;
             }
@@ -302,14 +302,14 @@ namespace SydaTia.Game
             }
             SetDataDirty();
         }
-        public void AddCoins(BigInteger m_Count, int CoinType)
+        public void AddCoins(BigInteger count, int CoinType)
         {
 
-            m_CoinData.GetCoinDataById(CoinType).Add(m_Count);
+            m_CoinData.GetCoinDataById(CoinType).Add(count);
 
-            if (m_Count > 0)
+            if (count > 0)
             {
-                TSingleton<GlobalVariableControl>.S.m_CurrentHotel.AddTotalEarn(m_Count);
+                TSingleton<GlobalVariableControl>.S.m_CurrentHotel.AddTotalEarn(count);
             }
 
 
@@ -323,10 +323,10 @@ namespace SydaTia.Game
             SetDataDirty();
         }
 
-        public void AddCoinsNoRefresh(BigInteger m_Count, int CoinType)
+        public void AddCoinsNoRefresh(BigInteger count, int CoinType)
         {
             
-            m_CoinData.GetCoinDataById(CoinType).Add(m_Count);
+            m_CoinData.GetCoinDataById(CoinType).Add(count);
       
             SetDataDirty();
         }
