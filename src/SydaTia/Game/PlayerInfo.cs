@@ -175,8 +175,7 @@ namespace SydaTia.Game
 
         public void Rest()
         {
-            BigInteger count2 = new BigInteger(0L);
-            m_Count = count2.ToString();
+            m_Count = new BigInteger(0L).ToString();
         }
 
         public BigInteger GetMyCoinCount()
