@@ -26,11 +26,11 @@ namespace SydaTia.Game
         protected bool m_IsForceShowImg = false;
         //message cell panel返回后执行的方法
         public Action appendCallBack;
-        public MessageCell(string msg, string imgName = "", Action callBall = null)
+        public MessageCell(string msg, string imgName = "", Action callBack = null)
         {
             m_lable = msg;
             m_ImgName = imgName;
-            m_CallBack = callBall;
+            m_CallBack = callBack;
         }
         public MessageCell ResetLable(string des)
         {
@@ -60,9 +60,9 @@ namespace SydaTia.Game
             appendCallBack = action;
             return this;
         }
-        public MessageCell SetForceShowImg(bool isForeceShow)
+        public MessageCell SetForceShowImg(bool isForceShow)
         {
-            m_IsForceShowImg = isForeceShow;
+            m_IsForceShowImg = isForceShow;
             return this;
         }
 
