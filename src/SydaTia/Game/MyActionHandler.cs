@@ -1,5 +1,5 @@
 /*
- * Pairs a key code with an action in a chainable holder. BingingKeyValue sets both values,
+ * Pairs a key code with an action in a chainable holder. BindingKeyValue sets both values,
  * ReplaceKey and ReplaceValue change one each, and every setter returns the same instance.
  */
 using UnityEngine;
@@ -30,7 +30,7 @@ namespace SydaTia.Game
             return new MyActionHandler();
         }
 
-        public MyActionHandler BingingKeyValue(KeyCode key, Qarth.Run value)
+        public MyActionHandler BindingKeyValue(KeyCode key, Qarth.Run value)
         {
             this.keyCode = key;
             this.keycodeRun = value;
