@@ -49,7 +49,7 @@ namespace SydaTia.Game
 			_trsNormal.gameObject.SetActive(true);
 			_trsDie.gameObject.SetActive(false);
 
-			transform.localPosition = new Vector3(5, 3, 0);
+			transform.localPosition = _v3InitPos;
 			transform.DOLocalMoveX(1.8f, 0.5f).OnComplete(() => {
 
 				transform.DOLocalPath(_v3PathPoses, 5, PathType.CatmullRom, PathMode.Full3D, 10).SetLoops(-1, LoopType.Yoyo).SetOptions(true);
