@@ -27,11 +27,11 @@ namespace SydaTia.Game
             {
                 m_stateFSM.Region("idle", new PersonState(m_stateFSM));
                 m_spineSkinName = "default";
-                GameObject gameObject1 = Instantiate(AssetMgr.GetInstance.m_objectSecCityLoad_Ing) as GameObject;
-                gameObject1.transform.SetParent(base.transform);
-                gameObject1.transform.localPosition = new Vector3(0, 0, 0);
-                gameObject1.transform.localScale = Vector3.one;
-                gameObject1.transform.localEulerAngles = Vector3.zero;
+                GameObject loadingObject = Instantiate(AssetMgr.GetInstance.m_objectSecCityLoad_Ing) as GameObject;
+                loadingObject.transform.SetParent(base.transform);
+                loadingObject.transform.localPosition = new Vector3(0, 0, 0);
+                loadingObject.transform.localScale = Vector3.one;
+                loadingObject.transform.localEulerAngles = Vector3.zero;
                 m_skeletonGraphic = base.GetComponentInChildren<SkeletonGraphic>();
             }
             m_skeletonGraphic.Skeleton.SetSkin(m_spineSkinName);
