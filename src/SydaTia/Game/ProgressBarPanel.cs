@@ -29,7 +29,7 @@ namespace SydaTia.Game
                 m_spineSkinName = "default";
                 GameObject loadingObject = Instantiate(AssetMgr.GetInstance.m_objectSecCityLoad_Ing) as GameObject;
                 loadingObject.transform.SetParent(base.transform);
-                loadingObject.transform.localPosition = new Vector3(0, 0, 0);
+                loadingObject.transform.localPosition = Vector3.zero;
                 loadingObject.transform.localScale = Vector3.one;
                 loadingObject.transform.localEulerAngles = Vector3.zero;
                 m_skeletonGraphic = base.GetComponentInChildren<SkeletonGraphic>();
