@@ -118,7 +118,7 @@ namespace SydaTia.Game
             if (m_HotelData.IsManagerUnlock(m_ManagerType))
             {
                 // Progress is level over the table's max level, so level 3 of 10 gives 0.3.
-                m_ProgressFillImg.fillAmount = (float)(m_HotelData.GetManagerLevel(m_ManagerType)) / (float)(TDManagerTable.GetData(0).maxLevel);
+                m_ProgressFillImg.fillAmount = (float)m_HotelData.GetManagerLevel(m_ManagerType) / TDManagerTable.GetData(0).maxLevel;
                 m_LockText.gameObject.SetActive(false);
                 m_UnLockRoot.gameObject.SetActive(true);
                 string levelStr= m_HotelData.GetManagerLevel(m_ManagerType).ToString();
