@@ -1,5 +1,4 @@
 using Qarth;
-using Qarth;
 
 namespace SydaTia.Game
 {
