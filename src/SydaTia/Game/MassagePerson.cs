@@ -21,7 +21,7 @@ namespace SydaTia.Game
             m_skeletonGraphic = GetComponent<SkeletonGraphic>();
             m_stateFSM.Region("idle", new PersonState(m_stateFSM));
             m_stateFSM.Region("walk", new PersonState(m_stateFSM));
-            m_spineSkinName = $"default";
+            m_spineSkinName = "default";
             transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
         }
 
