@@ -151,8 +151,8 @@ namespace SydaTia.Game
             // The price is copied to a local before the unlock or level-up call, so the amount
             // deducted is the one that was checked, whatever those calls do to m_UpPrice. Coins
             // are taken by adding the negated price.
-            BigInteger myMoney = m_UpPrice;
-            if (DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.DiamondID) >= myMoney)
+            BigInteger price = m_UpPrice;
+            if (DataClassHandler<GameData>.data.GetCoins(TSingleton<GlobalVariableControl>.S.DiamondID) >= price)
             {
                 if (!m_HotelData.IsManagerUnlock(m_ManagerType))
                 {
@@ -162,7 +162,7 @@ namespace SydaTia.Game
                 {
                     m_HotelData.AddManagerLevel(m_ManagerType);
                 }
-                DataClassHandler<GameData>.data.AddCoins(-myMoney,TSingleton<GlobalVariableControl>.S.DiamondID);
+                DataClassHandler<GameData>.data.AddCoins(-price,TSingleton<GlobalVariableControl>.S.DiamondID);
             }
         }
 	}
