@@ -85,7 +85,7 @@ namespace SydaTia.Game{
         {
             SetDirtyRecorder(PlayerInfoMgr.dataDirtyRecorder);
         }
-        public void SetPersonInfo(int[] m_roomId,int m_index)
+        public void SetPersonInfo(int[] roomId,int index)
         {
             m_rangeInfo = new RangeInfo();
             m_befoInfo = new BefoInfo();
@@ -93,12 +93,12 @@ namespace SydaTia.Game{
             m_behiInfo = new BehiInfo() ;
             m_totalTime = Mathf.RoundToInt(UnityEngine.Random.Range((float)MINTIMELONG -0.4f, (float)MAXTIMELONG + 0.4f));
             m_staTime = UnityEngine.Time.realtimeSinceStartup;
-            m_beginIndex = m_index;
-            m_behiInfo.m_roomId = m_roomId;
-            var typeInfo = TDRateTable.GetRateById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID + 1, TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_starLevel);
-            string[] guests = typeInfo.guestList.Split(";".ToCharArray());
-            int index = Mathf.RoundToInt(UnityEngine.Random.Range(-0.4f, (float)guests.Length - 0.6f));
-            m_skinName = guests[index];
+            m_beginIndex = index;
+            m_behiInfo.m_roomId = roomId;
+            var rate = TDRateTable.GetRateById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID + 1, TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_starLevel);
+            string[] guests = rate.guestList.Split(";".ToCharArray());
+            int guestIndex = Mathf.RoundToInt(UnityEngine.Random.Range(-0.4f, (float)guests.Length - 0.6f));
+            m_skinName = guests[guestIndex];
             m_personState = PersonCur.Begin;
             SetRange(true);
             SetDataDirty();
@@ -106,7 +106,7 @@ namespace SydaTia.Game{
         /// <summary>
         /// 获取下一行动
         /// </summary>
-        public void SetRange(bool m_checkIn = false)
+        public void SetRange(bool checkIn = false)
         {
             m_posInfo = null;
             m_checkBus = false;
@@ -129,7 +129,7 @@ namespace SydaTia.Game{
                 }
                 return;
             }
-           if(m_checkIn)
+           if(checkIn)
             {
                 RangeInfo rangeInfo = new RangeInfo();
                 rangeInfo.m_persons = new List<PersonType>();
@@ -155,15 +155,15 @@ namespace SydaTia.Game{
                     {
                         RangeInfo rangeInfo = new RangeInfo();
                         rangeInfo.m_persons = new List<PersonType>();
-                        int k = 0;
+                        int shopId = 0;
                         if (m_shoproom != null) 
                         { 
-                            k = m_shoproom[0];
+                            shopId = m_shoproom[0];
                             rangeInfo.m_persons.Add(PersonType.Sleep);
                             rangeInfo.m_persons.Add(PersonType.Bar);
-                            rangeInfo.m_persons.Add((PersonType)k);
+                            rangeInfo.m_persons.Add((PersonType)shopId);
                             m_posInfo = m_shopIndex;
-                            rangeInfo.m_barLevel = k;
+                            rangeInfo.m_barLevel = shopId;
                             m_shoproom = null;
                         }
                         else
@@ -255,9 +255,9 @@ namespace SydaTia.Game{
         {
             UpDatePersonType(false);
         }
-        public void UpDatePersonType(bool info = true)
+        public void UpDatePersonType(bool advance = true)
         {
-            if (info)
+            if (advance)
             {
                 ++m_runIndex;
                 if (m_runIndex <= m_rangeInfo.m_persons.Count - 1)
@@ -265,11 +265,11 @@ namespace SydaTia.Game{
                     m_curPersonType = m_rangeInfo.m_persons[m_runIndex];
                     if (m_curPersonType.Equals(PersonType.Check_out))
                     {
-                        RoomBaseData m_roomData = DataClassHandler<GameData>.data.GetRoomBaseDataById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID, m_behiInfo.m_roomId[0] * 4 + m_behiInfo.m_roomId[1]);
-                        m_roomData.MinusPerson(1);
-                        if(m_roomData.m_isMoneyCusting == false)
+                        RoomBaseData roomData = DataClassHandler<GameData>.data.GetRoomBaseDataById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID, m_behiInfo.m_roomId[0] * 4 + m_behiInfo.m_roomId[1]);
+                        roomData.MinusPerson(1);
+                        if(roomData.m_isMoneyCusting == false)
                         {
-                           TMonoSingleton<FireHotel>.S.m_hotelView.m_model.GetFirBackView(HotelTypeInfo.Behi, m_roomData.m_ID).CloseCoin();
+                           TMonoSingleton<FireHotel>.S.m_hotelView.m_model.GetFirBackView(HotelTypeInfo.Behi, roomData.m_ID).CloseCoin();
                         }
                     }
                 }
@@ -278,10 +278,10 @@ namespace SydaTia.Game{
                 m_curPersonType = m_rangeInfo.m_persons[m_runIndex];
                 if (m_curPersonType.Equals(PersonType.Check_out))
                 {
-                    RoomBaseData m_roomData = DataClassHandler<GameData>.data.GetRoomBaseDataById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID, m_behiInfo.m_roomId[0] * 4 + m_behiInfo.m_roomId[1]);
-                    if (m_roomData.m_isMoneyCusting == false)
+                    RoomBaseData roomData = DataClassHandler<GameData>.data.GetRoomBaseDataById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID, m_behiInfo.m_roomId[0] * 4 + m_behiInfo.m_roomId[1]);
+                    if (roomData.m_isMoneyCusting == false)
                     {
-                        TMonoSingleton<FireHotel>.S.m_hotelView.m_model.GetFirBackView(HotelTypeInfo.Behi, m_roomData.m_ID).CloseCoin();
+                        TMonoSingleton<FireHotel>.S.m_hotelView.m_model.GetFirBackView(HotelTypeInfo.Behi, roomData.m_ID).CloseCoin();
                     } 
                 }
                 else
@@ -336,10 +336,10 @@ namespace SydaTia.Game{
                     break;
             }
         }
-        public void StartPerson(bool m_openOrClose)
+        public void StartPerson(bool openOrClose)
         {
             SetDataDirty();
-            if (m_openOrClose)
+            if (openOrClose)
             {
                 m_roomStartTime = UnityEngine.Time.realtimeSinceStartup;
             }
@@ -364,9 +364,9 @@ namespace SydaTia.Game{
             SetDataDirty();
         }
 
-        public void SetPerson(bool Leave)
+        public void SetPerson(bool leave)
         {
-            if (!Leave)
+            if (!leave)
             {
                 person = Person.None;
             }
@@ -378,23 +378,23 @@ namespace SydaTia.Game{
             SetDataDirty();
         }
 
-        public void SetPos(Vector3 vector3)
+        public void SetPos(Vector3 pos)
         {
             m_posCur = new VecPos();
-            this.m_posCur.SetVecPos(vector3.x, vector3.y, vector3.z);
+            this.m_posCur.SetVecPos(pos.x, pos.y, pos.z);
             m_PosEnd = true;
             SetDataDirty();
         }
 
-        public void CatcherPerson(int[] shopRoom, PosModel index)
+        public void CatcherPerson(int[] shopRoom, PosModel shopPos)
         {
             this.m_shoproom = shopRoom;
-            this.m_shopIndex = index;
+            this.m_shopIndex = shopPos;
             SetDataDirty();
         }
-        public void SetPersonState(PersonCur person)
+        public void SetPersonState(PersonCur state)
         {
-            m_personState = person;
+            m_personState = state;
             SetDataDirty();
         }
         
