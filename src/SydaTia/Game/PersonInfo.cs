@@ -97,7 +97,7 @@ namespace SydaTia.Game{
             m_behiInfo.m_roomId = roomId;
             var rate = TDRateTable.GetRateById(TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID + 1, TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_starLevel);
             string[] guests = rate.guestList.Split(";".ToCharArray());
-            int guestIndex = Mathf.RoundToInt(UnityEngine.Random.Range(-0.4f, (float)guests.Length - 0.6f));
+            int guestIndex = Mathf.RoundToInt(UnityEngine.Random.Range(-0.4f, guests.Length - 0.6f));
             m_skinName = guests[guestIndex];
             m_personState = PersonCur.Begin;
             SetRange(true);
@@ -194,7 +194,7 @@ namespace SydaTia.Game{
                             rangeInfo.m_persons.Add(PersonType.Bar);
                             rangeInfo.m_persons.Add(PersonType.Sleep);
                             rangeInfo.m_barCur = m_rangeInfo.m_barLevel;
-                            rangeInfo.m_barLevel = Mathf.RoundToInt(m_behiInfo.m_roomId[0]);
+                            rangeInfo.m_barLevel = m_behiInfo.m_roomId[0];
                             rangeInfo.m_curTime = UnityEngine.Time.realtimeSinceStartup;
                             m_rangeInfo = rangeInfo;
                             if (m_shoproom != null) {
