@@ -210,10 +210,10 @@ namespace SydaTia.Game
                             ClosePer();
                         }
                         m_moveHandler(false);
-                        GameObject ef = UnityExtensions.LoadRes("GetMoneyEffect");
-                        ef.transform.SetParent(transform);
-                        ef.transform.localScale = new Vector3(20f, 20f, 20f);
-                        ef.transform.localPosition = Vector3.zero;
+                        GameObject effect = UnityExtensions.LoadRes("GetMoneyEffect");
+                        effect.transform.SetParent(transform);
+                        effect.transform.localScale = new Vector3(20f, 20f, 20f);
+                        effect.transform.localPosition = Vector3.zero;
                         Qarth.TMonoSingleton<EffectControl>.S.ShowMoneyCountEffect(this.transform, new Vector3(0, 30f, 0), TSingleton<GlobalVariableControl>.S.m_CurrentHotel.GetEntertainmentEarnPrice(m_curId, (int)m_currentPersonTime));
                     }
                 }
@@ -1739,9 +1739,9 @@ namespace SydaTia.Game
         {
              m_lastCanvasTime = Time.realtimeSinceStartup;
             m_currentCanvasTime = 0.2f;
-            float _r = Mathf.Abs(transform.localPosition.y) - 40f;
-            int _j = 5 + Mathf.RoundToInt(_r / 8f);
-            m_canvas.sortingOrder = _j;
+            float curY = Mathf.Abs(transform.localPosition.y) - 40f;
+            int index = 5 + Mathf.RoundToInt(curY / 8f);
+            m_canvas.sortingOrder = index;
         }
         public void OpenCanvaLayer()
         {
