@@ -1318,8 +1318,7 @@ namespace SydaTia.Game
                                 Vector3 temStaging6 = new Vector3(tarPause.x - UnityEngine.Random.Range(-5,15), tarPause.y - 42, 0);
                                 Vector3 temStaging61 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
                                 m_currentIndex = 1;
-                                float count =  m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration;
-                                m_targetCouIndex = count*Mathf.RoundToInt(UnityEngine.Random.Range(0.5f,4.4f));
+                                m_targetCouIndex = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                                 transform.localPosition = temStaging61;
                                 MoveInfo(temStaging6, temStaging6, temStaging6, temStaging61, false, false, true, true);
                                 break;
@@ -1367,8 +1366,7 @@ namespace SydaTia.Game
                             Vector3 temStaging7 = new Vector3(tarPause.x - UnityEngine.Random.Range(-5, 15), tarPause.y - 42, 0);
                             Vector3 temStaging71 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
                             m_currentIndex = 1;
-                            float count1 = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration;
-                            m_targetCouIndex = count1 * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
+                            m_targetCouIndex = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                             MoveInfo(temStaging7, temStaging7, temStaging7, temStaging71, false, false, true, true);
 
                         break;
@@ -1530,8 +1528,7 @@ namespace SydaTia.Game
                                 Vector3 temStaging6 = new Vector3(tarPause.x - UnityEngine.Random.Range(-5, 15), tarPause.y - 42, 0);
                                 Vector3 temStaging61 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
                                 m_currentIndex = 1;
-                                float count = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration;
-                                m_targetCouIndex = count * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
+                                m_targetCouIndex = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                                 transform.localPosition = temStaging61;
                                 MoveInfo(temStaging6, temStaging6, temStaging6, temStaging61, false, false, true, true);
                                 break;
@@ -1579,8 +1576,7 @@ namespace SydaTia.Game
                             Vector3 temStaging7 = new Vector3(tarPause.x - UnityEngine.Random.Range(-5, 15), tarPause.y - 42, 0);
                             Vector3 temStaging71 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
                             m_currentIndex = 1;
-                            float count1 = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration;
-                            m_targetCouIndex = count1 * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
+                            m_targetCouIndex = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                             MoveInfo(temStaging7, temStaging7, temStaging7, temStaging71, false, false, true, true);
                        
                         break;
