@@ -513,9 +513,8 @@ namespace SydaTia.Game
                     m_firbackView.LeavePos(m_posModel.m_index);
                 }
                 GridLayoutGroup gridLayoutGroup = transform.parent.parent.parent.GetComponent<GridLayoutGroup>();
-                Vector3 loaPos2 = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y-5f, loaPos.z);
-                Vector3 loaPos3 = new Vector3(loaPos.x + gridLayoutGroup.cellSize.x / 5 + TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_starLevel / 28 * gridLayoutGroup.cellSize.x, loaPos.y, loaPos.z);
-                Vector3 loaPos4 = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y, loaPos.z);
+                Vector3 targetStaing = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y-5f, loaPos.z);
+                Vector3 target = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y, loaPos.z);
                 if (targetStateStartName != null)
                 {
                     if (targetStateStartName.Equals(targetStateStartName = SpineType.sleep.ToString()))
@@ -529,7 +528,7 @@ namespace SydaTia.Game
                         m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 0, 0);
                         m_currentIndex = 1;
                         m_targetCouIndex = 1;
-                        MoveInfo(loaPos2, loaPos2, loaPos2, loaPos4, true, true, true, false);
+                        MoveInfo(targetStaing, targetStaing, targetStaing, target, true, true, true, false);
                        
                         return;
 
@@ -545,7 +544,7 @@ namespace SydaTia.Game
                 m_currentIndex = 1;
                 m_targetCouIndex = 1;
                
-                MoveInfo(loaPos2, loaPos2, loaPos2, loaPos4, true, true, true, false);
+                MoveInfo(targetStaing, targetStaing, targetStaing, target, true, true, true, false);
             }
         }
         public void WasCatcherUnLock()
