@@ -120,7 +120,7 @@ namespace SydaTia.Game
 
         public int[] m_catcherShopRoom;
 
-        private PosModel posModel;
+        private PosModel m_catcherPosModel;
 
         private StateFSM m_stateFSM = new StateFSM();
         public PersonCur m_personCur;
@@ -503,7 +503,7 @@ namespace SydaTia.Game
         {
           if(catching ==false)
             {
-                posModel = pos;
+                m_catcherPosModel = pos;
                 catching = true;
                 m_catcherShopRoom = shoproomId;
                 SetState(SpineType.walk_1, spineSkinName);
@@ -1928,7 +1928,7 @@ namespace SydaTia.Game
                                     if (catching)
                                     {
                                         TMonoSingleton<FireHotel>.S.m_hotelView.m_model.GetFirBackView(HotelTypeInfo.Befo, m_catcherShopRoom[0]).UnLeavelock(this);
-                                        m_moveHandlerCatchHandler(m_catcherShopRoom,posModel);
+                                        m_moveHandlerCatchHandler(m_catcherShopRoom,m_catcherPosModel);
                                         m_creatOrDesHandler(false);
                                         
                                     }
@@ -2048,7 +2048,7 @@ namespace SydaTia.Game
                         if (catching)
                         {
                             TMonoSingleton<FireHotel>.S.m_hotelView.m_model.GetFirBackView(HotelTypeInfo.Befo, m_catcherShopRoom[0]).UnLeavelock(this);
-                            m_moveHandlerCatchHandler(m_catcherShopRoom, posModel);
+                            m_moveHandlerCatchHandler(m_catcherShopRoom, m_catcherPosModel);
                             m_creatOrDesHandler(false);
 
                         }
