@@ -161,9 +161,8 @@ namespace SydaTia.Game
 
         public BigInteger GetMyUpPriceByLevel(int Level)
         {
-            int a = m_ClassID;
-            TDRoom roomData = TDRoomTable.GetRoomDataByID(m_HotelId, a);
-            BigInteger UpPrice;
+            int classId = m_ClassID;
+            TDRoom roomData = TDRoomTable.GetRoomDataByID(m_HotelId, classId);
             // Walks forward at most seven stages from the current one until Level falls inside a
             // stage's range. If no later stage exists it stops on the last one, so a level beyond
             // the table is priced by extending that stage's growth.
@@ -174,14 +173,14 @@ namespace SydaTia.Game
                     break;
                 }
                 //还有下一个阶段
-                if (TDRoomTable.m_TotalRoomDic[m_HotelId].ContainsKey(a + 1))
+                if (TDRoomTable.m_TotalRoomDic[m_HotelId].ContainsKey(classId + 1))
                 {
-                    a++;
-                    roomData = TDRoomTable.GetRoomDataByID(m_HotelId, a);
+                    classId++;
+                    roomData = TDRoomTable.GetRoomDataByID(m_HotelId, classId);
                 }
                 else
                 {
-                    roomData = TDRoomTable.GetRoomDataByID(m_HotelId, a);
+                    roomData = TDRoomTable.GetRoomDataByID(m_HotelId, classId);
                     break;
                 }
             }
@@ -190,16 +189,14 @@ namespace SydaTia.Game
 
             // Example: stage starts at level 11, cost start 500, grow 20, Level 12, costRate 150
             // gives (500 + 1 × 20) × 150 / 100 = 780.
-            UpPrice = (ZhanShiPrice + (BigInteger)(Level - roomData.roomPeriodLevelStart) * ZhanShiGroww) * (BigInteger)m_RoomUpgrade.costRate / 100;
-            return UpPrice;
+            return (ZhanShiPrice + (BigInteger)(Level - roomData.roomPeriodLevelStart) * ZhanShiGroww) * (BigInteger)m_RoomUpgrade.costRate / 100;
 
         }
 
         public BigInteger GetMyEarnPriceByLevel(int Level)
         {
-            int a = m_ClassID;
-            TDRoom roomData = TDRoomTable.GetRoomDataByID(m_HotelId, a);
-            BigInteger EarnPrice;
+            int classId = m_ClassID;
+            TDRoom roomData = TDRoomTable.GetRoomDataByID(m_HotelId, classId);
             // Same stage walk as GetMyUpPriceByLevel. With no later stage, the loop keeps
             // rereading the same row until its seven steps run out, which gives the same result.
             for (int i = 0; i < 7; i++)
@@ -209,18 +206,17 @@ namespace SydaTia.Game
                     break;
                 }
                 //还有下一个阶段
-                if (TDRoomTable.m_TotalRoomDic[m_HotelId].ContainsKey(a + 1))
+                if (TDRoomTable.m_TotalRoomDic[m_HotelId].ContainsKey(classId + 1))
                 {
-                    a++;
+                    classId++;
                 }
-                roomData = TDRoomTable.GetRoomDataByID(m_HotelId, a);
+                roomData = TDRoomTable.GetRoomDataByID(m_HotelId, classId);
             }
             BigInteger ZhanShiPrice = new BigInteger(roomData.roomPeriodPriceStart);
             var ZhanShiGroww = new BigInteger(roomData.roomPeriodPriceGrow);
 
             // Earnings are scaled by the same costRate percentage as costs.
-            EarnPrice = (ZhanShiPrice + (BigInteger)(Level - roomData.roomPeriodLevelStart) * ZhanShiGroww) * (BigInteger)m_RoomUpgrade.costRate / 100;
-            return EarnPrice;
+            return (ZhanShiPrice + (BigInteger)(Level - roomData.roomPeriodLevelStart) * ZhanShiGroww) * (BigInteger)m_RoomUpgrade.costRate / 100;
         }
 
         public BigInteger GetMyEarnPrice()
