@@ -85,7 +85,7 @@ namespace SydaTia.Game
 				CompleteRowAdd(memberInstance);
 			}
 			
-			Log.i(string.Format("Parse Success TDManager", new System.Object[0]));
+			Log.i(string.Format("Parse Success TDManager"));
 		}
 		static void OnAddRow (TDManager memberInstance)
 		{

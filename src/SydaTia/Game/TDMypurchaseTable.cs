@@ -38,7 +38,7 @@ namespace SydaTia.Game
 				CompleteRowAdd(memberInstance);
 			}
 			
-			Log.i(string.Format("Parse Success TDMypurchase", new System.Object[0]));
+			Log.i(string.Format("Parse Success TDMypurchase"));
 		}
 		static void OnAddRow (TDMypurchase memberInstance)
 		{

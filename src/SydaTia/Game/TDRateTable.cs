@@ -85,7 +85,7 @@ namespace SydaTia.Game
 				CompleteRowAdd(memberInstance);
 			}
 			
-			Log.i(string.Format("Parse Success TDRate", new System.Object[0]));
+			Log.i(string.Format("Parse Success TDRate"));
 		}
 		static void OnAddRow (TDRate memberInstance)
 		{

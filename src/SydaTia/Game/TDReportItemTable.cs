@@ -38,7 +38,7 @@ namespace SydaTia.Game
 				CompleteRowAdd(memberInstance);
 			}
 			
-			Log.i(string.Format("Parse Success TDReportItem", new System.Object[0]));
+			Log.i(string.Format("Parse Success TDReportItem"));
 		}
 		static void OnAddRow (TDReportItem memberInstance)
 		{

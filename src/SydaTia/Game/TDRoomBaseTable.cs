@@ -38,7 +38,7 @@ namespace SydaTia.Game
 				CompleteRowAdd(memberInstance);
 			}
 			
-			Log.i(string.Format("Parse Success TDRoomBase", new System.Object[0]));
+			Log.i(string.Format("Parse Success TDRoomBase"));
 		}
 		static void OnAddRow (TDRoomBase memberInstance)
 		{

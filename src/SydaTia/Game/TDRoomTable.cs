@@ -86,7 +86,7 @@ namespace SydaTia.Game
 				CompleteRowAdd(memberInstance);
 			}
 			
-			Log.i(string.Format("Parse Success TDRoom", new System.Object[0]));
+			Log.i(string.Format("Parse Success TDRoom"));
 		}
 		static void OnAddRow (TDRoom memberInstance)
 		{
