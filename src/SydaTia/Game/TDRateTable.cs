@@ -30,15 +30,15 @@ namespace SydaTia.Game
             for (int i = 0; i < m_TotalRateList.Count; i++)
             {
                 int hotelId = m_TotalRateList[i].hotelId;
-                int startLevel = m_TotalRateList[i].starLevel;
+                int starLevel = m_TotalRateList[i].starLevel;
                 if (!m_TotalRateDic.ContainsKey(hotelId))
                 {
                     Dictionary<int, TDRate> dic = new Dictionary<int, TDRate>();
                     m_TotalRateDic.Add(hotelId, dic);
                 }
-                if (!m_TotalRateDic[hotelId].ContainsKey(startLevel))
+                if (!m_TotalRateDic[hotelId].ContainsKey(starLevel))
                 {
-                    m_TotalRateDic[hotelId].Add(startLevel, m_TotalRateList[i]);
+                    m_TotalRateDic[hotelId].Add(starLevel, m_TotalRateList[i]);
                 }
             }
         }
