@@ -11,7 +11,7 @@ using Qarth;
 		private static TDTableMetaData m_MetaData = new TDTableMetaData(Parse, "RoomUpgrade"); 
 		private static Dictionary<int, TDRoomUpgrade> m_DataCache = new Dictionary<int, TDRoomUpgrade>(); 
 		private static List<TDRoomUpgrade> m_DataList = new List<TDRoomUpgrade>();
-		public static List<TDRoomUpgrade> m_TotalRoomUgpradeList;
+		public static List<TDRoomUpgrade> m_TotalRoomUpgradeList;
 		public static Dictionary<int, Dictionary<int, Dictionary<int, TDRoomUpgrade>>> m_TotalRoomUpgradeDic;
 		private static void CompleteRowAdd (TDRoomUpgrade tdData)
 		{
