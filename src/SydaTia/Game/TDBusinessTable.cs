@@ -46,21 +46,21 @@ namespace SydaTia.Game
 		for (int i = 0; i < m_TotalBusinessList.Count; i++)
 		{
 			int HotelId = m_TotalBusinessList[i].hotelId;
-			int BusninessID = m_TotalBusinessList[i].businessId;
+			int BusinessID = m_TotalBusinessList[i].businessId;
 			int Level = m_TotalBusinessList[i].level;
 			if (!m_TotalBusinessDic.ContainsKey(HotelId))
 			{
 				Dictionary<int, Dictionary<int, TDBusiness>> temp = new Dictionary<int, Dictionary<int, TDBusiness>>();
 				m_TotalBusinessDic.Add(HotelId, temp);
 			}
-			if (!m_TotalBusinessDic[HotelId].ContainsKey(BusninessID))
+			if (!m_TotalBusinessDic[HotelId].ContainsKey(BusinessID))
 			{
 				Dictionary<int, TDBusiness> temp = new Dictionary<int, TDBusiness>();
-				m_TotalBusinessDic[HotelId].Add(BusninessID, temp);
+				m_TotalBusinessDic[HotelId].Add(BusinessID, temp);
 			}
-			if (!m_TotalBusinessDic[HotelId][BusninessID].ContainsKey(Level))
+			if (!m_TotalBusinessDic[HotelId][BusinessID].ContainsKey(Level))
 			{
-				m_TotalBusinessDic[HotelId][BusninessID].Add(Level, m_TotalBusinessList[i]);
+				m_TotalBusinessDic[HotelId][BusinessID].Add(Level, m_TotalBusinessList[i]);
 			}
 		}
 	}
