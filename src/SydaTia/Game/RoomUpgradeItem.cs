@@ -524,8 +524,7 @@ namespace SydaTia.Game
                         
                         ThreadNumber = -2;
                         
-                        int MaxLevelCount = 1;  
-                        MaxLevelCount = m_RoomData.CanUpMaxLevelNow()- m_RoomData.m_Level;
+                        int MaxLevelCount = m_RoomData.CanUpMaxLevelNow()- m_RoomData.m_Level;
                         addLevelCount = 1;
 					
                         upPrice = m_RoomData.GetMyUpPrice();
@@ -598,8 +597,7 @@ namespace SydaTia.Game
                 }
                 case SwitchType.MAX:
                 {
-                    int MaxLevelCount = 1;
-                    MaxLevelCount = m_RoomData.CanUpMaxLevelNow()- m_RoomData.m_Level;
+                    int MaxLevelCount = m_RoomData.CanUpMaxLevelNow()- m_RoomData.m_Level;
                     
                     m_AddLevelCount = 1;
                     
