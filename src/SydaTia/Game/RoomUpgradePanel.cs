@@ -124,10 +124,8 @@ namespace SydaTia.Game
 
         GameObject LoadItemPrefeb()
         {
-            GameObject itemObj;
-            var itemASResLoader = ResLoader.Allocate("RoomItem");
-            itemObj = itemASResLoader.LoadSync("RoomUpgradeItem") as GameObject;
-            return itemObj;
+            var itemResLoader = ResLoader.Allocate("RoomItem");
+            return itemResLoader.LoadSync("RoomUpgradeItem") as GameObject;
         }
 
         void OnCellRenderder(Transform root, int index)
