@@ -78,7 +78,7 @@ namespace SydaTia.Game
 
         void OnPolicyBtnCLick()
         {
-            Application.OpenURL(string.Format("https://www.studio.example/privacy/en.html"));
+            Application.OpenURL("https://www.studio.example/privacy/en.html");
         }
         void OnMusicValueChange(bool value)
         {
