@@ -35,7 +35,7 @@ namespace SydaTia.Game
             
             CameraController.S.DoBigHotelView();
 
-            UnityEngine.Vector4 m_sp = CameraController.S.m_Frame[GlobalVariableControl.S.m_CurrentHotel.m_HotelStar];
+            UnityEngine.Vector4 frame = CameraController.S.m_Frame[GlobalVariableControl.S.m_CurrentHotel.m_HotelStar];
             
             // The sprite name joins the hotel ID and the next star with no separator, so ID 2 and
             // star 3 give "StarUpBG24".
