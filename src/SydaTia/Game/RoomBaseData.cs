@@ -155,7 +155,7 @@ namespace SydaTia.Game
             }
             // Percentage scaling with integer division. Example: "1000" with costRate 120 gives
             // 1200, and costRate 0 gives 0.
-            m_UpPriceBig = m_UpPriceBig * (BigInteger)m_RoomUpgrade.costRate / 100;
+            m_UpPriceBig = m_UpPriceBig * m_RoomUpgrade.costRate / 100;
             return m_UpPriceBig;
         }
 
@@ -189,7 +189,7 @@ namespace SydaTia.Game
 
             // Example: stage starts at level 11, cost start 500, grow 20, Level 12, costRate 150
             // gives (500 + 1 × 20) × 150 / 100 = 780.
-            return (ZhanShiPrice + (BigInteger)(Level - roomData.roomPeriodLevelStart) * ZhanShiGroww) * (BigInteger)m_RoomUpgrade.costRate / 100;
+            return (ZhanShiPrice + (Level - roomData.roomPeriodLevelStart) * ZhanShiGroww) * m_RoomUpgrade.costRate / 100;
 
         }
 
@@ -216,14 +216,14 @@ namespace SydaTia.Game
             var ZhanShiGroww = new BigInteger(roomData.roomPeriodPriceGrow);
 
             // Earnings are scaled by the same costRate percentage as costs.
-            return (ZhanShiPrice + (BigInteger)(Level - roomData.roomPeriodLevelStart) * ZhanShiGroww) * (BigInteger)m_RoomUpgrade.costRate / 100;
+            return (ZhanShiPrice + (Level - roomData.roomPeriodLevelStart) * ZhanShiGroww) * m_RoomUpgrade.costRate / 100;
         }
 
         public BigInteger GetMyEarnPrice()
         {
             m_EarnPriceBig = new BigInteger(m_EarnPrice);
             // The costRate scaling applies whether the room is locked or not.
-            m_EarnPriceBig = m_EarnPriceBig * (BigInteger)(m_RoomUpgrade.costRate) / 100;
+            m_EarnPriceBig = m_EarnPriceBig * m_RoomUpgrade.costRate / 100;
             return m_EarnPriceBig;
         }
         #endregion
@@ -338,7 +338,7 @@ namespace SydaTia.Game
             var ZhanShiGroww = new BigInteger(m_Room.roomPeriodCostGrow);
             // Cost at the current level before costRate scaling. Example: start 500, grow 20,
             // level 14 in a stage starting at 11 gives 500 + 3 × 20 = 560.
-            var ZhanShiCur = ZhanShiPrice + (BigInteger)(m_Level - m_Room.roomPeriodLevelStart) * ZhanShiGroww;
+            var ZhanShiCur = ZhanShiPrice + (m_Level - m_Room.roomPeriodLevelStart) * ZhanShiGroww;
 
             m_UpPrice = ZhanShiCur.ToString();
             // A locked room that has an unlock-table row shows its unlock cost instead of the
@@ -368,7 +368,7 @@ namespace SydaTia.Game
             // costRate.
             var ZhanShiPrice = new BigInteger(m_Room.roomPeriodPriceStart);
             var ZhanShiGroww = new BigInteger(m_Room.roomPeriodPriceGrow);
-            var ZhanShiCur = ZhanShiPrice + (BigInteger)(m_Level - m_Room.roomPeriodLevelStart) * ZhanShiGroww;
+            var ZhanShiCur = ZhanShiPrice + (m_Level - m_Room.roomPeriodLevelStart) * ZhanShiGroww;
             m_EarnPrice = ZhanShiCur.ToString();
         }
         #endregion

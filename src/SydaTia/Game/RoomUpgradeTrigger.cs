@@ -22,7 +22,7 @@ namespace SydaTia.Game
                 // 100, 150 and 200 for levels 4, 5 and 6, the target is 450 coins. The sum is
                 // rebuilt on each read and stored in m_UpPrice.
                 RoomBaseData room = TSingleton<GlobalVariableControl>.S.m_CurrentHotel.GetRoomBaseDataById(0);
-                m_UpPrice = (BigInteger)0;
+                m_UpPrice = 0;
                 for (int i = 0; i < 3; i++)
                 {
                     m_UpPrice += room.GetMyUpPriceByLevel(room.m_Level + i);
