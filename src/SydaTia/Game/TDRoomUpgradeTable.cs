@@ -51,12 +51,12 @@ using Qarth;
 		/// </summary>
 		private static void OnAddRow (TDRoomUpgrade memberInstance)
 		{
-			var val = memberInstance.roomId;
-			if (m_DataCache.ContainsKey (val)) {
-				Log.e (string.Format("Invaild,  TDRoomUpgradeTable Id already exists {0}", val));
+			var key = memberInstance.roomId;
+			if (m_DataCache.ContainsKey (key)) {
+				Log.e (string.Format("Invaild,  TDRoomUpgradeTable Id already exists {0}", key));
 				return;
 			}
-			m_DataCache.Add (val, memberInstance);
+			m_DataCache.Add (key, memberInstance);
 			m_DataList.Add (memberInstance);
 		}
 		public static void Reload (byte[] fileData) {

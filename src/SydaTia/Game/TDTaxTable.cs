@@ -45,12 +45,12 @@ using Qarth;
 		/// </summary>
 		private static void OnAddRow (TDTax memberInstance)
 		{
-			var val = memberInstance.starLevel;
-			if (m_DataCache.ContainsKey (val)) {
-				Log.e (string.Format("Invaild,  TDTaxTable Id already exists {0}", val));
+			var key = memberInstance.starLevel;
+			if (m_DataCache.ContainsKey (key)) {
+				Log.e (string.Format("Invaild,  TDTaxTable Id already exists {0}", key));
 				return;
 			}
-			m_DataCache.Add (val, memberInstance);
+			m_DataCache.Add (key, memberInstance);
 			m_DataList.Add (memberInstance);
 		}
 		public static void Reload (byte[] fileData) {
