@@ -1,5 +1,4 @@
-// Tests of issue 6: the guide (J19), the debug keys (J20), pause and resume (J21), the language switch (J22), and the
-// guide triggers' rules.
+// Tests of the guide, the debug keys, pause and resume, the language switch, and the guide triggers' rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -294,7 +293,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>Pause and resume (J21): its host waits five minutes paused, beside the other tests.</summary>
+    /// <summary>Pause and resume: its host waits five minutes paused, beside the other tests.</summary>
     public class PauseResumeTests
     {
         [Fact]

@@ -1,7 +1,7 @@
-// Tests of issue 8: offline earnings (J03), managers (J09), the boost (J10), the investment bonus (J11) and the shop
-// (J12) as a player runs them through the host; then, in the booted game (InGame), what a paid purchase does (the
-// success billing would send, sent from here) and the rules they rest on: negative offline time and the night
-// manager's rate, the manager level cap, the boost time cap and its end.
+// Tests of offline earnings, managers, the boost, the investment bonus and the shop as a player runs them through the
+// host; then, in the booted game (InGame), what a paid purchase does (the success billing would send, sent from here)
+// and the rules they rest on: negative offline time and the night manager's rate, the manager level cap, the boost
+// time cap and its end.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -212,7 +212,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>In the booted game: what a paid purchase does, and the rules under the jobs above.</summary>
+    /// <summary>In the booted game: what a paid purchase does, and the rules the tests above rest on.</summary>
     [Collection(GameState.OneAtATime)]
     public class OfflineManagerBoostShopRuleTests
     {

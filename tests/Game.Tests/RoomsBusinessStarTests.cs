@@ -1,4 +1,4 @@
-// Tests of issue 7: rooms (J06), businesses (J07) and the star rating (J08) as a player runs them through the host,
+// Tests of rooms, businesses and the star rating as a player runs them through the host,
 // then the rules they rest on through the game's own classes: room prices across a stage, the MAX count and the star
 // cap on levels, the business level cap, and the star check one short of the cost and at the top star.
 using System.Reflection;
@@ -12,7 +12,7 @@ namespace Game.Tests
     [Collection(GameState.OneAtATime)]
     public class RoomsBusinessStarTests
     {
-        // ---- one test per job, through the host ----
+        // ---- one test per feature, through the host ----
 
         [Fact]
         public void J06_RoomCellTapOpensRoomPanel_PagerTogglesUnlockUpgradeAndRefusal()

@@ -1,6 +1,6 @@
-// Tests of issue 9: settings (J13), achievements (J14), the map (J15) through the host as a player; the hotel report
-// (J16), the hotel map panel (J17) and the cheat panel (J18) opened through UIMgr in the booted game (InGame); and the
-// rules J14 and J15 do not reach: an achievement's last tier, the third city's requirements.
+// Tests of settings, achievements and the map through the host as a player; the hotel report, the hotel map panel
+// and the cheat panel opened through UIMgr in the booted game (InGame); and the rules the achievement and map runs do
+// not reach: an achievement's last tier, the third city's requirements.
 using System;
 using System.IO;
 using System.Linq;
