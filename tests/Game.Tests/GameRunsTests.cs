@@ -12,7 +12,7 @@ namespace Game.Tests
     public class GameRunsTests
     {
         [Fact]
-        public void J01_StartShowsTheHotelOnTheHud()
+        public void StartShowsTheHotelOnTheHud()
         {
             var log = HostRun.Start("wait 5\nshow\nquit").Output;
             InOrder(log, "ExecuteNode:InitEnvironmentNode", "ExecuteNode:LoadTableNode", "Parse Success TDRoom",
@@ -27,7 +27,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J02_SaveAndReloadKeepTheGame()
+        public void SaveAndReloadKeepTheGame()
         {
             var dir = Saves.Prepared(data =>
             {
@@ -65,7 +65,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J04_GuestsPayAndCleanersVisit()
+        public void GuestsPayAndCleanersVisit()
         {
             var dir = Saves.Prepared(data =>
             {
@@ -90,7 +90,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J05_HudButtonsOpenTheirPanelsAndARoomTapOpensTheRoomPanel()
+        public void HudButtonsOpenTheirPanelsAndARoomTapOpensTheRoomPanel()
         {
             // room 8: the first room of the third floor, the last floor at no star
             var dir = Saves.Prepared(data => Saves.Hotel(data, 0)["AllRoomDataList"][8]["m_IsUnlock"] = true);

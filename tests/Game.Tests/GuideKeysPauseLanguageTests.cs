@@ -17,7 +17,7 @@ namespace Game.Tests
         const string Next = "click MyGuideTipsPanel/m_NextBtn\n";
 
         [Fact]
-        public void J19_GuideRunsItsStepsOnItsTriggersAndNeverAgain()
+        public void GuideRunsItsStepsOnItsTriggersAndNeverAgain()
         {
             // A fresh start: guide 1 (room 0 locked) welcomes, then points at the guide button (set to OpenRoomPanel);
             // the room unlocked brings the first guest (guide 3), whose delay step's end sends event 1 (guide 2); F2's
@@ -76,7 +76,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J20_DebugKeys()
+        public void DebugKeys()
         {
             var run = HostRun.Start("wait 3\nkey F1\nkey F2\nkey F3\nkey F3\nkey F4\n"
                 + "key Space\nwait 0.3\nshow\nkey Escape\nwait 2", NewSaveWithGuidesDone());
@@ -90,7 +90,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J22_SwitchLanguageReadsTheKeysTable()
+        public void SwitchLanguageReadsTheKeysTable()
         {
             GameState.Ready();
             var tables = GameMgr.S.GetCom<TableModule>();
@@ -297,7 +297,7 @@ namespace Game.Tests
     public class PauseResumeTests
     {
         [Fact]
-        public void J21_PauseSavesTheTimeAndResumeAfter300sOpensOfflinePanel()
+        public void PauseSavesTheTimeAndResumeAfter300sOpensOfflinePanel()
         {
             // two rooms earn 4 a second; a short pause opens nothing, five minutes away open the panel with their pay
             var log = HostRun.Start("wait 3\npause\nwait 2\nresume\nwait 0.5\nshow\npause\nwait 305\nresume\nwait 0.5\nshow\nquit",

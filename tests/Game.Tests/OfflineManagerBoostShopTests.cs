@@ -27,7 +27,7 @@ namespace Game.Tests
         static long Coins(string dir, int id) { return long.Parse(Saves.Coins(Saves.Read(dir), id)); }
 
         [Fact]
-        public async Task J03_OfflineStampOpensPanel_ClaimOnce_AdClaimTwice_AndHotelSwitch()
+        public async Task OfflineStampOpensPanel_ClaimOnce_AdClaimTwice_AndHotelSwitch()
         {
             // away 10000 s: the pay is capped at 7200 s; two rooms earn 4 a second, so 28800
             Func<string> save = () => Saves.Prepared(d =>
@@ -74,7 +74,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J09_ManagerPanel_HireAndLevelUpWithDiamonds_GreyAndRefusedWithout()
+        public void ManagerPanel_HireAndLevelUpWithDiamonds_GreyAndRefusedWithout()
         {
             string dir = Saves.Prepared(d => Saves.SetCoins(d, 10, "30"));
             var log = HostRun.Start(string.Join("\n",
@@ -113,7 +113,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J10_BoostAdAddsTwoHoursCountingDown_ThirdWatchGivesDiamondsOnce()
+        public void BoostAdAddsTwoHoursCountingDown_ThirdWatchGivesDiamondsOnce()
         {
             string dir = Saves.Prepared();
             var log = HostRun.Start(string.Join("\n",
@@ -147,7 +147,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public async Task J11_BonusButtonAfterAMinute_AdClaimAddsTheOffer_CloseAddsNothing()
+        public async Task BonusButtonAfterAMinute_AdClaimAddsTheOffer_CloseAddsNothing()
         {
             // the bonus shows once the third room is open; three rooms earn 7 a second: a money offer is 7 * 300
             Func<string> save = () => Saves.Prepared(d => UnlockRooms(d, 0, 3));
@@ -185,7 +185,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J12_ShopDiamondItemBuysIncome_TooFewDiamondsRefused_RealMoneyItemUnpaid()
+        public void ShopDiamondItemBuysIncome_TooFewDiamondsRefused_RealMoneyItemUnpaid()
         {
             string dir = Saves.Prepared(d => { Saves.SetCoins(d, 10, "30"); UnlockRooms(d, 0, 2); });
             var log = HostRun.Start(string.Join("\n",

@@ -15,7 +15,7 @@ namespace Game.Tests
         // ---- one test per feature, through the host ----
 
         [Fact]
-        public void J06_RoomCellTapOpensRoomPanel_PagerTogglesUnlockUpgradeAndRefusal()
+        public void RoomCellTapOpensRoomPanel_PagerTogglesUnlockUpgradeAndRefusal()
         {
             string dir = Saves.Prepared(d => Saves.SetCoins(d, 0, "5000"));
             var run = HostRun.Start(string.Join("\n",
@@ -72,7 +72,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J07_BusinessCellTapOpensBusinessPanel_UnlockUpgradeAndStaysOpen()
+        public void BusinessCellTapOpensBusinessPanel_UnlockUpgradeAndStaysOpen()
         {
             string dir = Saves.Prepared(d => Saves.SetCoins(d, 0, "1500"));
             var run = HostRun.Start(string.Join("\n",
@@ -107,7 +107,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J08_StarPanelRefusesUntilRoomsAndMoney_RateUpRebuildsHotel_TopStarShowsMax()
+        public void StarPanelRefusesUntilRoomsAndMoney_RateUpRebuildsHotel_TopStarShowsMax()
         {
             string dir = Saves.Prepared(d =>
             {

@@ -21,7 +21,7 @@ namespace Game.Tests
         static string TextOf(Component root, string child) { return root.transform.Find(child).GetComponent<Text>().text; }
 
         [Fact]
-        public void J13_SettingsTogglesMusicAndSoundOpensPrivacyAndCloses()
+        public void SettingsTogglesMusicAndSoundOpensPrivacyAndCloses()
         {
             var run = HostRun.Start("wait 2\nclick GamingPanel/m_SettingBtn\nwait 0.5\nshow\n"
                 + "click SettingPanel/m_MusicToogle\nclick SettingPanel/m_SoundToogle\nwait 0.1\nshow\n"
@@ -43,7 +43,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_AchievementsShowProgressAndOnlyACompletedOneClaimsItsDiamonds()
+        public void AchievementsShowProgressAndOnlyACompletedOneClaimsItsDiamonds()
         {
             // one investment taken: achievement 4 ("Take 1 investments") is complete, the others are not
             string dir = Saves.Prepared(d => Saves.Hotel(d, 0)["m_achieveMentData"]["m_achievementDatas"][3]["m_count"] = 1);
@@ -75,7 +75,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_MapUnlocksAndEntersCitiesOnlyWhenTheirRequirementIsMet()
+        public void MapUnlocksAndEntersCitiesOnlyWhenTheirRequirementIsMet()
         {
             // no star yet: Seaside Resort (needs Sunny Inn at 1 star) shows its tip and stays locked
             string dir = NewSaveWithGuidesDone();
@@ -116,7 +116,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_HotelReportShowsItsRowsWithTheCurrentHotelsTotals()
+        public void HotelReportShowsItsRowsWithTheCurrentHotelsTotals()
         {
             InGame.Boot();
             var hotel = TSingleton<GlobalVariableControl>.S.m_CurrentHotel;
@@ -150,7 +150,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J17_HotelMapPanelOpensAndItsCloseButtonClosesIt()
+        public void HotelMapPanelOpensAndItsCloseButtonClosesIt()
         {
             InGame.Boot();
             var panel = InGame.Open<HotelMapPanel>(UIID.HotelMapPanel);
@@ -165,7 +165,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J18_CheatToggleHidesAndShowsGamingPanel()
+        public void CheatToggleHidesAndShowsGamingPanel()
         {
             InGame.Boot();
             var hud = TMonoSingleton<UIMgr>.S.FindPanel(UIID.GamingPanel).gameObject;
