@@ -13,7 +13,7 @@ public class AchievementItem : MonoBehaviour
     public Action<int, int> m_rewardActionHandler;
     private int m_index;
     private int m_coin;
-    private string m_cotent;
+    private string m_content;
     private int m_targetCount;
     private int m_curCount;
 
@@ -80,14 +80,13 @@ public class AchievementItem : MonoBehaviour
         }
         // Cuts a fixed 94×94 pixel rect from the texture's lower-left corner with a bottom-left
         // pivot. An index outside 1–5 leaves texture null.
-        Sprite spriteNew = Sprite.Create((Texture2D)texture,  new Rect(0, 0, 94, 94), Vector2.zero);
-        m_imageIcon.sprite = spriteNew;
+        m_imageIcon.sprite = Sprite.Create((Texture2D)texture, new Rect(0, 0, 94, 94), Vector2.zero);
     }
-    public void UpdateContent(int index, string str, int coin, int curCount, int targetCount, bool targetMax)
+    public void UpdateContent(int index, string content, int coin, int curCount, int targetCount, bool targetMax)
     {
         m_index = index;
         m_coin = coin;
-        m_cotent = str;
+        m_content = content;
         m_curCount = curCount;
         m_targetCount = targetCount;
         // Example: curCount 3 and targetCount 5 fill 0.6 and keep the gray button.
@@ -106,6 +105,6 @@ public class AchievementItem : MonoBehaviour
             SetAchieveMentActive(false);
         }
         m_coinText.text = m_coin.ToString();
-        m_progressText.text = m_cotent;
+        m_progressText.text = m_content;
     }
 }
