@@ -3,19 +3,19 @@ using SydaTia.Game;
 public  class CloudView : MonoBehaviour  
 {
     private float m_currentTime = 0.02f;
-    private Vector3 vector3 = new Vector3(-1256, 374, 0);
-    private Vector3 vector = Vector3.zero;
+    private Vector3 m_startPosition = new Vector3(-1256, 374, 0);
+    private Vector3 m_position = Vector3.zero;
     private float m_lastTime;
 
     void Awake ()
     {
-        float _y = Random.Range(374f, 600f);
-        vector3 = new Vector3(vector3.x, _y, vector3.z);
-        transform.localPosition = vector3;
+        float startY = Random.Range(374f, 600f);
+        m_startPosition = new Vector3(m_startPosition.x, startY, m_startPosition.z);
+        transform.localPosition = m_startPosition;
         transform.localScale = Vector3.one;
         transform.SetParent(FireHotel.S.transform);
 
-    vector = vector3;
+        m_position = m_startPosition;
 
     }
 
@@ -24,9 +24,9 @@ public  class CloudView : MonoBehaviour
 	    if (Time.realtimeSinceStartup - m_lastTime > m_currentTime)
 	    {
 	        m_lastTime = Time.realtimeSinceStartup;
-            vector = new Vector3(vector.x + 2f , vector.y, vector.z);
-            transform.localPosition = vector;
-            if (vector.x > 2048)
+            m_position = new Vector3(m_position.x + 2f , m_position.y, m_position.z);
+            transform.localPosition = m_position;
+            if (m_position.x > 2048)
             {
                Destroy(gameObject);
             }
