@@ -19,27 +19,27 @@ public class CoolSnowView : MonoBehaviour
                 m_snowObjs[i].transform.localPosition = new Vector3(m_snowObjs[i].transform.localPosition.x, m_snowObjs[i].transform.localPosition.y - m_speed, m_snowObjs[i].transform.localPosition.z);
                 if (m_snowObjs[i].transform.localPosition.y <= -68f)
                 {
-                    GameObject _obj = m_snowObjs[i];
+                    GameObject fallenSnow = m_snowObjs[i];
                     m_snowObjs.Remove(m_snowObjs[i]);
                     i--;
-                     _obj.transform.SetParent(FireHotel.S.m_button.transform);
-                    int _x = Mathf.RoundToInt(Random.Range(-0.4f, 1.4f));
-                    string _str = "SnowView_O";
-                    switch (_x)
+                    fallenSnow.transform.SetParent(FireHotel.S.m_button.transform);
+                    int snowIndex = Mathf.RoundToInt(Random.Range(-0.4f, 1.4f));
+                    string snowName = "SnowView_O";
+                    switch (snowIndex)
                     {
                             case 0:
-                                _str = "SnowView_O";
+                                snowName = "SnowView_O";
                             break;
                             case 1:
-                                _str = "SnowView_T";
+                                snowName = "SnowView_T";
                             break;
                     }
-                    GameObject _go = _str.LoadRes();
-                    _go.transform.SetParent(transform);
-                    _go.transform.localPosition = new Vector3(0, 68, 0);
-                    _go.transform.localScale = Vector3.one;
-                    _go.transform.localEulerAngles = Vector3.zero;
-                    m_snowObjs.Add(_go);
+                    GameObject newSnow = snowName.LoadRes();
+                    newSnow.transform.SetParent(transform);
+                    newSnow.transform.localPosition = new Vector3(0, 68, 0);
+                    newSnow.transform.localScale = Vector3.one;
+                    newSnow.transform.localEulerAngles = Vector3.zero;
+                    m_snowObjs.Add(newSnow);
                 }
             }
         }
