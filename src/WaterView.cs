@@ -33,13 +33,13 @@ public class WaterView : MonoBehaviour
                 m_objects[i].transform.localPosition = new Vector3(m_objects[i].transform.localPosition.x + m_speed, m_objects[i].transform.localPosition.y, m_objects[i].transform.localPosition.z);
                 if (m_objects[i].transform.localPosition.x >= 153)
                 {
-                    GameObject tempObj = m_objects[i];
+                    GameObject oldLine = m_objects[i];
                     m_objects.Remove(m_objects[i]);
                     i--;
-                    tempObj.transform.SetParent(FireHotel.S.m_button.transform);
+                    oldLine.transform.SetParent(FireHotel.S.m_button.transform);
                     // The object is moved far away rather than destroyed, so it stays alive but
                     // out of view.
-                    tempObj.transform.localPosition = new Vector3(1000000, 1000000, 0);
+                    oldLine.transform.localPosition = new Vector3(1000000, 1000000, 0);
                     GameObject line = UnityExtensions.LoadRes("Line");
                     line.transform.SetParent(this.transform);
                     line.transform.localScale = Vector3.one;
