@@ -9,8 +9,8 @@ public class UIStartFit : MonoBehaviour
 {
     void Awake()
     {
-        var height = (float)Screen.width / (float)Screen.height;
-        if (height >= 1334.0f / 750.0f)
+        var aspect = (float)Screen.width / (float)Screen.height;
+        if (aspect >= 1334.0f / 750.0f)
         {
             transform.GetComponent<CanvasScaler>().matchWidthOrHeight = 1;
         }
