@@ -18,7 +18,7 @@ public class TimeSystem
     /// </summary>
     public string Time(int duration)
     {
-        TimeSpan span = new TimeSpan(0, 0, Convert.ToInt32(duration));
+        TimeSpan span = new TimeSpan(0, 0, duration);
         string str = "";
         if ((int)span.TotalHours > 0)
         {
