@@ -32,7 +32,7 @@ public class ChatView : MonoBehaviour
         m_lastTime = Time.realtimeSinceStartup;
         m_chatText.transform.parent.parent.gameObject.SetActive(true);
         m_chatText.fontSize = 16;
-        m_chatText.text = str.ToString();
+        m_chatText.text = str;
         m_check = true;
     }
 
