@@ -112,16 +112,16 @@ namespace UnityEngine
             foreach (var c in src.m_Components)
             {
                 if (c is Transform) continue;
-                var nc = (Component)Activator.CreateInstance(c.GetType(), true);
-                go.Attach(nc);
-                if (c is Behaviour b) ((Behaviour)nc).m_Enabled = b.m_Enabled;
-                map[c] = nc;
+                var componentCopy = (Component)Activator.CreateInstance(c.GetType(), true);
+                go.Attach(componentCopy);
+                if (c is Behaviour b) ((Behaviour)componentCopy).m_Enabled = b.m_Enabled;
+                map[c] = componentCopy;
             }
             foreach (var child in src.transform.m_Children)
             {
-                var cc = CloneTree(child.gameObject, map);
-                cc.transform.SetParent(go.transform, false);
-                cc.transform.CopyFrom(child);
+                var childCopy = CloneTree(child.gameObject, map);
+                childCopy.transform.SetParent(go.transform, false);
+                childCopy.transform.CopyFrom(child);
             }
             return go;
         }
@@ -155,15 +155,15 @@ namespace UnityEngine
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
             if (v is Array arr)
             {
-                var na = Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
-                for (int i = 0; i < arr.Length; i++) na.SetValue(CopyValue(arr.GetValue(i), map), i);
-                return na;
+                var arrayCopy = Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
+                for (int i = 0; i < arr.Length; i++) arrayCopy.SetValue(CopyValue(arr.GetValue(i), map), i);
+                return arrayCopy;
             }
             if (v is IList list && v.GetType().IsGenericType)
             {
-                var nl = (IList)Activator.CreateInstance(v.GetType());
-                foreach (var e in list) nl.Add(CopyValue(e, map));
-                return nl;
+                var listCopy = (IList)Activator.CreateInstance(v.GetType());
+                foreach (var e in list) listCopy.Add(CopyValue(e, map));
+                return listCopy;
             }
             return v;
         }
