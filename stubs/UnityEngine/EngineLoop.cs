@@ -305,20 +305,20 @@ namespace UnityEngine
                 foreach (var f in Object.SerializedFields(c.GetType()))
                 {
                     if (f.DeclaringType.Assembly == s_StubAssembly || f.GetValue(c) != null) continue;
-                    var ft = f.FieldType;
+                    var fieldType = f.FieldType;
                     object value = null;
-                    if (ft == typeof(GameObject)) value = MadeUpChild(c, f.Name).gameObject;
-                    else if (ft == typeof(Transform) || ft == typeof(RectTransform)) value = MadeUpChild(c, f.Name);
-                    else if (typeof(Component).IsAssignableFrom(ft))
+                    if (fieldType == typeof(GameObject)) value = MadeUpChild(c, f.Name).gameObject;
+                    else if (fieldType == typeof(Transform) || fieldType == typeof(RectTransform)) value = MadeUpChild(c, f.Name);
+                    else if (typeof(Component).IsAssignableFrom(fieldType))
                     {
-                        if (!ft.IsAbstract && !IsSingleton(ft)) value = MadeUpChild(c, f.Name).gameObject.GetComponent(ft);
+                        if (!fieldType.IsAbstract && !IsSingleton(fieldType)) value = MadeUpChild(c, f.Name).gameObject.GetComponent(fieldType);
                     }
-                    else if (typeof(Object).IsAssignableFrom(ft))
+                    else if (typeof(Object).IsAssignableFrom(fieldType))
                     {
-                        if (!ft.IsAbstract) { var asset = (Object)Activator.CreateInstance(ft, true); asset.name = f.Name; value = asset; }
+                        if (!fieldType.IsAbstract) { var asset = (Object)Activator.CreateInstance(fieldType, true); asset.name = f.Name; value = asset; }
                     }
-                    else if (ft.IsArray) value = DescribedList(c, f.Name, ft.GetElementType(), true);
-                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = DescribedList(c, f.Name, ft.GetGenericArguments()[0], false);
+                    else if (fieldType.IsArray) value = DescribedList(c, f.Name, fieldType.GetElementType(), true);
+                    else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>)) value = DescribedList(c, f.Name, fieldType.GetGenericArguments()[0], false);
                     if (value != null) f.SetValue(c, value);
                 }
             }
@@ -326,24 +326,24 @@ namespace UnityEngine
         }
         /// <summary>A list or array field: empty, or, when an object named after the field stands below, its children
         /// in order (for a component element type, each child's component of that type).</summary>
-        static object DescribedList(Component c, string name, Type et, bool array)
+        static object DescribedList(Component c, string name, Type elementType, bool array)
         {
             var items = new List<object>();
-            var holder = typeof(Object).IsAssignableFrom(et) ? FindDescendant(c.transform, name) : null;
+            var holder = typeof(Object).IsAssignableFrom(elementType) ? FindDescendant(c.transform, name) : null;
             if (holder != null)
                 foreach (var child in holder.m_Children)
                 {
-                    if (et == typeof(GameObject)) items.Add(child.gameObject);
-                    else if (et == typeof(Transform) || et == typeof(RectTransform)) items.Add(child);
-                    else if (typeof(Component).IsAssignableFrom(et) && !et.IsAbstract) items.Add(child.gameObject.GetComponent(et));
+                    if (elementType == typeof(GameObject)) items.Add(child.gameObject);
+                    else if (elementType == typeof(Transform) || elementType == typeof(RectTransform)) items.Add(child);
+                    else if (typeof(Component).IsAssignableFrom(elementType) && !elementType.IsAbstract) items.Add(child.gameObject.GetComponent(elementType));
                 }
             if (array)
             {
-                var arr = Array.CreateInstance(et, items.Count);
+                var arr = Array.CreateInstance(elementType, items.Count);
                 for (int i = 0; i < items.Count; i++) arr.SetValue(items[i], i);
                 return arr;
             }
-            var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
+            var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elementType));
             foreach (var item in items) list.Add(item);
             return list;
         }

@@ -166,9 +166,9 @@ namespace Qarth
             if (t.IsArray)
             {
                 if (!d.IsArray) return null;
-                var et = t.GetElementType();
-                var arr = Array.CreateInstance(et, d.Count);
-                for (int i = 0; i < d.Count; i++) arr.SetValue(ReadValue(et, d[i], null), i);
+                var elementType = t.GetElementType();
+                var arr = Array.CreateInstance(elementType, d.Count);
+                for (int i = 0; i < d.Count; i++) arr.SetValue(ReadValue(elementType, d[i], null), i);
                 return arr;
             }
             if (typeof(IDictionary).IsAssignableFrom(t) && t.IsGenericType)
@@ -188,9 +188,9 @@ namespace Qarth
             if (typeof(IList).IsAssignableFrom(t) && t.IsGenericType)
             {
                 if (!d.IsArray) return null;
-                var et = t.GetGenericArguments()[0];
+                var elementType = t.GetGenericArguments()[0];
                 var list = (IList)Activator.CreateInstance(t, true);
-                for (int i = 0; i < d.Count; i++) list.Add(ReadValue(et, d[i], null));
+                for (int i = 0; i < d.Count; i++) list.Add(ReadValue(elementType, d[i], null));
                 return list;
             }
             if (!d.IsObject) return existing;
