@@ -134,9 +134,9 @@ namespace Qarth
             if (addRef || refs == 0) m_DependRefs[key] = refs + 1;
             if (owner != null && owner.transform.parent == dep.transform.parent)
             {
-                int oi = owner.transform.GetSiblingIndex();
-                int di = dep.transform.GetSiblingIndex();
-                dep.transform.SetSiblingIndex(di < oi ? oi - 1 : oi);
+                int ownerIndex = owner.transform.GetSiblingIndex();
+                int dependIndex = dep.transform.GetSiblingIndex();
+                dep.transform.SetSiblingIndex(dependIndex < ownerIndex ? ownerIndex - 1 : ownerIndex);
             }
         }
 
