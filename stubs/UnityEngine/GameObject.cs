@@ -66,9 +66,9 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (value == m_ActiveSelf) return;
-            bool was = activeInHierarchy;
+            bool wasActive = activeInHierarchy;
             m_ActiveSelf = value;
-            EngineLoop.OnActivationChanged(this, was);
+            EngineLoop.OnActivationChanged(this, wasActive);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

@@ -59,7 +59,7 @@ namespace UnityEngine
         {
             if (p == m_Parent && (p != null || EngineLoop.Roots.Contains(gameObject))) return;
             var pos = position; var rot = rotation; var scale = lossyScale;
-            bool was = gameObject.activeInHierarchy;
+            bool wasActive = gameObject.activeInHierarchy;
             if (m_Parent != null) m_Parent.m_Children.Remove(this);
             else EngineLoop.RemoveRoot(gameObject);
             m_Parent = p;
@@ -73,10 +73,10 @@ namespace UnityEngine
             {
                 position = pos;
                 rotation = rot;
-                var ps = p == null ? Vector3.one : p.lossyScale;
-                m_LocalScale = new Vector3(ps.x == 0 ? 0 : scale.x / ps.x, ps.y == 0 ? 0 : scale.y / ps.y, ps.z == 0 ? 0 : scale.z / ps.z);
+                var parentScale = p == null ? Vector3.one : p.lossyScale;
+                m_LocalScale = new Vector3(parentScale.x == 0 ? 0 : scale.x / parentScale.x, parentScale.y == 0 ? 0 : scale.y / parentScale.y, parentScale.z == 0 ? 0 : scale.z / parentScale.z);
             }
-            EngineLoop.OnActivationChanged(gameObject, was);
+            EngineLoop.OnActivationChanged(gameObject, wasActive);
         }
 
         public Transform GetChild(int index)
