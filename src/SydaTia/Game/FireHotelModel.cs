@@ -168,14 +168,14 @@ namespace SydaTia.Game
         {
             m_skeletonGraphic = this.GetComponentInChildren<Spine.Unity.SkeletonGraphic>();
             m_canvas = m_skeletonGraphic.GetComponent<Canvas>();
-            m_stateFSM.Region(SpineClean.clean_1.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineClean.clean_2.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.idle_1.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.idle_2.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.walk_1.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.walk_2.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineClean.walk_clean_1.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineClean.walk_clean_2.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineClean.clean_1.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineClean.clean_2.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.idle_1.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.idle_2.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.walk_1.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.walk_2.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineClean.walk_clean_1.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineClean.walk_clean_2.ToString(), new PersonState(m_stateFSM));
             m_skeletonGraphic.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             m_currFx = transform.GetChild(0).gameObject;
             this.transform.localScale = Vector3.one;
@@ -254,7 +254,7 @@ namespace SydaTia.Game
         {
             this.spineSkinName = spineSkinName;
             m_skeletonGraphic.Skeleton.SetSkin(spineSkinName);
-            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, type.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, type.ToString());
             this.gameObject.SetActive(false);
         }
         #endregion
@@ -513,7 +513,7 @@ namespace SydaTia.Game
                 if(pause) {
                     if(Vector3.Distance(curPos, pausePosFir) <= MOVE_STX * 5f) {
                         if(m_pauseIndex == 0f) {
-                            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, pauseStateStartName);
+                            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, pauseStateStartName);
                         }
                         m_pauseIndex += m_currentTime;
                         if(m_pauseIndex >= m_currentIndex) {
@@ -526,7 +526,7 @@ namespace SydaTia.Game
                             #endregion
                             pause = false;
                             moveSx = true;
-                            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, pauseStateEndName);
+                            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, pauseStateEndName);
                             m_lastTime = Time.realtimeSinceStartup;
                             if(tarPos.x - curPos.x > 0f) {
                                 m_skeletonGraphic.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
@@ -587,7 +587,7 @@ namespace SydaTia.Game
                         if(targetPos != targetStaingPos) {
                             targetPos = targetStaingPos;
                             transform.localPosition = targetPause;
-                            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, targetStateStartName);
+                            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateStartName);
                             return;
                         }
                         if(m_targetIndex == 0f) {
@@ -604,7 +604,7 @@ namespace SydaTia.Game
                                 m_skeletonGraphic.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
                             }
                             #endregion
-                            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, targetStateStartName);
+                            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateStartName);
                             if(m_curTypeInfo.Equals(HotelTypeInfo.Befo)) {
                                 m_canvas.sortingOrder = SO_LAYERSEC;
                                 if(m_moveCount == 1f) {
@@ -628,7 +628,7 @@ namespace SydaTia.Game
                             }
                             #endregion
                             move = false;
-                            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, targetStateEndName);
+                            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateEndName);
                             this.gameObject.SetActive(moveAc);
                             if(moveAc) {
                                 if(m_curTypeInfo.Equals(HotelTypeInfo.Behi)) {
@@ -714,7 +714,7 @@ namespace SydaTia.Game
                         m_movePosHandler(curPos);
                     }
                     move = false;
-                    m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, targetStateEndName);
+                    m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateEndName);
                     this.gameObject.SetActive(moveAc);
                     if(moveAc) {
                         if(m_curTypeInfo.Equals(HotelTypeInfo.Behi)) {

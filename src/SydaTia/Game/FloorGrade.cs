@@ -15,8 +15,8 @@ namespace SydaTia.Game
         {
             m_skeletonGraphic = GetComponent<SkeletonGraphic>();
 
-            m_stateFSM.Region("build_left", new PersonState(m_stateFSM));
-            m_stateFSM.Region("build_right", new PersonState(m_stateFSM));
+            m_stateFSM.Register("build_left", new PersonState(m_stateFSM));
+            m_stateFSM.Register("build_right", new PersonState(m_stateFSM));
 
             m_spineSkinName = "default";
             transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -35,7 +35,7 @@ namespace SydaTia.Game
         public void SetState(FloorGradeType type)
         {
             m_skeletonGraphic.Skeleton.SetSkin(m_spineSkinName);
-            m_stateFSM.SetDefat(m_skeletonGraphic, m_spineSkinName, type.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, m_spineSkinName, type.ToString());
         }
     }
 }

@@ -14,8 +14,8 @@ namespace SydaTia.Game
         void Awake()
         {
             m_skeletonGraphic = GetComponent<SkeletonGraphic>();
-            m_stateFSM.Region(GrPersonType.idle.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(GrPersonType.happy.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(GrPersonType.idle.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(GrPersonType.happy.ToString(), new PersonState(m_stateFSM));
             m_spineSkinName = "default";
             transform.localScale = new Vector3(1, 1, 1);
         }
@@ -35,7 +35,7 @@ namespace SydaTia.Game
         public void SetState(GrPersonType type)
         {
             m_skeletonGraphic.Skeleton.SetSkin(m_spineSkinName);
-            m_stateFSM.SetDefat(m_skeletonGraphic, m_spineSkinName, type.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, m_spineSkinName, type.ToString());
         }
     }
  

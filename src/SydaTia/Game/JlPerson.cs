@@ -19,8 +19,8 @@ namespace SydaTia.Game
         private void Awake()
         {
             m_skeletonGraphic = GetComponent<SkeletonGraphic>();
-            m_stateFSM.Region("idle", new PersonState(m_stateFSM));
-            m_stateFSM.Region("walk", new PersonState(m_stateFSM));
+            m_stateFSM.Register("idle", new PersonState(m_stateFSM));
+            m_stateFSM.Register("walk", new PersonState(m_stateFSM));
             m_spineSkinName = "default";
             transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
         }
@@ -41,7 +41,7 @@ namespace SydaTia.Game
         public void SetState(JlPersonType type)
         {
             m_skeletonGraphic.Skeleton.SetSkin(m_spineSkinName);
-            m_stateFSM.SetDefat(m_skeletonGraphic, m_spineSkinName, type.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, m_spineSkinName, type.ToString());
         }
     }
 

@@ -131,51 +131,51 @@ namespace SydaTia.Game
         {
             m_skeletonGraphic = GetComponentInChildren<SkeletonGraphic>();
             m_canvas = m_skeletonGraphic.GetComponent<Canvas>();
-            m_stateFSM.Region(SpineType.walk_phone.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.walk_1.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.walk_2.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.walk_3.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.treadmill.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.swimming_idle.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.swimming.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.surf.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.sleep.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.skate.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.sing.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.shower_1.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.shower_2.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.massage.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.massage_sit.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.idle_vr.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.idle_skate.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.idle_phone.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.idle_archer.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.archer.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.idle_3.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.idle_2.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.idle_1.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.fe.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.eat.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.dumbbell.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.dance.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.walk_phone.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.walk_1.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.walk_2.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.walk_3.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.treadmill.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.swimming_idle.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.swimming.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.surf.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.sleep.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.skate.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.sing.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.shower_1.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.shower_2.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.massage.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.massage_sit.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.idle_vr.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.idle_skate.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.idle_phone.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.idle_archer.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.archer.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.idle_3.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.idle_2.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.idle_1.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.fe.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.eat.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.dumbbell.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.dance.ToString(), new PersonState(m_stateFSM));
 
 
-            m_stateFSM.Region(SpineType.P_9_Witch.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_8_Mj.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_7_Doctor.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_6_Joker.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_5_Spider_man.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_3_Harley_Quinn.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_20_Mario.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_19_basketball.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_17_karate.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_13_Jpgirl.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_11_Forgman.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.P_10_Arab.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_9_Witch.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_8_Mj.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_7_Doctor.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_6_Joker.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_5_Spider_man.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_3_Harley_Quinn.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_20_Mario.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_19_basketball.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_17_karate.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_13_Jpgirl.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_11_Forgman.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.P_10_Arab.ToString(), new PersonState(m_stateFSM));
 
-            m_stateFSM.Region(SpineType.Check_in_idle.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.Check_in.ToString(), new PersonState(m_stateFSM));
-            m_stateFSM.Region(SpineType.Boxing.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.Check_in_idle.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.Check_in.ToString(), new PersonState(m_stateFSM));
+            m_stateFSM.Register(SpineType.Boxing.ToString(), new PersonState(m_stateFSM));
             m_skeletonGraphic.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             m_currFx = transform.GetChild(0).gameObject;
             transform.localScale = Vector3.one;
@@ -261,7 +261,7 @@ namespace SydaTia.Game
         {
             this.spineSkinName = spineSkinName;
             m_skeletonGraphic.Skeleton.SetSkin(spineSkinName);
-            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, type.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, type.ToString());
             this.gameObject.SetActive(false);
         }
 
@@ -570,7 +570,7 @@ namespace SydaTia.Game
         /// <param name="curroom"></param>
         void DJIn(GameObject curroom)
         {
-            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
             Vector3 startPos = m_posModel.m_posStart;
             Vector3 pauPos = m_posModel.m_posPause;
             Vector3 endPos = m_posModel.m_posTarget;
@@ -639,7 +639,7 @@ namespace SydaTia.Game
                 case 1:
                     if (m_moveCount == 1)
                     {
-                        m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+                        m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
                         m_canvas.sortingOrder = SO_LAYERFIR;
                         pauseStateStartName = SpineType.walk_1.ToString();
                         pauseStateEndName = SpineType.walk_1.ToString();
@@ -660,7 +660,7 @@ namespace SydaTia.Game
                     }
                     else
                     {
-                        m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.swimming.ToString());
+                        m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.swimming.ToString());
                         m_canvas.sortingOrder = SO_LAYERFIR;
                         pauseStateStartName = SpineType.walk_1.ToString();
                         pauseStateEndName = SpineType.walk_1.ToString();
@@ -685,7 +685,7 @@ namespace SydaTia.Game
         /// <param name="curroom"></param>
         void BoxingHallIn(GameObject curroom)
         {
-            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
             Vector3 startPos = m_posModel.m_posStart;
             Vector3 pauPos = m_posModel.m_posPause;
             Vector3 endPos = m_posModel.m_posTarget;
@@ -751,7 +751,7 @@ namespace SydaTia.Game
                 case 1:
                     if (m_moveCount == 1)
                     {
-                        m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+                        m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
                         m_canvas.sortingOrder = SO_LAYERFIR;
                         pauseStateStartName = SpineType.walk_1.ToString();
                         pauseStateEndName = SpineType.walk_1.ToString();
@@ -764,7 +764,7 @@ namespace SydaTia.Game
                     }
                     else
                     {
-                        m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.swimming.ToString());
+                        m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.swimming.ToString());
                         m_canvas.sortingOrder = SO_LAYERFIR;
                         pauseStateStartName = SpineType.walk_1.ToString();
                         pauseStateEndName = SpineType.walk_1.ToString();
@@ -797,7 +797,7 @@ namespace SydaTia.Game
                 case 0:
                     if (m_moveCount == 1)
                     {
-                        m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+                        m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
                         m_canvas.sortingOrder = SO_LAYERFIR;
                         pauseStateStartName = SpineType.walk_1.ToString();
                         pauseStateEndName = SpineType.walk_1.ToString();
@@ -810,7 +810,7 @@ namespace SydaTia.Game
                     }
                     else
                     {
-                        m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.swimming.ToString());
+                        m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.swimming.ToString());
                         m_canvas.sortingOrder = SO_LAYERFIR;
                         pauseStateStartName = SpineType.swimming.ToString();
                         pauseStateEndName = SpineType.swimming.ToString();
@@ -826,7 +826,7 @@ namespace SydaTia.Game
                 case 1:
                     if (m_moveCount == 1)
                     {
-                        m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+                        m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
                         m_canvas.sortingOrder = SO_LAYERFIR;
                         pauseStateStartName = SpineType.walk_1.ToString();
                         pauseStateEndName = SpineType.walk_1.ToString();
@@ -839,7 +839,7 @@ namespace SydaTia.Game
                     }
                     else
                     {
-                        m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.swimming.ToString());
+                        m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.swimming.ToString());
                         m_canvas.sortingOrder = SO_LAYERFIR;
                         pauseStateStartName = SpineType.walk_1.ToString();
                         pauseStateEndName = SpineType.walk_1.ToString();
@@ -864,7 +864,7 @@ namespace SydaTia.Game
            /// <param name="curroom"></param>
         public void TreadIn(GameObject curroom)
         {
-            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
             int indexIndependent = m_posModel.m_index / 2;
             m_moveRandomIndex = indexIndependent * 2;
             Vector3 startPos = m_posModel.m_posStart;
@@ -969,7 +969,7 @@ namespace SydaTia.Game
         /// <param name="curroom"></param>
         public void EatIn(GameObject curroom)
         {
-            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
             m_moveCount++;
             if (m_moveCount == 1)
             {
@@ -1023,10 +1023,10 @@ namespace SydaTia.Game
             switch (TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID)
             {
                 case 0:
-                    m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_3.ToString());
+                    m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_3.ToString());
                     break;
                 case 1:
-                    m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+                    m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
                     break;
                 default:
                     break;
@@ -1148,7 +1148,7 @@ namespace SydaTia.Game
         void RoomIn(GameObject curroom)
         {
              m_leaveHandler();
-             m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
+             m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
             GridLayoutGroup gridLayoutGroup = transform.parent.parent.parent.GetComponent<GridLayoutGroup>();
 
             Vector3 targetStaing = Vector3.one;
@@ -1760,7 +1760,7 @@ namespace SydaTia.Game
                     {
                         if (m_pauseIndex == 0)
                         {
-                            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, pauseStateStartName);
+                            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, pauseStateStartName);
                         }
                         m_pauseIndex += m_currentTime;
                         if (m_pauseIndex >= m_currentIndex)
@@ -1773,7 +1773,7 @@ namespace SydaTia.Game
                             }
                             pause = false;
                             moveSx = true;
-                            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, pauseStateEndName);
+                            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, pauseStateEndName);
                             m_lastTime = Time.realtimeSinceStartup;
                             if (tarPos.x - curPos.x > 0)
                             {
@@ -1855,7 +1855,7 @@ namespace SydaTia.Game
                         {
                             targetPos = targetStaingPos;
                             transform.localPosition = targetPause;
-                            m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, targetStateStartName);
+                            m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateStartName);
                             return;
                         }
                         else
@@ -1884,7 +1884,7 @@ namespace SydaTia.Game
                                         m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                                     }
                                 }
-                                m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, targetStateStartName);
+                                m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateStartName);
                                 if (m_curTypeInfo.Equals(HotelTypeInfo.Befo))
                                 {
                                     m_canvas.sortingOrder = SO_LAYERSEC;
@@ -1912,7 +1912,7 @@ namespace SydaTia.Game
                                     m_movePosHandler(curPos);
                                 }
                                 move = false;
-                                m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, targetStateEndName);
+                                m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateEndName);
                                 this.gameObject.SetActive(moveAc);
                                 if (moveAc)
                                 {
@@ -2032,7 +2032,7 @@ namespace SydaTia.Game
                         m_movePosHandler(curPos);
                     }
                     move = false;
-                    m_stateFSM.SetDefat(m_skeletonGraphic, spineSkinName, targetStateEndName);
+                    m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateEndName);
                     this.gameObject.SetActive(moveAc);
                     if (moveAc)
                     {

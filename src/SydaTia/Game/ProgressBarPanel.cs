@@ -25,7 +25,7 @@ namespace SydaTia.Game
             m_skeletonGraphic = base.GetComponentInChildren<SkeletonGraphic>();
             if (m_skeletonGraphic == null)
             {
-                m_stateFSM.Region("idle", new PersonState(m_stateFSM));
+                m_stateFSM.Register("idle", new PersonState(m_stateFSM));
                 m_spineSkinName = "default";
                 GameObject loadingObject = Instantiate(AssetMgr.GetInstance.m_objectSecCityLoad_Ing) as GameObject;
                 loadingObject.transform.SetParent(base.transform);
@@ -35,7 +35,7 @@ namespace SydaTia.Game
                 m_skeletonGraphic = base.GetComponentInChildren<SkeletonGraphic>();
             }
             m_skeletonGraphic.Skeleton.SetSkin(m_spineSkinName);
-            m_stateFSM.SetDefat(m_skeletonGraphic, m_spineSkinName, type.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, m_spineSkinName, type.ToString());
         }
         protected override void OnUIInit()
         {

@@ -15,8 +15,8 @@ namespace SydaTia.Game
         private void Awake()
         {
             m_skeletonGraphic = GetComponent<SkeletonGraphic>();
-            m_stateFSM.Region("idle", new PersonState(m_stateFSM));
-            m_stateFSM.Region("walk", new PersonState(m_stateFSM));
+            m_stateFSM.Register("idle", new PersonState(m_stateFSM));
+            m_stateFSM.Register("walk", new PersonState(m_stateFSM));
             m_spineSkinName = "default";
             this.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
         }
@@ -33,7 +33,7 @@ namespace SydaTia.Game
         public void SetState(SkatePersonType type)
         {
             m_skeletonGraphic.Skeleton.SetSkin(m_spineSkinName);
-            m_stateFSM.SetDefat(m_skeletonGraphic, m_spineSkinName, type.ToString());
+            m_stateFSM.ChangeState(m_skeletonGraphic, m_spineSkinName, type.ToString());
         }
     }
 }

@@ -6,7 +6,7 @@ using Spine.Unity;
 using UnityEngine;
 
 /// <summary>
-/// Holds the states a character registered by name. SetDefat leaves the current state and enters the named one with
+/// Holds the states a character registered by name. ChangeState leaves the current state and enters the named one with
 /// the skeleton and skin; UpdateState runs the current state once a frame.
 /// </summary>
 public class StateFSM
@@ -15,7 +15,7 @@ public class StateFSM
     private StateObject m_CurrentState;
 
     /// <summary>Registers a state under a name; a second registration of the same name replaces the first.</summary>
-    public void Region(string stateName, StateObject state)
+    public void Register(string stateName, StateObject state)
     {
         if (string.IsNullOrEmpty(stateName) || state == null)
         {
@@ -28,7 +28,7 @@ public class StateFSM
     /// Switches to the state registered as stateName, which then plays that animation with the given skin. An
     /// unknown name is logged and the current state keeps running.
     /// </summary>
-    public void SetDefat(SkeletonGraphic skeletonGraphic, string spineSkinName, string stateName)
+    public void ChangeState(SkeletonGraphic skeletonGraphic, string spineSkinName, string stateName)
     {
         StateObject state;
         if (stateName == null || !m_States.TryGetValue(stateName, out state))
