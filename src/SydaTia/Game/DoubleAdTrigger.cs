@@ -17,12 +17,12 @@ namespace SydaTia.Game
         public void Start(Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register(EventID.OnRoomUnlock, OnEventListerner);
+            TSingleton<EventSystem>.S.Register(EventID.OnRoomUnlock, OnEventListener);
         }
         public void Stop()
         {
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister(EventID.OnRoomUnlock, OnEventListerner);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnRoomUnlock, OnEventListener);
         }
 
         public void SetParam(object[] param)
@@ -30,7 +30,7 @@ namespace SydaTia.Game
 
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             if (isReady)
             {

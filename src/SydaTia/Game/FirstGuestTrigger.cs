@@ -21,12 +21,12 @@ namespace SydaTia.Game
         public void Start(Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register(EventID.OnGuestAdd, OnEventListerner);
+            TSingleton<EventSystem>.S.Register(EventID.OnGuestAdd, OnEventListener);
         }
         public void Stop()
         {
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister(EventID.OnGuestAdd, OnEventListerner);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnGuestAdd, OnEventListener);
         }
 
         public void SetParam(object[] param)
@@ -34,7 +34,7 @@ namespace SydaTia.Game
 
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             if (isReady)
             {

@@ -20,12 +20,12 @@ namespace SydaTia.Game
         public void Start(Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register(EventID.OnHotelStarAdd, OnEventListerner);
+            TSingleton<EventSystem>.S.Register(EventID.OnHotelStarAdd, OnEventListener);
         }
         public void Stop()
         {
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister(EventID.OnHotelStarAdd, OnEventListerner);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnHotelStarAdd, OnEventListener);
         }
 
         public void SetParam(object[] param)
@@ -33,7 +33,7 @@ namespace SydaTia.Game
 
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             if (isReady)
             {

@@ -19,13 +19,13 @@ namespace SydaTia.Game
         public void Start(Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register(EventID.GuideEventTrigger, OnEventListerner);
+            TSingleton<EventSystem>.S.Register(EventID.GuideEventTrigger, OnEventListener);
         }
         public void Stop()
         {
             m_Listener = null;
             CanGuide = false;
-            TSingleton<EventSystem>.S.UnRegister(EventID.GuideEventTrigger, OnEventListerner);
+            TSingleton<EventSystem>.S.UnRegister(EventID.GuideEventTrigger, OnEventListener);
         }
 
         public void SetParam(object[] param)
@@ -37,7 +37,7 @@ namespace SydaTia.Game
             m_GuideID = Helper.String2Int((string)param[0]);
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             if (args.Length == 0)
             {

@@ -34,12 +34,12 @@ namespace SydaTia.Game
         public void Start(Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register(EventID.OnMoneyRefresh, OnEventListerner);
+            TSingleton<EventSystem>.S.Register(EventID.OnMoneyRefresh, OnEventListener);
         }
         public void Stop()
         {
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister(EventID.OnMoneyRefresh, OnEventListerner);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnMoneyRefresh, OnEventListener);
         }
 
         public void SetParam(object[] param)
@@ -47,7 +47,7 @@ namespace SydaTia.Game
 
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             if (isReady)
             {

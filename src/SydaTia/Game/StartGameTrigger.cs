@@ -17,13 +17,13 @@ namespace SydaTia.Game
         public void Start(Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register(EventID.GuideEventTrigger, OnEventListerner);
+            TSingleton<EventSystem>.S.Register(EventID.GuideEventTrigger, OnEventListener);
         }
         public void Stop()
         {
             m_CanStart = false;
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister(EventID.GuideEventTrigger, OnEventListerner);
+            TSingleton<EventSystem>.S.UnRegister(EventID.GuideEventTrigger, OnEventListener);
         }
 
         public void SetParam(object[] param)
@@ -34,7 +34,7 @@ namespace SydaTia.Game
             }
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             // Checking Length first stops an argument-less event from indexing an empty array. A
             // first argument that is not an int makes the cast throw.

@@ -32,7 +32,7 @@ namespace SydaTia.Game
             }
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             if (isReady)
             {
