@@ -16,13 +16,13 @@ namespace SydaTia.Game
         protected override void OnUIInit()
         {
             base.OnUIInit();
-            m_ListView.itemPrefab = LoadItemPrefeb();
+            m_ListView.itemPrefab = LoadItemPrefab();
             UpdateMyUI(0);
         }
         protected override void OnPanelOpen(params object[] args)
         {
             base.OnPanelOpen(args);
-            m_ListView.SetCellRenderer(OnCellRenderder);
+            m_ListView.SetCellRenderer(OnCellRenderer);
             m_ListView.SetDataCount(6);
             m_TitleText.text = TDLanguageTable.Get("Business Area");
             if (args.Length > 0)
@@ -67,12 +67,12 @@ namespace SydaTia.Game
 
         }
 
-        private GameObject LoadItemPrefeb()
+        private GameObject LoadItemPrefab()
         {
             return ResLoader.Allocate("UpgradeItem").LoadSync("BusinessUpgradeItem") as GameObject;
         }
 
-        private void OnCellRenderder(Transform root, int index)
+        private void OnCellRenderer(Transform root, int index)
         {
             BusinessUpgradeItem item = root.GetComponent<BusinessUpgradeItem>();
             item.name = "Business" + index;

@@ -18,13 +18,13 @@ namespace SydaTia.Game
 		protected override void OnUIInit()
 		{
 			base.OnUIInit();
-			m_ListView.itemPrefab = LoadItemPrefeb();
+			m_ListView.itemPrefab = LoadItemPrefab();
 		}
 
 		protected override void OnPanelOpen(params object[] args)
 		{
 			base.OnPanelOpen(args);
-			m_ListView.SetCellRenderer(OnCellRenderder);
+			m_ListView.SetCellRenderer(OnCellRenderer);
 			// The count is fixed, so rows take indices 0 to 10.
 			m_ListView.SetDataCount(11);
 			m_ListView.MoveToTarget(1f);
@@ -65,11 +65,11 @@ namespace SydaTia.Game
 		private void UpdateMyUI(int key, params object[] param)
 		{
 		}
-		private GameObject LoadItemPrefeb()
+		private GameObject LoadItemPrefab()
 		{
 			return ResLoader.Allocate("UpgradeItem").LoadSync("HotelReportItem") as GameObject;
 		}
-		private void OnCellRenderder(Transform root, int index)
+		private void OnCellRenderer(Transform root, int index)
 		{
 			HotelReportItem item = root.GetComponent<HotelReportItem>();
 			item.name = "HotelReportItem" + index;

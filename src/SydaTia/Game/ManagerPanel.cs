@@ -20,14 +20,14 @@ namespace SydaTia.Game
 		protected override void OnUIInit()
 		{
 			base.OnUIInit();
-			m_ListView.itemPrefab = LoadItemPrefeb();
+			m_ListView.itemPrefab = LoadItemPrefab();
 			UpdateMyUI(0);
 		}
 
 		protected override void OnPanelOpen(params object[] args)
 		{
 			base.OnPanelOpen(args);
-			m_ListView.SetCellRenderer(OnCellRenderder);
+			m_ListView.SetCellRenderer(OnCellRenderer);
 			// The count is fixed, so rows take indices 0 to 4.
 			m_ListView.SetDataCount(5);
 			m_ListView.MoveToTarget(1f);
@@ -69,11 +69,11 @@ namespace SydaTia.Game
 			m_TiTleText.text = TDLanguageTable.Get("MANAGER");
 		}
 
-		private GameObject LoadItemPrefeb()
+		private GameObject LoadItemPrefab()
 		{
 			return ResLoader.Allocate("UpgradeItem").LoadSync("ManagerUpgradeItem") as GameObject;
 		}
-		private void OnCellRenderder(Transform root, int index)
+		private void OnCellRenderer(Transform root, int index)
 		{
 			ManagerUpgradeItem item = root.GetComponent<ManagerUpgradeItem>();
 			item.name = "Manager" + index;

@@ -40,7 +40,7 @@ namespace SydaTia.Game
         protected override void OnUIInit()
         {
             base.OnUIInit();
-            m_ListView.itemPrefab = LoadItemPrefeb();
+            m_ListView.itemPrefab = LoadItemPrefab();
         }
         protected override void OnPanelOpen(params object[] args)
         {
@@ -55,7 +55,7 @@ namespace SydaTia.Game
             }
             UpdateMyUI(0);
             m_ListView.GetComponent<ScrollRect>().enabled = true;
-            m_ListView.SetCellRenderer(OnCellRenderder);
+            m_ListView.SetCellRenderer(OnCellRenderer);
             ChangeBtnState();
             for (int i = 0; i < m_RoomUPgradeItemList.Count; i++)
             {
@@ -122,13 +122,13 @@ namespace SydaTia.Game
             m_TitleNameText.text = TDLanguageTable.Get("ROOM MANEGE");
         }
 
-        GameObject LoadItemPrefeb()
+        GameObject LoadItemPrefab()
         {
             var itemResLoader = ResLoader.Allocate("RoomItem");
             return itemResLoader.LoadSync("RoomUpgradeItem") as GameObject;
         }
 
-        void OnCellRenderder(Transform root, int index)
+        void OnCellRenderer(Transform root, int index)
         {
             RoomUpgradeItem roomItem = root.GetComponent<RoomUpgradeItem>();
             int realIndex = (m_floorId - 1) * 4 + index;
