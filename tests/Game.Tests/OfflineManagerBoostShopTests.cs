@@ -295,7 +295,7 @@ namespace Game.Tests
                 for (int i = 0; i < 25; i++) hotel.AddManagerLevel(type);
                 Assert.Equal(20, hotel.GetManagerLevel(type));
                 Assert.Equal(300, hotel.GetManagerRate(type));
-                Assert.Equal("80", hotel.GetManagerUpRrice(type).ToString());   // the last price stays shown
+                Assert.Equal("80", hotel.GetManagerUpPrice(type).ToString());   // the last price stays shown
             }
             finally
             {

@@ -143,7 +143,7 @@ namespace SydaTia.Game
         private void ADBtnClickCallBack()
         {
             TSingleton<GlobalVariableControl>.S.m_DoubleHotel.UpdateAchieveMentData(4, 1);
-            TSingleton<GlobalVariableControl>.S.m_DoubleHotel.AddWathcADTimes();
+            TSingleton<GlobalVariableControl>.S.m_DoubleHotel.AddWatchADTimes();
             TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("DoubleRevenue", string.Format("{0}", TSingleton<GlobalVariableControl>.S.m_DoubleHotel.m_ID));
             UpdateMyUI(0);
         }

@@ -45,7 +45,7 @@ namespace SydaTia.Game
                 m_SucessCall += successCallBack;
                 m_DefaultCall += defaultCallBack;
                 AdDisplayer.Builder().SetPlacementID("MainBonus")
-                    .SetOnAdShowResultCallback(OnShowBounsCallBack).Show(label);
+                    .SetOnAdShowResultCallback(OnShowBonusCallBack).Show(label);
             }
         }
 
@@ -54,7 +54,7 @@ namespace SydaTia.Game
         /// before one result all fire together. Both events are then emptied, and music resumes on
         /// every outcome.
         /// </summary>
-        private void OnShowBounsCallBack(bool isShowSuccess, bool isRewardSuccess, bool IsClick, string rewardID)
+        private void OnShowBonusCallBack(bool isShowSuccess, bool isRewardSuccess, bool IsClick, string rewardID)
         {
             if (isShowSuccess && isRewardSuccess)
             {

@@ -322,7 +322,7 @@ namespace SydaTia.Game
         private void StartBonusLoop()
         {
             TMonoSingleton<Timer>.S.Cancel(m_BonusWaitTimer);
-            m_BonusWaitTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => { ShowBonus(); }, TSingleton<GlobalVariableControl>.S.m_BounsAppeareTime);
+            m_BonusWaitTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => { ShowBonus(); }, TSingleton<GlobalVariableControl>.S.m_BonusAppearTime);
         }
 
         public void StartBonusLoopOutside()
@@ -366,7 +366,7 @@ namespace SydaTia.Game
                 moneyType ="Diamond";
             }
 
-            m_BonusActiveTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => { TSingleton<GlobalVariableControl>.S.AddBounsAppearTime(5); HideBonus();
+            m_BonusActiveTimer = TMonoSingleton<Timer>.S.Post2Scale((x) => { TSingleton<GlobalVariableControl>.S.AddBonusAppearTime(5); HideBonus();
                 TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("InvestmentResult", $"{moneyType};NotWatch");
             }, 20);
         }

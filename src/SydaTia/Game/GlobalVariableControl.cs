@@ -8,7 +8,7 @@ namespace SydaTia.Game
     {
         public HotelData m_CurrentHotel;
         public HotelData m_DoubleHotel;
-        public int m_BounsAppeareTime = 60;
+        public int m_BonusAppearTime = 60;
         public int MoneyId;
         public int DiamondID;
         public string m_HotelName;
@@ -70,7 +70,7 @@ namespace SydaTia.Game
         {
             for(int i =0;i < m_CurrentHotel.m_ManagerLevelList.Count;i++)
             {
-                if (m_CurrentHotel.GetManagerUpRrice((ManagerType)i)<= DataClassHandler<GameData>.data.GetCoins(DiamondID)
+                if (m_CurrentHotel.GetManagerUpPrice((ManagerType)i)<= DataClassHandler<GameData>.data.GetCoins(DiamondID)
                     && m_CurrentHotel.GetManagerLevel((ManagerType)i) < 20)
                 {
                     return true;
@@ -91,11 +91,11 @@ namespace SydaTia.Game
             }
             return false;
         }
-        public void AddBounsAppearTime(int addtime)
+        public void AddBonusAppearTime(int addtime)
         {
-            m_BounsAppeareTime += addtime;
-            m_BounsAppeareTime = m_BounsAppeareTime >= 60 ? 60 : m_BounsAppeareTime;
-            m_BounsAppeareTime = m_BounsAppeareTime <= 30 ? 30 : m_BounsAppeareTime;
+            m_BonusAppearTime += addtime;
+            m_BonusAppearTime = m_BonusAppearTime >= 60 ? 60 : m_BonusAppearTime;
+            m_BonusAppearTime = m_BonusAppearTime <= 30 ? 30 : m_BonusAppearTime;
         }
     }
 }

@@ -413,7 +413,7 @@ namespace SydaTia.Game
             }
             return m_ManagerLevelList[managerIndex];
         }
-        public BigInteger GetManagerUpRrice(ManagerType managerType)
+        public BigInteger GetManagerUpPrice(ManagerType managerType)
         {
             string cost = TDManagerTable.GetManagerByID(m_ID+1, (int)managerType).cost;
             if (!IsManagerUnlock(managerType))
@@ -514,7 +514,7 @@ namespace SydaTia.Game
 
         //计算每天看广告次数
 
-        public void AddWathcADTimes()
+        public void AddWatchADTimes()
         {
             m_WatchAdTimes++;
             //开启双倍时间

@@ -109,7 +109,7 @@ namespace SydaTia.Game
 				// invokes it.
 				TSingleton<ADShowControl>.S.ShowIncentiveAD(ADBtnClickCallBack, "InvestmentResultAD", null, "Reward0");
 				// Both starting an ad and closing apply this same adjustment.
-				TSingleton<GlobalVariableControl>.S.AddBounsAppearTime(-5);
+				TSingleton<GlobalVariableControl>.S.AddBonusAppearTime(-5);
 			}
 			else
 			{
@@ -142,7 +142,7 @@ namespace SydaTia.Game
 		{
 			string Moneytype = m_MoneyType == TSingleton<GlobalVariableControl>.S.MoneyId ? "Money" : "Diamond";
 			TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("InvestmentResult", string.Format("{0};{1}", Moneytype, "ClickClose"));
-			TSingleton<GlobalVariableControl>.S.AddBounsAppearTime(-5);
+			TSingleton<GlobalVariableControl>.S.AddBonusAppearTime(-5);
 			HideSelfWithAnim();
 		}
 	}

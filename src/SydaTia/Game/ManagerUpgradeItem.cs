@@ -48,7 +48,7 @@ namespace SydaTia.Game
         {
             m_HotelData = TSingleton<GlobalVariableControl>.S.m_CurrentHotel;
             m_ManagerType = (ManagerType)index;
-            m_UpPrice = m_HotelData.GetManagerUpRrice(m_ManagerType);
+            m_UpPrice = m_HotelData.GetManagerUpPrice(m_ManagerType);
             UpdateMyUI(0);
         }
         void OnEnable()
@@ -74,7 +74,7 @@ namespace SydaTia.Game
         {
             TSingleton<UIShowControl>.S.AutoTransLation(m_ManagerName, m_ManagerType.ToString());
             m_EarnText.text = TDLanguageTable.Get("REVENUE");
-            m_UpPrice = m_HotelData.GetManagerUpRrice(m_ManagerType);
+            m_UpPrice = m_HotelData.GetManagerUpPrice(m_ManagerType);
             m_ManagerImg.sprite = TMonoSingleton<GameplayMgr>.S.m_SpriteRes.FindSprite("ManagerPanelSpritesData", string.Format("ManagerIcon{0}", (int)m_ManagerType + 1));
             m_DescriptionText.text = TDLanguageTable.Get(string.Format("Manager{0}", (int)m_ManagerType + 1));
             OnMoneyRefresh(0);
