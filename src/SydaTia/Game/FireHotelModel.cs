@@ -93,9 +93,9 @@ namespace SydaTia.Game
                 TSingleton<GlobalVariableControl>.S.m_CurrentHotel.m_ID);
         }
 
-        public void SetPerson(bool Leave = false)
+        public void SetPerson(bool leave = false)
         {
-            if(Leave) {
+            if(leave) {
                 return;
             }
             this.m_personClear = PersonClear.None;
@@ -126,13 +126,13 @@ namespace SydaTia.Game
         private float m_currentCanvasTime;
         private float m_lastTime;
         private float m_currentTime;
-        private float m_targetCouIndex;
-        private float m_currentIndex = 1;
+        private float m_targetDuration;
+        private float m_pauseDuration = 1;
         private float m_lastPersonTime;
         private float m_currentPersonTime;
         private float m_moveCount;
-        private float m_pauseIndex;
-        private float m_targetIndex;
+        private float m_pauseElapsed;
+        private float m_targetElapsed;
         private float MOVE_STX = 2f;
         private float SHOW_MOVE = 2f;
         private int SO_LAYERFIR = 7;
@@ -148,7 +148,7 @@ namespace SydaTia.Game
         private string targetStateEndName;
         private Vector3 loaPos;
         private Vector3 targetPos;
-        private Vector3 targetStaingPos;
+        private Vector3 targetStagingPos;
         private Vector3 targetPause;
         private Vector3 pausePos;
         private HotelTypeInfo m_curTypeInfo;
@@ -198,7 +198,7 @@ namespace SydaTia.Game
         {
             if(movePer && Time.realtimeSinceStartup - m_lastPersonTime > m_currentPersonTime) {
                 movePer = false;
-                m_targetCouIndex = 0;
+                m_targetDuration = 0;
                 if(m_moveHandler != null) {
                     SetParent();
                     ClosePer();
@@ -412,8 +412,8 @@ namespace SydaTia.Game
                 }
                 targetStateStartName = tarSpine.ToString();
                 targetStateEndName = tarSpine.ToString();
-                m_currentIndex = 1;
-                m_targetCouIndex = 1;
+                m_pauseDuration = 1;
+                m_targetDuration = 1;
                 this.transform.localPosition = tarDes;
                 MoveInfo(tarStaing, tarPause, tarPause, tarPause, true, true, true, true);
             }
@@ -432,8 +432,8 @@ namespace SydaTia.Game
                 pauseStateEndName = tarSpine.ToString();
                 targetStateStartName = tarSpine.ToString();
                 targetStateEndName = tarSpine.ToString();
-                m_currentIndex = 0.5f;
-                m_targetCouIndex = 0.5f;
+                m_pauseDuration = 0.5f;
+                m_targetDuration = 0.5f;
                 this.transform.localPosition = tarStaing;
                 MoveInfo(tarDes, tarPause, tarPause, tarPause, true, true, true, false);
             }
@@ -446,7 +446,7 @@ namespace SydaTia.Game
         /// </summary>
         /// <param name="target">目标位置</param>
         /// <param name="pause">原地踏步位置</param>
-        private void MoveInfo(Vector3 targetStaing, Vector3 tarPause, Vector3 target, Vector3 pause, bool moveSx, bool moveSy, bool movePau, bool tarActive, bool _moveLoop = false)
+        private void MoveInfo(Vector3 targetStaging, Vector3 tarPause, Vector3 target, Vector3 pause, bool moveSx, bool moveSy, bool movePau, bool tarActive, bool _moveLoop = false)
         {
             Vector3 curPos = this.transform.localPosition;
             //目标设置
@@ -456,7 +456,7 @@ namespace SydaTia.Game
             if((curPos.x - pause.x) > 0f) {
                 m_skeletonGraphic.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
             }
-            targetStaingPos = targetStaing;
+            targetStagingPos = targetStaging;
             targetPause = tarPause;
             targetPos = target;
             pausePos = pause;
@@ -464,8 +464,8 @@ namespace SydaTia.Game
             move = true;
             m_lastTime = Time.realtimeSinceStartup;
             m_currentTime = 0.06f;
-            m_pauseIndex = 0f;
-            m_targetIndex = 0f;
+            m_pauseElapsed = 0f;
+            m_targetElapsed = 0f;
             this.moveSx = moveSx;
             this.moveSy = moveSy;
             this.pause = movePau;
@@ -478,7 +478,7 @@ namespace SydaTia.Game
         {
             if(move && Time.realtimeSinceStartup - m_lastTime > m_currentTime) {
                 m_lastTime = Time.realtimeSinceStartup;
-                MoveState(this.transform.localPosition, targetPos, pausePos, targetStaingPos, targetPause);
+                MoveState(this.transform.localPosition, targetPos, pausePos, targetStagingPos, targetPause);
             }
         }
 
@@ -507,16 +507,16 @@ namespace SydaTia.Game
             m_currentCanvasTime = 0.2f;
         }
 
-        private void MoveState(Vector3 curPos, Vector3 tarPos, Vector3 pausePosFir, Vector3 targetStaing, Vector3 targetPause)
+        private void MoveState(Vector3 curPos, Vector3 tarPos, Vector3 pausePosFir, Vector3 targetStaging, Vector3 targetPause)
         {
             if(moveOnline) {
                 if(pause) {
                     if(Vector3.Distance(curPos, pausePosFir) <= MOVE_STX * 5f) {
-                        if(m_pauseIndex == 0f) {
+                        if(m_pauseElapsed == 0f) {
                             m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, pauseStateStartName);
                         }
-                        m_pauseIndex += m_currentTime;
-                        if(m_pauseIndex >= m_currentIndex) {
+                        m_pauseElapsed += m_currentTime;
+                        if(m_pauseElapsed >= m_pauseDuration) {
                             #region 更新
                             curPos = pausePosFir;
                             transform.localPosition = curPos;
@@ -584,13 +584,13 @@ namespace SydaTia.Game
                 }
                 else {
                     if(Vector3.Distance(curPos, tarPos) <= MOVE_STX * 5f) {
-                        if(targetPos != targetStaingPos) {
-                            targetPos = targetStaingPos;
+                        if(targetPos != targetStagingPos) {
+                            targetPos = targetStagingPos;
                             transform.localPosition = targetPause;
                             m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateStartName);
                             return;
                         }
-                        if(m_targetIndex == 0f) {
+                        if(m_targetElapsed == 0f) {
                             #region
                             CloseCanvasLayer();
                             if(!moveAc) {
@@ -618,8 +618,8 @@ namespace SydaTia.Game
                                 moveOnline = false;
                             }
                         }
-                        m_targetIndex += m_currentTime;
-                        if(m_targetIndex >= m_targetCouIndex) {
+                        m_targetElapsed += m_currentTime;
+                        if(m_targetElapsed >= m_targetDuration) {
                             #region 更新
                             curPos = tarPos;
                             transform.localPosition = curPos;
@@ -705,8 +705,8 @@ namespace SydaTia.Game
                 }
             }
             else {
-                m_targetIndex += m_currentTime;
-                if(m_targetIndex >= m_targetCouIndex) {
+                m_targetElapsed += m_currentTime;
+                if(m_targetElapsed >= m_targetDuration) {
                     moveOnline = true;
                     moveLoop = false;
                     curPos = this.transform.localPosition;

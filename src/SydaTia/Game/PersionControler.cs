@@ -49,7 +49,7 @@ namespace SydaTia.Game
 
         private bool moveCanvas = false;
 
-        private float m_currentIndex = 1;
+        private float m_pauseDuration = 1;
 
         private float MOVE_STX = 3f;
 
@@ -65,15 +65,15 @@ namespace SydaTia.Game
 
         private float m_currentTime = 0;
 
-        private float m_targetCouIndex = 0;
+        private float m_targetDuration = 0;
 
         private float m_lastPersonTime = 0;
         private float m_currentPersonTime = 0;
         private float m_moveCount = 0;
 
-        private float m_pauseIndex = 0;
+        private float m_pauseElapsed = 0;
 
-        private float m_targetIndex = 0;
+        private float m_targetElapsed = 0;
 
         private int m_moveRandomIndex = 0;
 
@@ -95,7 +95,7 @@ namespace SydaTia.Game
         
         private Vector3 loaPos;
         private Vector3 targetPos;
-        private Vector3 targetStaingPos;
+        private Vector3 targetStagingPos;
         private Vector3 targetPause;
         private Vector3 pausePos;
         private HotelTypeInfo m_curTypeInfo;
@@ -197,7 +197,7 @@ namespace SydaTia.Game
                 if (Time.realtimeSinceStartup - m_lastPersonTime > m_currentPersonTime)
                 {
                     movePer = false;
-                    m_targetCouIndex = 0;
+                    m_targetDuration = 0;
                     if (m_moveHandler != null)
                     {
                         SetParent();
@@ -513,7 +513,7 @@ namespace SydaTia.Game
                     m_firbackView.LeavePos(m_posModel.m_index);
                 }
                 GridLayoutGroup gridLayoutGroup = transform.parent.parent.parent.GetComponent<GridLayoutGroup>();
-                Vector3 targetStaing = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y-5f, loaPos.z);
+                Vector3 targetStaging = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y-5f, loaPos.z);
                 Vector3 target = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y, loaPos.z);
                 if (targetStateStartName != null)
                 {
@@ -526,9 +526,9 @@ namespace SydaTia.Game
                         targetStateEndName = SpineType.walk_1.ToString();
 
                         m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 0, 0);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 1;
-                        MoveInfo(targetStaing, targetStaing, targetStaing, target, true, true, true, false);
+                        m_pauseDuration = 1;
+                        m_targetDuration = 1;
+                        MoveInfo(targetStaging, targetStaging, targetStaging, target, true, true, true, false);
                        
                         return;
 
@@ -541,10 +541,10 @@ namespace SydaTia.Game
                 targetStateEndName = SpineType.walk_1.ToString();
 
                 m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 0, 0);
-                m_currentIndex = 1;
-                m_targetCouIndex = 1;
+                m_pauseDuration = 1;
+                m_targetDuration = 1;
                
-                MoveInfo(targetStaing, targetStaing, targetStaing, target, true, true, true, false);
+                MoveInfo(targetStaging, targetStaging, targetStaging, target, true, true, true, false);
             }
         }
         public void WasCatcherUnLock()
@@ -589,8 +589,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.walk_1.ToString();
                             transform.localPosition = startPos;
                             MoveInfo(endPos, endPos, pauPos, pauPos, false, true, true, true);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 100;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 100;
                         }
                         else
                         {
@@ -602,8 +602,8 @@ namespace SydaTia.Game
                             transform.localPosition = endPos;
                             m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                             MoveInfo(startPos, pauPos, endPos, endPos, false, false, true, false);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 1;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 1;
                         }
                     }
                     else
@@ -617,8 +617,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.dance.ToString();
                             transform.localPosition = startPos;
                             MoveInfo(endPos, new Vector3(pauPos.x - 20, pauPos.y, pauPos.z), pauPos, pauPos, false, true, true, true);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 100;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 100;
                         }
                         else
                         {
@@ -630,8 +630,8 @@ namespace SydaTia.Game
                             transform.localPosition = endPos;
                             m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                             MoveInfo(startPos, pauPos, new Vector3(pauPos.x - 20, pauPos.y, pauPos.z), new Vector3(pauPos.x - 20, pauPos.y, pauPos.z), false, false, true, false);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 1;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 1;
                         }
 
                     }
@@ -655,8 +655,8 @@ namespace SydaTia.Game
                         }
                         transform.localPosition = startPos;
                         MoveInfo(endPos, endPos, pauPos, pauPos, false, true, true, true);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 100;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 100;
                     }
                     else
                     {
@@ -669,8 +669,8 @@ namespace SydaTia.Game
                         transform.localPosition = pauPos;
                         m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                         MoveInfo(startPos, startPos, startPos, pauPos, false, false, true, false);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 1;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 1;
                     }
                     break;
                 default:
@@ -704,8 +704,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.Boxing.ToString();
                             transform.localPosition = startPos;
                             MoveInfo(endPos, new Vector3(pauPos.x - 40, pauPos.y, pauPos.z), new Vector3(pauPos.x + 25, pauPos.y, pauPos.z), new Vector3(pauPos.x + 25, pauPos.y, pauPos.z), false, true, true, true);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 100;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 100;
                         }
                         else
                         {
@@ -716,8 +716,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.walk_1.ToString();
                             transform.localPosition = endPos;
                             MoveInfo(startPos, new Vector3(pauPos.x + 25, pauPos.y, pauPos.z), new Vector3(pauPos.x - 40, pauPos.y, pauPos.z), new Vector3(pauPos.x - 40, pauPos.y, pauPos.z), false, false, true, false);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 1;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 1;
                         }
                     }
                     else
@@ -731,8 +731,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.Boxing.ToString();
                             transform.localPosition = startPos;
                             MoveInfo(endPos, pauPos, pauPos, pauPos, false, true, true, true);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 100;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 100;
                         }
                         else
                         {
@@ -743,8 +743,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.walk_1.ToString();
                             transform.localPosition = endPos;
                             MoveInfo(startPos, pauPos, pauPos, pauPos, false, false, true, false);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 1;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 1;
                         }
                     }
                     break;
@@ -759,8 +759,8 @@ namespace SydaTia.Game
                         targetStateEndName = SpineType.eat.ToString();
                         transform.localPosition = startPos;
                         MoveInfo(endPos, endPos, pauPos, pauPos, false, true, true, true);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 100;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 100;
                     }
                     else
                     {
@@ -773,8 +773,8 @@ namespace SydaTia.Game
                         transform.localPosition = pauPos;
                         m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                         MoveInfo(startPos, startPos, startPos, pauPos, false, false, true, false);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 1;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 1;
                     }
                     break;
                 default:
@@ -805,8 +805,8 @@ namespace SydaTia.Game
                         targetStateEndName = SpineType.swimming.ToString();
                         transform.localPosition = startPos;
                         MoveInfo(endPos, new Vector3(pauPos.x - 50, pauPos.y, pauPos.z), new Vector3(pauPos.x + 25, pauPos.y, pauPos.z), new Vector3(pauPos.x + 25, pauPos.y, pauPos.z), false, true, true, true,true);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 100;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 100;
                     }
                     else
                     {
@@ -819,8 +819,8 @@ namespace SydaTia.Game
                         transform.localPosition = endPos;
                         m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                         MoveInfo(startPos, new Vector3(pauPos.x + 25, pauPos.y, pauPos.z), new Vector3(pauPos.x - 50, pauPos.y, pauPos.z), new Vector3(pauPos.x - 50, pauPos.y, pauPos.z), false, false, true, false);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 1;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 1;
                     }
                     break;
                 case 1:
@@ -834,8 +834,8 @@ namespace SydaTia.Game
                         targetStateEndName = SpineType.idle_vr.ToString();
                         transform.localPosition = startPos;
                         MoveInfo(endPos, endPos, pauPos, pauPos, false, true, true, true);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 100;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 100;
                     }
                     else
                     {
@@ -848,8 +848,8 @@ namespace SydaTia.Game
                         transform.localPosition = pauPos;
                         m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                         MoveInfo(startPos, startPos, startPos, pauPos, false, false, true, false);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 1;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 1;
                     }
                     break;
                 default:
@@ -885,8 +885,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.walk_1.ToString();
                             transform.localPosition = startPos;
                             MoveInfo(endPos, endPos, pauPos, pauPos, false, true, true, true);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 100;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 100;
                         }
                         else
                         {
@@ -898,8 +898,8 @@ namespace SydaTia.Game
                             transform.localPosition = pauPos;
                             m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                             MoveInfo(startPos, startPos, startPos, pauPos, false, false, true, false);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 1;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 1;
                         }
                     }
                     else if (m_moveRandomIndex == 2)
@@ -914,8 +914,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.treadmill.ToString();
                             transform.localPosition = startPos;
                             MoveInfo(endPos, endPos, pauPos, pauPos, false, true, true, true);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 100;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 100;
                         }
                         else
                         {
@@ -927,8 +927,8 @@ namespace SydaTia.Game
                             transform.localPosition = pauPos;
                             m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                             MoveInfo(startPos, startPos, startPos, pauPos, false, false, true, false);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 1;
+                            m_pauseDuration = 1;
+                            m_targetDuration = 1;
                         }
                     }
                     break;
@@ -943,8 +943,8 @@ namespace SydaTia.Game
                         targetStateEndName = SpineType.surf.ToString();
                         transform.localPosition = m_posModel.m_posStart;
                         MoveInfo(m_posModel.m_posTarget, m_posModel.m_posTarget,new Vector3(135,m_posModel.m_posPause.y, m_posModel.m_posPause.z), new Vector3(135, m_posModel.m_posPause.y, m_posModel.m_posPause.z), false, true, true, true);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 100;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 100;
                     }
                     else
                     {
@@ -956,8 +956,8 @@ namespace SydaTia.Game
                         transform.localPosition = new Vector3(135, m_posModel.m_posPause.y, m_posModel.m_posPause.z);
                         m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                         MoveInfo(m_posModel.m_posStart, m_posModel.m_posStart, m_posModel.m_posStart, m_posModel.m_posStart, false, false, true, false);
-                        m_currentIndex = 1;
-                        m_targetCouIndex = 1;
+                        m_pauseDuration = 1;
+                        m_targetDuration = 1;
                     }
                     break;
             }
@@ -993,9 +993,9 @@ namespace SydaTia.Game
                 MoveInfo(m_posModel.m_posTarget, m_posModel.m_posTarget, m_posModel.m_posPause, m_posModel.m_posPause, false, true, true, true);
               
 
-                m_currentIndex = 1;
+                m_pauseDuration = 1;
                 
-                m_targetCouIndex = 100;
+                m_targetDuration = 100;
                
             }
             else
@@ -1009,8 +1009,8 @@ namespace SydaTia.Game
                 transform.localPosition = m_posModel.m_posPause;
                 m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                 MoveInfo(m_posModel.m_posStart, m_posModel.m_posStart, m_posModel.m_posStart, m_posModel.m_posPause, false, false, true, false);
-                m_currentIndex = 1;
-                m_targetCouIndex = 1;
+                m_pauseDuration = 1;
+                m_targetDuration = 1;
             }
         }
 
@@ -1057,8 +1057,8 @@ namespace SydaTia.Game
                     default:
                         break;
                 }
-                m_currentIndex = 1;
-                m_targetCouIndex = 100;
+                m_pauseDuration = 1;
+                m_targetDuration = 100;
             }
             else
             {
@@ -1084,8 +1084,8 @@ namespace SydaTia.Game
                 transform.localPosition = m_posModel.m_posPause;
                 m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 180, 0);
                 MoveInfo(m_posModel.m_posStart, m_posModel.m_posStart, m_posModel.m_posStart, m_posModel.m_posPause, false, false, true, false);
-                m_currentIndex = 1;
-                m_targetCouIndex = 1;
+                m_pauseDuration = 1;
+                m_targetDuration = 1;
             }
            
         }
@@ -1110,8 +1110,8 @@ namespace SydaTia.Game
             }
             transform.localPosition = m_posModel.m_posStart;
             MoveInfo(m_posModel.m_posTarget, m_posModel.m_posTarget, m_posModel.m_posTarget, m_posModel.m_posPause, true, false, true, false);
-            m_currentIndex = 1;
-            m_targetCouIndex = 1;
+            m_pauseDuration = 1;
+            m_targetDuration = 1;
         }
 
 
@@ -1136,8 +1136,8 @@ namespace SydaTia.Game
                 default:
                     break;
             }
-            m_currentIndex = 1;
-            m_targetCouIndex = 1;
+            m_pauseDuration = 1;
+            m_targetDuration = 1;
         }
 
 
@@ -1151,7 +1151,7 @@ namespace SydaTia.Game
              m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, SpineType.walk_1.ToString());
             GridLayoutGroup gridLayoutGroup = transform.parent.parent.parent.GetComponent<GridLayoutGroup>();
 
-            Vector3 targetStaing = Vector3.one;
+            Vector3 targetStaging = Vector3.one;
             Vector3 tarPause = Vector3.one;
             Vector3 target = Vector3.one;
 
@@ -1164,7 +1164,7 @@ namespace SydaTia.Game
             {
                 PosModel posModel = m_firbackView.CreatPos();
                 SetPosData(posModel);
-                targetStaing = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y -5f, loaPos.z);
+                targetStaging = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y -5f, loaPos.z);
                 tarPause = new Vector3(loaPos.x + gridLayoutGroup.cellSize.x / 5 + TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_starLevel / 28 * gridLayoutGroup.cellSize.x, loaPos.y, loaPos.z);
                 target = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y, loaPos.z);
             }
@@ -1173,7 +1173,7 @@ namespace SydaTia.Game
                 m_posModel = new Pos();
                 m_posModel.m_index = Mathf.RoundToInt(UnityEngine.Random.Range(-0.4f, 3.4f));
                 m_posTaken = false;
-                targetStaing = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y - 5f, loaPos.z);
+                targetStaging = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y - 5f, loaPos.z);
                 tarPause = new Vector3(loaPos.x + gridLayoutGroup.cellSize.x / 5 + TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_starLevel / 28 * gridLayoutGroup.cellSize.x, loaPos.y, loaPos.z);
                 target = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5-10f, loaPos.y, loaPos.z);
             }
@@ -1192,9 +1192,9 @@ namespace SydaTia.Game
                                 pauseStateEndName = SpineType.walk_1.ToString();
                                 targetStateStartName = SpineType.sleep.ToString();
                                 targetStateEndName = SpineType.walk_1.ToString();
-                                m_currentIndex = 1;
+                                m_pauseDuration = 1;
                                 Vector3 temStaging = new Vector3(tarPause.x, tarPause.y, tarPause.z);
-                                m_targetCouIndex = UnityEngine.Random.Range(2f, 5f);
+                                m_targetDuration = UnityEngine.Random.Range(2f, 5f);
                                 transform.localPosition = new Vector3(target.x, target.y-42, target.z);
                                 MoveInfo(temStaging, temStaging, target, target, false, false, true, true);
                                 break;
@@ -1206,9 +1206,9 @@ namespace SydaTia.Game
                             pauseStateEndName = SpineType.walk_1.ToString();
                             targetStateStartName = SpineType.sleep.ToString();
                             targetStateEndName = SpineType.walk_1.ToString();
-                            m_currentIndex = 1;
+                            m_pauseDuration = 1;
                             Vector3 temStaging1 = new Vector3(tarPause.x, tarPause.y, tarPause.z);
-                            m_targetCouIndex = UnityEngine.Random.Range(3f, 10f);
+                            m_targetDuration = UnityEngine.Random.Range(3f, 10f);
                             MoveInfo(temStaging1, temStaging1, target, target, true, false, true, true);
 
                         break;
@@ -1223,8 +1223,8 @@ namespace SydaTia.Game
                                 targetStateStartName = SpineType.walk_phone.ToString();
                                 targetStateEndName = SpineType.walk_1.ToString();
                                 Vector3 temStaging2 = new Vector3(target.x, target.y-30, target.z);
-                                m_currentIndex = 1;
-                                m_targetCouIndex = UnityEngine.Random.Range(2f, 5f);
+                                m_pauseDuration = 1;
+                                m_targetDuration = UnityEngine.Random.Range(2f, 5f);
                                 transform.localPosition = target;
                                 MoveInfo(temStaging2, temStaging2, temStaging2, target, false, false, true, true);
                                 break;
@@ -1237,8 +1237,8 @@ namespace SydaTia.Game
                             targetStateStartName = SpineType.walk_phone.ToString();
                             targetStateEndName = SpineType.walk_1.ToString();
                             Vector3 temStaging3 = new Vector3(target.x, target.y - 30, target.z);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = UnityEngine.Random.Range(2f, 5f);
+                            m_pauseDuration = 1;
+                            m_targetDuration = UnityEngine.Random.Range(2f, 5f);
                             MoveInfo(temStaging3, temStaging3, temStaging3, target, true, false, true, true);
 
                         break;
@@ -1253,8 +1253,8 @@ namespace SydaTia.Game
                                 targetStateStartName = SpineType.walk_phone.ToString();
                                 targetStateEndName = SpineType.walk_1.ToString();
                                 Vector3 temStaging4 = new Vector3(target.x, tarPause.y-42, tarPause.z);
-                                m_currentIndex = 1;
-                                m_targetCouIndex = UnityEngine.Random.Range(2f, 5f);
+                                m_pauseDuration = 1;
+                                m_targetDuration = UnityEngine.Random.Range(2f, 5f);
                                 transform.localPosition = new Vector3(tarPause.x, tarPause.y-42, tarPause.z);
                                 MoveInfo(temStaging4, temStaging4, temStaging4, new Vector3(tarPause.x, tarPause.y - 42, tarPause.z), false, false, true, true);
                                 break;
@@ -1267,8 +1267,8 @@ namespace SydaTia.Game
                             targetStateStartName = SpineType.walk_phone.ToString();
                             targetStateEndName = SpineType.walk_1.ToString();
                             Vector3 temStaging5 = new Vector3(target.x, tarPause.y - 42, tarPause.z );
-                            m_currentIndex = 1;
-                            m_targetCouIndex = UnityEngine.Random.Range(2f, 5f);
+                            m_pauseDuration = 1;
+                            m_targetDuration = UnityEngine.Random.Range(2f, 5f);
                             MoveInfo(temStaging5, temStaging5, temStaging5, new Vector3(tarPause.x, tarPause.y - 42, tarPause.z), false, false, true, true);
 
                         break;
@@ -1316,8 +1316,8 @@ namespace SydaTia.Game
                                 targetStateEndName = SpineType.walk_1.ToString();
                                 Vector3 temStaging6 = new Vector3(tarPause.x - UnityEngine.Random.Range(-5,15), tarPause.y - 42, 0);
                                 Vector3 temStaging61 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
-                                m_currentIndex = 1;
-                                m_targetCouIndex = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
+                                m_pauseDuration = 1;
+                                m_targetDuration = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                                 transform.localPosition = temStaging61;
                                 MoveInfo(temStaging6, temStaging6, temStaging6, temStaging61, false, false, true, true);
                                 break;
@@ -1364,8 +1364,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.walk_1.ToString();
                             Vector3 temStaging7 = new Vector3(tarPause.x - UnityEngine.Random.Range(-5, 15), tarPause.y - 42, 0);
                             Vector3 temStaging71 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
+                            m_pauseDuration = 1;
+                            m_targetDuration = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                             MoveInfo(temStaging7, temStaging7, temStaging7, temStaging71, false, false, true, true);
 
                         break;
@@ -1400,9 +1400,9 @@ namespace SydaTia.Game
                                 pauseStateEndName = SpineType.walk_1.ToString();
                                 targetStateStartName = SpineType.sleep.ToString();
                                 targetStateEndName = SpineType.walk_1.ToString();
-                                m_currentIndex = 1;
+                                m_pauseDuration = 1;
                                 Vector3 temStaging = new Vector3(tarPause.x, tarPause.y, tarPause.z);
-                                m_targetCouIndex = UnityEngine.Random.Range(3f, 10f);
+                                m_targetDuration = UnityEngine.Random.Range(3f, 10f);
                                 transform.localPosition = new Vector3(target.x, target.y - 42, target.z);
                                 MoveInfo(temStaging, temStaging, target, target, false, false, true, true);
                                 break;
@@ -1414,9 +1414,9 @@ namespace SydaTia.Game
                             pauseStateEndName = SpineType.walk_1.ToString();
                             targetStateStartName = SpineType.sleep.ToString();
                             targetStateEndName = SpineType.walk_1.ToString();
-                            m_currentIndex = 1;
+                            m_pauseDuration = 1;
                             Vector3 temStaging1 = new Vector3(tarPause.x, tarPause.y, tarPause.z);
-                            m_targetCouIndex = UnityEngine.Random.Range(3f, 10f);
+                            m_targetDuration = UnityEngine.Random.Range(3f, 10f);
                             MoveInfo(temStaging1, temStaging1, target, target, true, false, true, true);
                         
                         break;
@@ -1431,8 +1431,8 @@ namespace SydaTia.Game
                                 targetStateStartName = SpineType.walk_phone.ToString();
                                 targetStateEndName = SpineType.walk_1.ToString();
                                 Vector3 temStaging2 = new Vector3(target.x, target.y - 42, target.z);
-                                m_currentIndex = 1;
-                                m_targetCouIndex = UnityEngine.Random.Range(3f, 10f);
+                                m_pauseDuration = 1;
+                                m_targetDuration = UnityEngine.Random.Range(3f, 10f);
                                 transform.localPosition = target;
                                 MoveInfo(temStaging2, temStaging2, temStaging2, target, false, false, true, true);
                                 break;
@@ -1445,8 +1445,8 @@ namespace SydaTia.Game
                             targetStateStartName = SpineType.walk_phone.ToString();
                             targetStateEndName = SpineType.walk_1.ToString();
                             Vector3 temStaging3 = new Vector3(target.x, target.y - 42, target.z);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = UnityEngine.Random.Range(3f, 10f);
+                            m_pauseDuration = 1;
+                            m_targetDuration = UnityEngine.Random.Range(3f, 10f);
                             MoveInfo(temStaging3, temStaging3, temStaging3, target, true, false, true, true);
                         
                         break;
@@ -1461,8 +1461,8 @@ namespace SydaTia.Game
                                 targetStateStartName = SpineType.walk_phone.ToString();
                                 targetStateEndName = SpineType.walk_1.ToString();
                                 Vector3 temStaging4 = new Vector3(tarPause.x, tarPause.y - 42, tarPause.z);
-                                m_currentIndex = 1;
-                                m_targetCouIndex = UnityEngine.Random.Range(3f, 10f);
+                                m_pauseDuration = 1;
+                                m_targetDuration = UnityEngine.Random.Range(3f, 10f);
                                 transform.localPosition = new Vector3(target.x, tarPause.y - 42, tarPause.z);
                                 MoveInfo(temStaging4, temStaging4, temStaging4, new Vector3(target.x, tarPause.y - 42, tarPause.z), false, false, true, true);
                                 break;
@@ -1475,8 +1475,8 @@ namespace SydaTia.Game
                             targetStateStartName = SpineType.walk_phone.ToString();
                             targetStateEndName = SpineType.walk_1.ToString();
                             Vector3 temStaging5 = new Vector3(tarPause.x, tarPause.y - 42, tarPause.z);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = UnityEngine.Random.Range(3f, 10f);
+                            m_pauseDuration = 1;
+                            m_targetDuration = UnityEngine.Random.Range(3f, 10f);
                             MoveInfo(temStaging5, temStaging5, temStaging5, tarPause, false, false, true, true);
 
                         
@@ -1526,8 +1526,8 @@ namespace SydaTia.Game
                                 targetStateEndName = SpineType.walk_1.ToString();
                                 Vector3 temStaging6 = new Vector3(tarPause.x - UnityEngine.Random.Range(-5, 15), tarPause.y - 42, 0);
                                 Vector3 temStaging61 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
-                                m_currentIndex = 1;
-                                m_targetCouIndex = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
+                                m_pauseDuration = 1;
+                                m_targetDuration = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                                 transform.localPosition = temStaging61;
                                 MoveInfo(temStaging6, temStaging6, temStaging6, temStaging61, false, false, true, true);
                                 break;
@@ -1574,8 +1574,8 @@ namespace SydaTia.Game
                             targetStateEndName = SpineType.walk_1.ToString();
                             Vector3 temStaging7 = new Vector3(tarPause.x - UnityEngine.Random.Range(-5, 15), tarPause.y - 42, 0);
                             Vector3 temStaging71 = new Vector3(target.x + UnityEngine.Random.Range(5, 15), target.y - 42, target.z);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
+                            m_pauseDuration = 1;
+                            m_targetDuration = m_skeletonGraphic.SkeletonData.FindAnimation(targetStateStartName).duration * Mathf.RoundToInt(UnityEngine.Random.Range(0.5f, 4.4f));
                             MoveInfo(temStaging7, temStaging7, temStaging7, temStaging71, false, false, true, true);
                        
                         break;
@@ -1590,10 +1590,10 @@ namespace SydaTia.Game
                                 targetStateStartName = SpineType.walk_1.ToString();
                                 targetStateEndName = SpineType.walk_1.ToString();
                                 m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 0, 0);
-                                m_currentIndex = 1;
-                                m_targetCouIndex = 1;
+                                m_pauseDuration = 1;
+                                m_targetDuration = 1;
                                 transform.localPosition = target;
-                                MoveInfo(targetStaing, targetStaing, targetStaing, target, true, true, true, false);
+                                MoveInfo(targetStaging, targetStaging, targetStaging, target, true, true, true, false);
                                 break;
                             }
                         }
@@ -1604,9 +1604,9 @@ namespace SydaTia.Game
                             targetStateStartName = SpineType.walk_1.ToString();
                             targetStateEndName = SpineType.walk_1.ToString();
                             m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 0, 0);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 1;
-                            MoveInfo(targetStaing, targetStaing, targetStaing, target, true, true, true, false);
+                            m_pauseDuration = 1;
+                            m_targetDuration = 1;
+                            MoveInfo(targetStaging, targetStaging, targetStaging, target, true, true, true, false);
                         
                         break;
                     case 5:
@@ -1620,10 +1620,10 @@ namespace SydaTia.Game
                                 targetStateStartName = SpineType.walk_phone.ToString();
                                 targetStateEndName = SpineType.walk_phone.ToString();
                                 m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 0, 0);
-                                m_currentIndex = 1;
-                                m_targetCouIndex = 1;
+                                m_pauseDuration = 1;
+                                m_targetDuration = 1;
                                 transform.localPosition = target;
-                                MoveInfo(targetStaing, targetStaing, targetStaing, target, true, true, true, false);
+                                MoveInfo(targetStaging, targetStaging, targetStaging, target, true, true, true, false);
                                 break;
                             }
                         }
@@ -1634,9 +1634,9 @@ namespace SydaTia.Game
                             targetStateStartName = SpineType.walk_phone.ToString();
                             targetStateEndName = SpineType.walk_phone.ToString();
                             m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 0, 0);
-                            m_currentIndex = 1;
-                            m_targetCouIndex = 1;
-                            MoveInfo(targetStaing, targetStaing, targetStaing, target, true, true, true, false);
+                            m_pauseDuration = 1;
+                            m_targetDuration = 1;
+                            MoveInfo(targetStaging, targetStaging, targetStaging, target, true, true, true, false);
 
                         break;
                     default:
@@ -1648,7 +1648,7 @@ namespace SydaTia.Game
         void ClearIn(GameObject room)
         {
             GridLayoutGroup gridLayoutGroup = transform.parent.parent.parent.GetComponent<GridLayoutGroup>();
-            Vector3 targetStaing = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5 - 10f, loaPos.y - 5f, loaPos.z);
+            Vector3 targetStaging = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5 - 10f, loaPos.y - 5f, loaPos.z);
             Vector3 tarPause = new Vector3(loaPos.x + gridLayoutGroup.cellSize.x / 5 + TMonoSingleton<FireHotel>.S.m_hotelView.m_model.m_starLevel / 28 * gridLayoutGroup.cellSize.x, loaPos.y, loaPos.z);
             Vector3 target = new Vector3(loaPos.x - gridLayoutGroup.cellSize.x / 5 - 10f, loaPos.y, loaPos.z);
             Vector3 temStaging = new Vector3(tarPause.x - UnityEngine.Random.Range(-5, 15), tarPause.y - 42, 0);
@@ -1662,9 +1662,9 @@ namespace SydaTia.Game
                 targetStateStartName = SpineType.walk_1.ToString();
                 targetStateEndName = SpineType.walk_1.ToString();
 
-                m_currentIndex = 1;
-                m_targetCouIndex = 1;
-                transform.localPosition = targetStaing;
+                m_pauseDuration = 1;
+                m_targetDuration = 1;
+                transform.localPosition = targetStaging;
                 MoveInfo(temStaging, temStaging1, temStaging1, temStaging1, true, true, true, true);
             }
             else
@@ -1673,23 +1673,23 @@ namespace SydaTia.Game
                 pauseStateEndName = SpineType.walk_1.ToString();
                 targetStateStartName = SpineType.walk_1.ToString();
                 targetStateEndName = SpineType.walk_1.ToString();
-                m_currentIndex = 0.5f;
-                m_targetCouIndex = 0.5f;
+                m_pauseDuration = 0.5f;
+                m_targetDuration = 0.5f;
                 transform.localPosition = temStaging;
-                MoveInfo(targetStaing, temStaging1, temStaging1, temStaging1, true, true, true, false);
+                MoveInfo(targetStaging, temStaging1, temStaging1, temStaging1, true, true, true, false);
             }
         }
         /// <summary>
         /// 插入移动数据
         /// </summary>
-        /// <param name="targetStaing"></param>
+        /// <param name="targetStaging"></param>
         /// <param name="tarPause"></param>
         /// <param name="target"></param>
         /// <param name="pause"></param>
         /// <param name="moveSx"></param>
         /// <param name="moveSy"></param>
         /// <param name="movePau"></param>
-        void MoveInfo(Vector3 targetStaing, Vector3 tarPause, Vector3 target, Vector3 pause, bool moveSx, bool moveSy, bool movePau, bool tarActive,bool _moveLoop=false)
+        void MoveInfo(Vector3 targetStaging, Vector3 tarPause, Vector3 target, Vector3 pause, bool moveSx, bool moveSy, bool movePau, bool tarActive,bool _moveLoop=false)
         {
             Vector3 curr = transform.localPosition;
             if (curr.x - pause.x < 0)
@@ -1701,7 +1701,7 @@ namespace SydaTia.Game
             {
                 m_skeletonGraphic.transform.localEulerAngles = new Vector3(0, 0, 0);
             }
-            targetStaingPos = targetStaing;
+            targetStagingPos = targetStaging;
             targetPause = tarPause;
             targetPos = target;
             pausePos = pause;
@@ -1709,8 +1709,8 @@ namespace SydaTia.Game
             move = true;
             m_lastTime = Time.realtimeSinceStartup;
             m_currentTime = 0.06f;
-            m_pauseIndex = 0;
-            m_targetIndex = 0;
+            m_pauseElapsed = 0;
+            m_targetElapsed = 0;
             this.moveSx = moveSx;
             this.moveSy = moveSy;
             this.pause = movePau;
@@ -1726,7 +1726,7 @@ namespace SydaTia.Game
                 if (Time.realtimeSinceStartup - m_lastTime > m_currentTime)
                 {
                     m_lastTime = Time.realtimeSinceStartup;
-                    MoveState(transform.localPosition, targetPos, pausePos, targetStaingPos, targetPause);
+                    MoveState(transform.localPosition, targetPos, pausePos, targetStagingPos, targetPause);
                 }
             }
         }
@@ -1750,7 +1750,7 @@ namespace SydaTia.Game
             m_lastCanvasTime = Time.realtimeSinceStartup;
             m_currentCanvasTime = 0.2f;
         }
-        void MoveState(Vector3 curPos, Vector3 tarPos, Vector3 pausePosFir, Vector3 targetStaing, Vector3 targetPause)
+        void MoveState(Vector3 curPos, Vector3 tarPos, Vector3 pausePosFir, Vector3 targetStaging, Vector3 targetPause)
         {
             if (moveOnline)
             {
@@ -1758,12 +1758,12 @@ namespace SydaTia.Game
                 {
                     if (Vector3.Distance(curPos, pausePosFir) <= MOVE_STX * 5)
                     {
-                        if (m_pauseIndex == 0)
+                        if (m_pauseElapsed == 0)
                         {
                             m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, pauseStateStartName);
                         }
-                        m_pauseIndex += m_currentTime;
-                        if (m_pauseIndex >= m_currentIndex)
+                        m_pauseElapsed += m_currentTime;
+                        if (m_pauseElapsed >= m_pauseDuration)
                         {
                             curPos = pausePosFir;
                             transform.localPosition = curPos;
@@ -1851,16 +1851,16 @@ namespace SydaTia.Game
                 {
                     if (Vector3.Distance(curPos, tarPos) <= MOVE_STX * 5)
                     {
-                        if (targetPos != targetStaingPos)
+                        if (targetPos != targetStagingPos)
                         {
-                            targetPos = targetStaingPos;
+                            targetPos = targetStagingPos;
                             transform.localPosition = targetPause;
                             m_stateFSM.ChangeState(m_skeletonGraphic, spineSkinName, targetStateStartName);
                             return;
                         }
                         else
                         {
-                            if (m_targetIndex == 0)
+                            if (m_targetElapsed == 0)
                             {
                                 CloseCanvasLayer();
                                 if (!moveAc)
@@ -1902,8 +1902,8 @@ namespace SydaTia.Game
                                     moveOnline = false;
                                 }
                             }
-                            m_targetIndex += m_currentTime;
-                            if (m_targetIndex >= m_targetCouIndex)
+                            m_targetElapsed += m_currentTime;
+                            if (m_targetElapsed >= m_targetDuration)
                             {
                                 curPos = tarPos;
                                 transform.localPosition = curPos;
@@ -2022,8 +2022,8 @@ namespace SydaTia.Game
             }
             else
             {
-                m_targetIndex += m_currentTime;
-                if (m_targetIndex >= m_targetCouIndex)
+                m_targetElapsed += m_currentTime;
+                if (m_targetElapsed >= m_targetDuration)
                 {
                     moveOnline = true;
                     curPos = transform.localPosition;
